@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+// DLL Specific
+using Velribex.DLL.CommData.Product.Jaco;
+using Velribex.DLL.CommData.COM;
+using Velribex.DLL.Data.Jaco;
+using Velribex.DLL.CommData.Product;
+using Velribex.DLL.Data;
+using Velribex.DLL.CommData.SwApplication.Command.Control;
+using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
+using Velribex.DLL.CommData.Function;
+using Velribex.DLL.CommData.SwApplication.Command.Task;
+using Velribex.DLL.Data.TT;
+using Velribex.DLL.Data.Shared;
+using Velribex.DLL.CommData.SwApplication.Command.Configuration;
+using Velribex.DLL.Data.Jaco.Config;
+
+// API Specific
+using Velribex.API.Jaco.Utils;
+using Velribex.API.Jaco.ValidationTools.Errors;
+using Velribex.API.Jaco.ValidationTools.Exceptions;
+using Velribex.API.Jaco.Kernel;
+using Velribex.API.Jaco.ValidationTools.Functionality;
+
+namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
+{
+    /// <summary>
+    /// Gets the code version from the RCU
+    /// </summary>
+    internal class CGetCodeVersionFunc : CAbstractFunc
+    {
+        internal const string Copyright_en = "Velribex inc -- Copyright 2006-2013 Velribex Incorporated. All rights reserved.";
+        internal const string Copyright_fr = "Velribex inc -- Droits d'auteurs 2006-2013 Velribex Incorpore. Tous droits reserves.";
+
+        public const int LOCAL_PARAM_QUANTITY = 0;
+        public const int REMOTE_PARAM_QUANTITY = 1;
+
+        public const int PARAM_PRODUCT_JACO = 0;
+
+        /// <summary>
+        ///  Instancie un ExecuteFunctionality et le retourne
+        /// </summary>
+        public CGetCodeVersionFunc()
+        {
+            m_Type = CJacoStructures.FunctionalityType.GET_CODE_VERSION;
+
+            // Lambda Implementation as a ExecuteFunctionality ()
+            #region ExecuteFunctionality
+            ExecuteFunctionality functionality = delegate(List<Object> param)
+            {
+                int[] codeVersion = null;
+
+                if (param.Count == REMOTE_PARAM_QUANTITY)
+                {
+                    // Param to CommunicationTask
+                    CProductJaco jaco = (CProductJaco)param[PARAM_PRODUCT_JACO];
+
+                    Description += "Param:\n";
+                    Description += "\tA Jaco Product of Number:" + jaco.ProductNb;
+                    
+                    // Cmd
+                    CGetCodeVersionSwCmd codeVersionRequestCmd = new CGetCodeVersionSwCmd();
+                    codeVersionRequestCmd.Product = jaco;
+
+                    // Send
+                    CGetCodeVersionSwCmd codeVersionReportCmd = (CGetCodeVersionSwCmd)m_TcpConnector.SendCommand(codeVersionRequestCmd);
+
+                    // Param to Execute
+                    codeVersion = new int[2];
+                    codeVersion[0] = codeVersionReportCmd.SoftwareCodeVersionList[(int)CGetCodeVersionSwCmd.APP_VERSION];
+                    codeVersion[1] = codeVersionReportCmd.SoftwareCodeVersionList[(int)CGetCodeVersionSwCmd.RUN_VERSION];
+                } 
+                else 
+                {
+                    throw new CInvalidFunctionalityArgumentException("The functionality GetCodeVersion require " + REMOTE_PARAM_QUANTITY + " parameters but you provided " + param.Count);
+                }
+
+                return codeVersion;
+
+            };
+            #endregion
+            
+            Functionality = functionality;
+
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using Velribex.API.Jaco.ValidationTools.Exceptions;
+using Velribex.DLL.CommData.Product.Jaco;
+using Velribex.DLL.CommData.SwApplication.Command.Control;
+using Velribex.DLL.Data.Jaco;
+using Velribex.DLL.Data.Jaco.Control;
+using Velribex.DLL.Tools.Logging;
+using System;
+using System.Collections.Generic;
+
+namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
+{
+    internal class CGetQuickStatusFunc : CAbstractFunc
+    {
+        #region Copyright
+        internal const string Copyright_en = "Velribex inc -- Copyright 2006-2013 Velribex Incorporated. All rights reserved.";
+        internal const string Copyright_fr = "Velribex inc -- Droits d'auteurs 2006-2013 Velribex Incorpore. Tous droits reserves.";
+        #endregion
+
+        public const int LOCAL_PARAM_QUANTITY = 0;
+        public const int REMOTE_PARAM_QUANTITY = 1;
+
+        public const int PARAM_PRODUCT_JACO = 0;
+
+        public CGetQuickStatusFunc()
+        {
+            ExecuteFunctionality l_execFunc = null;
+
+            m_Type = CJacoStructures.FunctionalityType.GET_QUICK_STATUS;
+
+            if (l_execFunc == null)
+            {
+                l_execFunc = delegate(List<object> param)
+                {
+                    CQuickStatus status = new CQuickStatus();
+                    if (!m_IsControlRemote)
+                    {
+                        if (param.Count == LOCAL_PARAM_QUANTITY)
+                        {
+                            Description += "No param\n";
+                           status = m_CommManager.GetQuickStatus();
+                        }
+                        else
+                        {
+                            throw new CInvalidFunctionalityArgumentException("The functionality GetQuickStatus require " + LOCAL_PARAM_QUANTITY + " parameters but you provided " + param.Count);
+                        }
+
+                    }
+                    return status;
+
+                };
+            }
+            this.Functionality = l_execFunc;
+
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+namespace Velribex.API.Jaco.IO.Comm.Exceptions
+{
+    public class CVelribexCommTimeOutException:Exception
+    {
+        private const string Copyright_en = 
+            "Velribex inc -- Copyright 2006-2010 Velribex Incorporated. All rights reserved.";
+
+        private const string Copyright_fr = 
+            "Velribex inc -- Droits d'auteurs 2006-2010 Velribex Incorpore. Tous droits reserves.";
+
+        private string m_Message = "No message specified";
+
+        public CVelribexCommTimeOutException()
+        { }
+
+        public CVelribexCommTimeOutException(string message)
+            : base(message)
+        {
+            m_Message = message;
+        }
+
+        public CVelribexCommTimeOutException(string message, Exception ex)
+            : base(message, ex)
+        {
+            m_Message = message;
+        }
+    }
+}

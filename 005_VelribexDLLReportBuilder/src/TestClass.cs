@@ -1,0 +1,6 @@
+namespace Velribex.DLL.ReportBuilder
+{
+    class TestClass
+    {
+    }
+}
