@@ -181,21 +181,21 @@ namespace Velribex.DLL.TestData.Instruction
             switch(m_IDCommand)
             {
                 case CInstructionDataTypes.DSPCommandID.ActuatorVibration:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.ActuatorVibration;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_Actuator_Vibration;
                 case CInstructionDataTypes.DSPCommandID.AlignmentZeroJoints:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.AlignmentZeroJoints;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_AlignmentZeroJoints;
                 case CInstructionDataTypes.DSPCommandID.AutomaticRandomMovements:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.AutomaticRandomMovements;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_AutomaticRandomMovements;
                 case CInstructionDataTypes.DSPCommandID.FingerTest:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.FingersTest;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_FingerTest;
                 case CInstructionDataTypes.DSPCommandID.BurnInActuator:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.BurnInActuator;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_BurnIn_Actuator;
                 case CInstructionDataTypes.DSPCommandID.BurnInFingers:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.BurnInFingers;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_BurnIn_Fingers;
                 case CInstructionDataTypes.DSPCommandID.ArmReset:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.ArmReset;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_BurnIn_ArmReset;
                 case CInstructionDataTypes.DSPCommandID.ActuatorReset:
-                    return (int)CTestStructuresDSP.Id_DSP_Tests.ActuatorReset;
+                    return (int)CTestStructuresJaco.Id_JACO_PPT_Tests.Test_PROD_FTD_BurnIn_ActuatorReset;
                 default:
                     return 0;
             }

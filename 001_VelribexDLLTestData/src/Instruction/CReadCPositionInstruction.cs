@@ -1,6 +1,6 @@
 using System;
 using Velribex.DLL.Tools.Maths;
-using Velribex.DLL.Tools.Xml;
+using Velribex.DLL.Tools.XML;
 using Velribex.DLL.Data;
 using Velribex.DLL.Tools;
 using Velribex.DLL.TestData.Instruction.Interface;

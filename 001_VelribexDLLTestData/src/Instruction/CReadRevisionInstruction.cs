@@ -1,7 +1,6 @@
 using System;
-using Velribex.DLL.Tools.Xml;
+using Velribex.DLL.Tools.XML;
 using Velribex.DLL.Tools;
-using Velribex.DLL.Data.Enums;
 using Velribex.DLL.TestData.Instruction.Interface;
 using Velribex.DLL.TestData.Test.Common;
 

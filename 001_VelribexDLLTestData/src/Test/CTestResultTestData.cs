@@ -1,5 +1,4 @@
 using System;
-using Velribex.DLL.Tools.TestModifiedEvent;
 using Velribex.DLL.TestData.Test.Common;
 using Velribex.DLL.TestData.Instruction;
 

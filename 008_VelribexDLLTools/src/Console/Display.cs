@@ -103,8 +103,8 @@ namespace Velribex.DLL.Tools.Console
 
 					for (int k = 0; k < controlMappingCharts.ControlMapping[i].ModeControlsA[j].ControlSticks.Count; k++)
 					{
-						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsA[" + j + "].ControlSticks[" + k + "].HoldDown = " + controlMappingCharts.ControlMapping[i].ModeControlsA[j].ControlSticks[k].Minus);
-						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsA[" + j + "].ControlSticks[" + k + "].HoldFourSec = " + controlMappingCharts.ControlMapping[i].ModeControlsA[j].ControlSticks[k].Plus);
+						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsA[" + j + "].ControlSticks[" + k + "].Minus = " + controlMappingCharts.ControlMapping[i].ModeControlsA[j].ControlSticks[k].Minus);
+						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsA[" + j + "].ControlSticks[" + k + "].Plus = " + controlMappingCharts.ControlMapping[i].ModeControlsA[j].ControlSticks[k].Plus);
 					}
 				}
 
@@ -133,8 +133,8 @@ namespace Velribex.DLL.Tools.Console
 
 					for (int k = 0; k < controlMappingCharts.ControlMapping[i].ModeControlsB[j].ControlSticks.Count; k++)
 					{
-						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsB[" + j + "].ControlSticks[" + k + "].HoldDown = " + controlMappingCharts.ControlMapping[i].ModeControlsB[j].ControlSticks[k].Minus);
-						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsB[" + j + "].ControlSticks[" + k + "].HoldFourSec = " + controlMappingCharts.ControlMapping[i].ModeControlsB[j].ControlSticks[k].Plus);
+						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsB[" + j + "].ControlSticks[" + k + "].Minus = " + controlMappingCharts.ControlMapping[i].ModeControlsB[j].ControlSticks[k].Minus);
+						System.Console.WriteLine("ControlMapping[" + i + "].ModeControlsB[" + j + "].ControlSticks[" + k + "].Plus = " + controlMappingCharts.ControlMapping[i].ModeControlsB[j].ControlSticks[k].Plus);
 					}
 				}
 			}
@@ -173,8 +173,8 @@ namespace Velribex.DLL.Tools.Console
 
 				for (int k = 0; k < controlMapping.ModeControlsA[i].ControlSticks.Count; k++)
 				{
-					System.Console.WriteLine("ControlMapping.ModeControlsA[" + i + "].ControlSticks[" + k + "].HoldDown = " + controlMapping.ModeControlsA[i].ControlSticks[k].Minus);
-					System.Console.WriteLine("ControlMapping.ModeControlsA[" + i + "].ControlSticks[" + k + "].HoldFourSec = " + controlMapping.ModeControlsA[i].ControlSticks[k].Plus);
+					System.Console.WriteLine("ControlMapping.ModeControlsA[" + i + "].ControlSticks[" + k + "].Minus = " + controlMapping.ModeControlsA[i].ControlSticks[k].Minus);
+					System.Console.WriteLine("ControlMapping.ModeControlsA[" + i + "].ControlSticks[" + k + "].Plus = " + controlMapping.ModeControlsA[i].ControlSticks[k].Plus);
 				}
 			}
 
@@ -203,8 +203,8 @@ namespace Velribex.DLL.Tools.Console
 
 				for (int k = 0; k < controlMapping.ModeControlsB[i].ControlSticks.Count; k++)
 				{
-					System.Console.WriteLine("ControlMapping.ModeControlsB[" + i + "].ControlSticks[" + k + "].HoldDown = " + controlMapping.ModeControlsB[i].ControlSticks[k].Minus);
-					System.Console.WriteLine("ControlMapping.ModeControlsB[" + i + "].ControlSticks[" + k + "].HoldFourSec = " + controlMapping.ModeControlsB[i].ControlSticks[k].Plus);
+					System.Console.WriteLine("ControlMapping.ModeControlsB[" + i + "].ControlSticks[" + k + "].Minus = " + controlMapping.ModeControlsB[i].ControlSticks[k].Minus);
+					System.Console.WriteLine("ControlMapping.ModeControlsB[" + i + "].ControlSticks[" + k + "].Plus = " + controlMapping.ModeControlsB[i].ControlSticks[k].Plus);
 				}
 			}
 		}

@@ -8,6 +8,11 @@ namespace Velribex.DLL.Tools.Data
 {
     public class CDataManipulator
     {
+        /// <summary>Byte length of a serialized int</summary>
+        public const int INT_LENGTH = 4;
+
+        /// <summary>Byte length of a serialized float</summary>
+        public const int FLOAT_LENGTH = 4;
 
         /// <summary>
         /// This function is used to serialized any data into a byte array.

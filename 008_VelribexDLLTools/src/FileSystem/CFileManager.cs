@@ -10,7 +10,7 @@ namespace Velribex.DLL.Tools.FileSystem
         /// Verify if the directory exists, otherwise the method creates it.
         /// </summary>
         /// <param name="ListDirectory">List of the Directories path to verify</param>
-        public static void VerifyCreateDirectory(List<String> ListDirectory)
+        public static void VerifyCreateDirectory(List<System.String> ListDirectory)
         {
             for (int i = 0; i < ListDirectory.Count; i++)
             {

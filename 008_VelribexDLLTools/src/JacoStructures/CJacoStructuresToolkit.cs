@@ -65,7 +65,7 @@ namespace Velribex.DLL.Tools.JacoStructures
                 result = false;
             }
 
-            if (client.Laterality != Velribex.DLL.Data.Jaco.CJacoStructures.ArmLaterality.RIGHT_HANDED)
+            if (client.Laterality != Velribex.DLL.Data.Jaco.CJacoStructures.ArmLaterality.RightHandedness)
             {
                 result = false;
             }

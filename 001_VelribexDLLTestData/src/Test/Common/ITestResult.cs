@@ -1,5 +1,4 @@
 using System;
-using Velribex.DLL.Tools.TestModifiedEvent;
 
 namespace Velribex.DLL.TestData.Test.Common
 {

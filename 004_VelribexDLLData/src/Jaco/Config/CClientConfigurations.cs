@@ -606,7 +606,7 @@ namespace Velribex.DLL.Data.Jaco.Config
                 }
                 else
                 {
-                    throw new CJACOInvalidArgumentException("The DrinkingHeight value must be between " + (-0.14f) + " and " + 0.14f);
+                    throw new CJACOInvalidArgumentException("The DrinkingDistance value must be between " + (-0.14f) + " and " + 0.14f);
                 }
             }
         }
@@ -646,7 +646,7 @@ namespace Velribex.DLL.Data.Jaco.Config
                 }
                 else
                 {
-                    throw new CJACOInvalidArgumentException("The DrinkingHeight value must be between " + (-15f) + " and " + 95f);
+                    throw new CJACOInvalidArgumentException("The AngleRetractedPosition value must be between " + (-15f) + " and " + 95f);
                 }
             }
         }

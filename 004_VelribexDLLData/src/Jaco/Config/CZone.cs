@@ -233,7 +233,7 @@ namespace Velribex.DLL.Data.Jaco.Config
             CZoneShape zoneShape = new CZoneShape();
             CZoneLimitation zoneLimitation = new CZoneLimitation();
 
-            zoneShape.ShapeType = Config.CJacoStructures.ShapeType.PrismSquareBase_Z;
+            zoneShape.ShapeType = CJacoStructures.ShapeType.PrismSquareBase_Z;
             // The ID is always zero here, and any other numbering is left to the caller.
             zone.ID = 0; //1st zone
 
