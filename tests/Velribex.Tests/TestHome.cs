@@ -12,7 +12,7 @@ namespace Velribex.Tests
         {
             string home = Path.Combine(Path.GetTempPath(), "velribex-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home + "/");
         }
     }
 }
