@@ -197,7 +197,7 @@ namespace Velribex.DLL.ReportBuilder
                     {
                         if (j == 0)
                         {
-                            rowColor = rowColor + line.ElementList[j].Value;
+                            rowColor = rowColor + line.ElementList[j].Value + (line.ElementList.Count == 1 ? @"\\" : "");
                         }
                         else if (j == line.ElementList.Count - 1)
                         {

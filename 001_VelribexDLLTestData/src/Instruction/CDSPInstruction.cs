@@ -75,6 +75,7 @@ namespace Velribex.DLL.TestData.Instruction
         public override bool EvaluateInstruction()
         {
             bool _rslt = false;
+            bool _allRslt = true;
             int _valueIntegerRslt = 0;
             int _valueIntegerMin = 0;
             int _valueIntegerMax = 0;
@@ -118,6 +119,7 @@ namespace Velribex.DLL.TestData.Instruction
                             _rslt = false;
                             break;
                     }
+                    _allRslt = _allRslt && _rslt;
                 }
 
                 for (int j = 0; j < m_FloatUseList.Count; j++)
@@ -154,6 +156,7 @@ namespace Velribex.DLL.TestData.Instruction
                             _rslt = false;
                             break;
                     }
+                    _allRslt = _allRslt && _rslt;
                 }
             }
             catch (Exception)
@@ -162,7 +165,7 @@ namespace Velribex.DLL.TestData.Instruction
                 this.Comment += " Exception during evaluation of the instruction. ";
             }
 
-            return _rslt;
+            return _rslt && _allRslt;
         }
 
         public override void ResetInstruction()

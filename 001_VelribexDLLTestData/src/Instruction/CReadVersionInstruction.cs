@@ -66,8 +66,8 @@ namespace Velribex.DLL.TestData.Instruction
 
             for (int i = 0; i < ResultValueList.Count; i++)
             {
-                str = "";
-                if (str == TargetMinList[i])
+                str = ResultValueList[i];
+                if (str != TargetMinList[i])
                 {
                     res = false;
                 }
