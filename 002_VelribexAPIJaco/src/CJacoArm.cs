@@ -107,6 +107,8 @@ namespace Velribex.API.Jaco
             {
                 m_IsPasswordCorrect = true;
 
+                PathCatalog.InitDirectoryTalvinia();
+
                 //instantiate managers
                 m_ConfigurationsManager = new CJacoConfigurationManager(encryptedPass, m_HandleRead, m_HandleWrite, m_TcpConnector);
                 m_DiagnosticManager = new CJacoDiagnosticManager(encryptedPass);
@@ -114,8 +116,6 @@ namespace Velribex.API.Jaco
                 m_ErrorManager = CErrorManager.GetInstance();
                 m_CommManager = CCommManager.GetInstance();
                 m_JacoIsReady = JacoIsReady();
-
-                PathCatalog.InitDirectoryTalvinia();
             }
 
         }

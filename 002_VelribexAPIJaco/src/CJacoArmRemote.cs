@@ -1,9 +1,9 @@
 /*
  * Connects a caller to a remote arm through a communication server, gating every use on an
  * encrypted password checked once at construction. Init validates the password and the licence
- * permission file, then points the TCP connector at the given address and fixed port. It builds
- * the configuration, diagnostic and control managers from the same password, prepares the local
- * directory and connects last. Later calls read the m_IsPasswordCorrect flag set there, and either
+ * permission file, prepares the local directory, then points the TCP connector at the given
+ * address and fixed port. It builds the configuration, diagnostic and control managers from the
+ * same password and connects last. Later calls read the m_IsPasswordCorrect flag set there, and either
  * forward to the connector or run a functionality object with an empty parameter list.
  */
 using System;
@@ -130,6 +130,9 @@ namespace Velribex.API.Jaco
             {
                 m_IsPasswordCorrect = true;
 
+                // Init the TalviNia Directory, before the managers write their logs there
+                PathCatalog.InitDirectoryTalvinia();
+
                 // init all different managers
                 m_TcpConnector = CTcpConnector.GetInstance();
                 // Address and port are set on the connector before ConnectCommServer is called at
@@ -143,12 +146,9 @@ namespace Velribex.API.Jaco
                 m_ControlManager = new CJacoControlManagerRemote(encryptedPass);
                 m_ErrorManager = CErrorManager.GetInstance();
 
-                // Becomes true before the directory setup and the server connection. If either of
-                // those throws, the constructor fails and this value is never seen.
+                // Becomes true before the server connection. If it throws, the constructor fails
+                // and this value is never seen.
                 m_JacoIsReady = true;
-
-                // Init the TalviNia Directory
-                PathCatalog.InitDirectoryTalvinia();
 
                 // Init the communication with the server
                 m_TcpConnector.ConnectCommServer();

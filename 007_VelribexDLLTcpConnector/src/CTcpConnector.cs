@@ -187,9 +187,12 @@ namespace Velribex.DLL.TcpConnector
                 }
 
 
-                if (m_ConnectionStream.Read(bytes, 0, bytes.Length) <= 0)
+                for (int bytesRead = 0, count; bytesRead < bytes.Length; bytesRead += count)
                 {
-                    throw new CTcpConnectionException("Connection closed by communication server.");
+                    if ((count = m_ConnectionStream.Read(bytes, bytesRead, bytes.Length - bytesRead)) <= 0)
+                    {
+                        throw new CTcpConnectionException("Connection closed by communication server.");
+                    }
                 }
 
                 uint iNumPacket = BitConverter.ToUInt32(bytes, 20);
@@ -229,24 +232,27 @@ namespace Velribex.DLL.TcpConnector
 
                 for (int i = 1; i < iNumPacket; i++)
                 {
-                    int bytesRead = -1;
-                    try
+                    for (int bytesRead = 0, count; bytesRead < bytes.Length; bytesRead += count)
                     {
-                        bytesRead = m_ConnectionStream.Read(bytes, 0, bytes.Length);
-                    }
-                    catch (Exception)
-                    {
-                        Console.WriteLine("ERROR TCPConnector");
+                        count = -1;
+                        try
+                        {
+                            count = m_ConnectionStream.Read(bytes, bytesRead, bytes.Length - bytesRead);
+                        }
+                        catch (Exception)
+                        {
+                            Console.WriteLine("ERROR TCPConnector");
+                        }
+
+                        if (count <= 0)
+                        {
+                            throw new CTcpConnectionException("Connection closed by communication server.");
+                        }
                     }
 
-                    if (bytesRead == 0)
+                    if (i == iNumPacket - 1)
                     {
-                        throw new CTcpConnectionException("Connection closed by communication server.");
-                    }
-
-                    if (i == iNumPacket - i)
-                    {
-                        length = (int)(iSizeWithoutPadding % 5624) - 24;
+                        length = (int)(iSizeWithoutPadding - 5600 * (iNumPacket - 1));
                     }
                     else
                     {

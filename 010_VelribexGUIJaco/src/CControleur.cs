@@ -14,9 +14,7 @@ using System.Collections.Generic;
 using Velribex.DLL.Data.Jaco.Config;
 using System.Windows.Media.Media3D;
 using System.Windows;
-using Velribex.DLL.Data.Tools;
 using Velribex.GUI.Jaco.Tabs.TabDiagnostic;
-using Velribex.GUI.Jaco.Tabs.TabSecurite;
 using Velribex.GUI.Jaco.Communication;
 using Velribex.DLL.Data.Jaco.Control;
 using Velribex.DLL.Data.Jaco.Diagnostic;
@@ -1250,7 +1248,7 @@ namespace Velribex.GUI.Jaco
                     if (m_JacoArmConnector.JacoArm.JacoIsReady())
                     {
                         if (Enum.GetName(typeof(CJacoStructures.PositionType), m_JacoArmConnector.JacoArm.DiagnosticManager.DataManager.GetPositionLogLiveFromJaco().PositionType) ==
-                            CJacoStructures.PositionType.CARTESIAN_POSITION.ToString())
+                            CJacoStructures.PositionType.CartesianPosition.ToString())
                         {
                             retVal = true;
                         }

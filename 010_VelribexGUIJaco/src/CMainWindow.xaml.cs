@@ -20,7 +20,6 @@ using System.Windows.Threading;
 using MessageBox = System.Windows.MessageBox;
 
 using Velribex.DLL.Data.Path;
-using Velribex.DLL.Data.Local;
 
 using Velribex.API.Jaco;
 
@@ -162,7 +161,7 @@ namespace Velribex.GUI.Jaco
                         m_ShowRoboticistTab = true;
                         m_ShowProductionTab = true;
                     }
-                    else if (m_UserType == CLicenseManagement.UserTypes.Sales)
+                    else if (m_UserType == CLicenseManagement.UserTypes.Academic)
                     {
                         m_ShowClientConfigTab = true;
                         m_ShowDiagnosysTab = true;

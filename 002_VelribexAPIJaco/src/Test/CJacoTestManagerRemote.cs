@@ -40,6 +40,7 @@ namespace Velribex.API.Jaco.Test
                 args.Add(parameterOfTest1);
                 args.Add(parameterOfTest2);
                 CExecuteAutomaticTestFunc TPCerr = new CExecuteAutomaticTestFunc();
+                TPCerr.IsControlRemote = true;
 
                 return (CTest)TPCerr.ExecuteFunctionality(args);
             }

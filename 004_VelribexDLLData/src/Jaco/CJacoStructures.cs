@@ -60,6 +60,7 @@ namespace Velribex.DLL.Data.Jaco
             //For future expansion.
             GetArmPosition = 44,
             RestoreFactorySettings = 45,
+            GetControlType,        // = 46
             SetArmAngularControl = 47,
             ObtenirControlMapping,        // = 48
             SetArmCartesianControl,        // = 49
@@ -214,6 +215,8 @@ namespace Velribex.DLL.Data.Jaco
             SetSpasmFilter=71,
             GetSpasmFilter=72,
             ValidateCartesianTransition=73,
+            GetControlType = 74,
+            SetCartesianControl = 75,
         }
 
         /// <summary>Type of operator controlling the robot.</summary>
@@ -421,6 +424,13 @@ namespace Velribex.DLL.Data.Jaco
         {
             JacoStringSize = 20,
             ERROR = 25000,
+        }
+
+        /// <summary>Type of robot reported by the quick status.</summary>
+        public enum RobotType
+        {
+            Eclips,
+            Jaco3,
         }
 
         /// <summary>Mode of control depending on the disposition of the right or left arm.</summary>

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using static Velribex.DLL.Data.Jaco.CJacoStructures;
 using Velribex.DLL.CommData.USB;
 using Velribex.DLL.Tools.Data;
 
@@ -39,7 +39,7 @@ namespace Velribex.DLL.USBManager.Utils
         {
             CPacketList packetList = new CPacketList();
             CUSBPacket packet = new CUSBPacket();
-            byte[] usbHeader = BuildUsbHeader(1, 1, (short)IDCommand.SendCalibrateCommand, (short)val.Length);
+            byte[] usbHeader = BuildUsbHeader(1, 1, (short)IDCommand.SetJointZero, (short)val.Length);
             byte[] data = val;
             packet.UsbHeader = usbHeader;
             packet.Data = data;
@@ -118,7 +118,7 @@ namespace Velribex.DLL.USBManager.Utils
         {
             CPacketList packetList = new CPacketList();
             CUSBPacket packet = new CUSBPacket();
-            byte[] usbHeader = BuildUsbHeader(1, 1, (short)IDCommand.DeleteProtectionZone, 0);
+            byte[] usbHeader = BuildUsbHeader(1, 1, (short)IDCommand.DeleteProtectionZoneList, 0);
             byte[] data = new byte[56];
             packet.UsbHeader = usbHeader;
             packet.Data = data;
@@ -135,7 +135,7 @@ namespace Velribex.DLL.USBManager.Utils
         {
             CPacketList packetList = new CPacketList();
             CUSBPacket packet = new CUSBPacket();
-            byte[] usbHeader = BuildUsbHeader(1, 1, (short)IDCommand.EraseFaultHistory, 0);
+            byte[] usbHeader = BuildUsbHeader(1, 1, (short)IDCommand.DeleteLogError, 0);
             byte[] data = new byte[56];
             packet.UsbHeader = usbHeader;
             packet.Data = data;

@@ -555,8 +555,8 @@ namespace Velribex.DLL.USBManager.Utils
             try
             {
                 byte[] data;
-                if (trajectoryInfo.UserPosition.PositionType == PositionType.ANGLAR_VELOCITY
-                    || trajectoryInfo.UserPosition.PositionType == PositionType.ANGULAR_POSITION)
+                if (trajectoryInfo.UserPosition.PositionType == PositionType.AngularSpeed
+                    || trajectoryInfo.UserPosition.PositionType == PositionType.AngularPosition)
                 {
                     data = CDataManipulator.RawSerialize(trajectoryInfo.UserPosition.AnglesJoints.Angle[0]);
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(trajectoryInfo.UserPosition.AnglesJoints.Angle[1]));
@@ -920,11 +920,11 @@ namespace Velribex.DLL.USBManager.Utils
                 index += 4;
                 switch (ValueEnumLaterality)
                 {
-                    case (int)ArmLaterality.RIGHT_HAND:
-                        CfgClient.Laterality = ArmLaterality.RIGHT_HAND;
+                    case (int)ArmLaterality.RightHandedness:
+                        CfgClient.Laterality = ArmLaterality.RightHandedness;
                         break;
-                    case (int)ArmLaterality.LEFT_HAND:
-                        CfgClient.Laterality = ArmLaterality.LEFT_HAND;
+                    case (int)ArmLaterality.LeftHandedness:
+                        CfgClient.Laterality = ArmLaterality.LeftHandedness;
                         break;
                 }
 

@@ -155,7 +155,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetSingularityVector));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetSingularityVector));
                 CSingularityVector SingularityVector = CSerializationTools.DeserializeSingularityVector(buffer);
                 return (SingularityVector);
             }
@@ -172,7 +172,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 // The offset starts at 0 and is passed by reference, so deserialization begins at
                 // the first byte of the reassembled reply.
                 int offset = 0;
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetHandPosition));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetArmPosition));
                 CVectorEuler HandPosition = CSerializationTools.DeserializeVectorEuler(buffer, ref offset);
                 return (HandPosition);
             }
@@ -186,7 +186,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetControlType));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetControlType));
                 // Reads only the first four bytes of the reply, in the host's byte order. A reply
                 // always holds at least one 56-byte data block, so the buffer is long enough for
                 // this read.
@@ -203,7 +203,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetValidateCartesianTransition));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.ValidateCartesianTransition));
                 // Reads the first four reply bytes as an unsigned value, so a device value with
                 // the top bit set comes back as a large positive number rather than a negative
                 // one.
@@ -223,7 +223,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 // The whole reassembled buffer goes to the spasm-filter deserializer. That buffer
                 // can be longer than the command size, because reassembly stops at the first
                 // 56-byte block that reaches the size.
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetSpasmFilter));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetSpasmFilter));
                 CSpasmFilter spasmFilter = CSerializationTools.DeserializeSpasmFilter(buffer);
                 return (spasmFilter);
             }
@@ -237,7 +237,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetJacoGripperInfo));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetGripperStatusInformation));
                 CJacoGripper JacoGripper = CSerializationTools.DeserializeJacoGripper(buffer);
                 return (JacoGripper);
             }
@@ -264,7 +264,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetCodeVersion));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetCodeVersion));
                 int[] CodeVersion = new int[13];
                 int offset = 0;
 
@@ -291,7 +291,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 // Uses the angular-positions command id. The reply holds the joint values that
                 // DeserializeVectorAngle unpacks.
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetAngularPositions));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetJointPositions));
                 CVectorAngle CurrentPositions = CSerializationTools.DeserializeVectorAngle(buffer);
 
                 return (CurrentPositions);
@@ -308,7 +308,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 // Returns the trajectory currently running, read through the same GET path as the
                 // other getters.
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetActualTrajectoryInfo));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetActualTrajectoryInfo));
                 CTrajectoryInfo ActualTrajectoryInfo = CSerializationTools.DeserializeTrajectoryInfo(buffer);
 
                 return (ActualTrajectoryInfo);
@@ -330,7 +330,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 // The command id is IdCmdGetCaptorsInfo, and its reply decodes into a
                 // CCaptorsInfo.
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetCaptorsInfo));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetCaptorsInfo));
                 Velribex.DLL.Data.Jaco.Diagnostic.CCaptorsInfo captorsInfo = CSerializationTools.DeserializeCaptorsInfo(buffer);
 
                 return (captorsInfo);
@@ -371,7 +371,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdRestoreFactoryDefault, new byte[0]));
+                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.RestoreFactorySettings, new byte[0]));
 
                 return (error_code);
             }
@@ -403,7 +403,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 int error_code;
 
                 byte[] buffer = CSerializationTools.SerializePIDInfo(address, proportional, integral, derivative);
-                error_code = (CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetActuatorPID, buffer)));
+                error_code = (CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetActuatorPID, buffer)));
             
                 return (error_code);
             }
@@ -442,7 +442,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdSetControlCartesian, new byte[0]));
+                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.SetArmCartesianControl, new byte[0]));
 
                 return (error_code);
             }
@@ -471,7 +471,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdSetControlAngular, new byte[0]));
+                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.SetArmAngularControl, new byte[0]));
 
                 return (error_code);
             }
@@ -534,7 +534,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 int error_code;
                 byte[] buffer = CSerializationTools.SerializeSpasmFilter(spasmFilter);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetSpasmFilter, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetSpasmFilter, buffer));
                 return (error_code);
             }
             catch (CUSBConnectionException e)
@@ -575,7 +575,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 int error_code;
                 byte[] buffer = CSerializationTools.SerializeControlMappingCharts(ControlMappingCharts);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetControlMappingCharts, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetControlMappingCharts, buffer));
                 return (error_code);
             }
             catch (CUSBConnectionException e)
@@ -614,7 +614,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CControlMappingCharts ControlMapping = new CControlMappingCharts();
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetControlMappingCharts));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetControlMappingCharts));
                 ControlMapping = CSerializationTools.DeserializeControlMappingCharts(buffer);
                 return (ControlMapping);
             }
@@ -655,7 +655,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CControlMapping ControlMapping = new CControlMapping();
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetControlMapping));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.ObtenirControlMapping));
                 ControlMapping = CSerializationTools.DeserializeControlMapping(ref index, buffer);
                 return (ControlMapping);
             }
@@ -695,7 +695,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CCartesianInfo positioningCartesianInfo = new CCartesianInfo();
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetPositioningCartesianInfo);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetPositioningCartesianInfo);
                 byte[] out_data = CallGETUsbFunction(packet);
 
                 positioningCartesianInfo = CSerializationTools.DeserializeCartesianInfo(out_data);
@@ -718,7 +718,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CAngularInfo positioningAngularInfo = new CAngularInfo();
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetPositioningAngularInfo);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetPositioningAngularInfo);
                 byte[] out_data = CallGETUsbFunction(packet);
 
                 positioningAngularInfo = CSerializationTools.DeserializeAngularInfo(out_data);
@@ -741,7 +741,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CCartesianInfo forceCartesianInfo = new CCartesianInfo();
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetForceCartesianInfo);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetForceCartesianInfo);
                 byte[] out_data = CallGETUsbFunction(packet);
                 forceCartesianInfo = CSerializationTools.DeserializeCartesianInfo(out_data);
                 return forceCartesianInfo;
@@ -762,7 +762,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CAngularInfo forceAngularInfo = new CAngularInfo();
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetForceAngularInfo);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetForceAngularInfo);
                 byte[] out_data = CallGETUsbFunction(packet);
                 forceAngularInfo = CSerializationTools.DeserializeAngularInfo(out_data);
                 return forceAngularInfo;
@@ -784,7 +784,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 CAngularInfo currentAngularInfo = new CAngularInfo();
 
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetCurrentAngular);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetCurrentAngularInfo);
                 byte[] out_data = CallGETUsbFunction(packet);
                 currentAngularInfo = CSerializationTools.DeserializeAngularInfo(out_data);
                 return currentAngularInfo;
@@ -804,7 +804,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CAngularInfo commandAngularInfo = new CAngularInfo();
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetCommandAngularInfo);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetCommandAngularInfo);
                 byte[] out_data = CallGETUsbFunction(packet);
                 commandAngularInfo = CSerializationTools.DeserializeAngularInfo(out_data);
                 return commandAngularInfo;
@@ -824,7 +824,7 @@ namespace Velribex.API.Jaco.IO.Comm
               try
               {
                   CCartesianInfo commandCartesianInfo = new CCartesianInfo();
-                  CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetCommandCartesianInfo);
+                  CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetCommandCartesianInfo);
                   byte[] out_data = CallGETUsbFunction(packet);
                   commandCartesianInfo = CSerializationTools.DeserializeCartesianInfo(out_data);
                   return commandCartesianInfo;
@@ -845,7 +845,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CClientConfigurations clientConfig = new CClientConfigurations();
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetClientConfigurations);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetClientConfig);
                 byte[] buffer = CallGETUsbFunction(packet);
                 clientConfig = CSerializationTools.DeserializeClientConfigurations(buffer);
                 return (clientConfig);
@@ -888,7 +888,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 {
                     int error_code;
                     byte[] buffer = CSerializationTools.SerializeClientConfigurations(ClientConfig);
-                    error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetClientConfigurations, buffer));
+                    error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetClientConfig, buffer));
                     return (error_code);
                 }
                 else
@@ -970,7 +970,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 int error_code;
                 byte[] buffer = CSerializationTools.SerializeConfigurationZones(configurationsZones);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetConfigurationZones, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetProtectionZoneList, buffer));
                 return (error_code);
             }
             catch (Exception)
@@ -989,7 +989,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 CZoneList configurationZonesList = new CZoneList();
                 configurationZonesList = new CZoneList();
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetConfigurationZones));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetProtectionZoneList));
                 configurationZonesList = CSerializationTools.DeserializeConfigurationZonesList(buffer);
 
                 return (configurationZonesList);
@@ -1010,7 +1010,7 @@ namespace Velribex.API.Jaco.IO.Comm
             // GetErrorLogFromJaco follow from this count.
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetErrorLocalSize));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetLogErrorQuantity));
 
                 // Only four bytes are read, as an unsigned 32-bit value, and then widened to
                 // ulong. The result can never exceed uint.MaxValue.
@@ -1049,14 +1049,14 @@ namespace Velribex.API.Jaco.IO.Comm
                 int offset = 0;
 
                 // Send set index command (order Jaco to get infos in flash mem)
-                CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdSetIndex, CDataManipulator.RawSerialize(index)));
+                CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.LoadError, CDataManipulator.RawSerialize(index)));
                 // The 100 ms pause gives the device time to load the selected entry before it is
                 // read. Without it, the read may return data that is not yet ready.
                 Thread.Sleep(100);
 
                 // The index is sent again inside the GET packet built by
                 // BuildGetIndexedErrorCommand, so both steps name the same entry.
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetIndexedErrorCommand(CJacoStructures.IDCommand.IdCmdGetErrorLocal, index));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetIndexedErrorCommand(CJacoStructures.IDCommand.GetErrorLog, index));
 
                 CError log = CSerializationTools.DeserializeLogErrorFromJaco(buffer, ref offset);
 
@@ -1130,7 +1130,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetPositionLocalSize));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetLogPositionQuantity));
 
                 int positionQuantity = BitConverter.ToInt32(buffer, 0);
 
@@ -1164,7 +1164,7 @@ namespace Velribex.API.Jaco.IO.Comm
 
                 Velribex.DLL.Data.Jaco.Control.CQuickStatus QuickStatus = new Velribex.DLL.Data.Jaco.Control.CQuickStatus();
 
-                CUSBPacket TargetPosition = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetQuickStatus);
+                CUSBPacket TargetPosition = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetQuickStatus);
                 byte[] buffer = CallGETUsbFunction(TargetPosition);
 
                 QuickStatus = CSerializationTools.DeserializeQuickStatus(buffer);
@@ -1188,7 +1188,7 @@ namespace Velribex.API.Jaco.IO.Comm
             int error_code = -1;
             try
             {
-                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdStopForceControl, new byte[0]));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.StopForceControl, new byte[0]));
             }
             catch (CUSBConnectionException e)
             {
@@ -1219,7 +1219,7 @@ namespace Velribex.API.Jaco.IO.Comm
             int error_code = -1;
             try
             {
-                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdStartForceControl, new byte[0]));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.StartForceControl, new byte[0]));
             }
             catch (CUSBConnectionException e)
             {
@@ -1250,7 +1250,7 @@ namespace Velribex.API.Jaco.IO.Comm
             int error_code = -1;
             try
             {
-                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdStartCurrentLimitation, new byte[0]));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.StartCurrentLimitation, new byte[0]));
             }
             catch (CUSBConnectionException e)
             {
@@ -1341,7 +1341,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 int error_code;
                 byte[] buffer = CSerializationTools.SerializeSerialNumber(SerialNumber);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetSerialNumber, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetSerialNumber, buffer));
 
                 return (error_code);
             }
@@ -1382,7 +1382,7 @@ namespace Velribex.API.Jaco.IO.Comm
             int error_code = -1;
             try
             {
-                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdStopCurrentLimitation, new byte[0]));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.StopCurrentLimitation, new byte[0]));
             }
             catch (CUSBConnectionException e)
             {
@@ -1410,7 +1410,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 int error_code;
 
                 byte[] buffer = CSerializationTools.SerializePIDInfo(address, command, derivative, error);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetPIDFilter, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetPIDFilter, buffer));
 
                 return (error_code);
             }
@@ -1432,7 +1432,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 int error_code;
 
                 byte[] buffer = CSerializationTools.SerializeFrameType(type);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetFrameType, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetFrameType, buffer));
 
                 return (error_code);
             }
@@ -1454,7 +1454,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 int error_code;
 
                 byte[] buffer = CSerializationTools.SerializeGainTorqueSensor(address, gain);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSetTorqueCalibrationGain, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.SetGainTorqueSensor, buffer));
 
                 return (error_code);
             }
@@ -1474,7 +1474,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 float[] positionCurrentActuator = new float[12];
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetPositionCurrentActuators);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetPositionCurrentActuators);
                 byte[] out_data = CallGETUsbFunction(packet);
 
                 positionCurrentActuator = CSerializationTools.DeserializePositionCurrentActuators(out_data);
@@ -1498,7 +1498,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 CZoneList configurationZonesList = new CZoneList();
                 configurationZonesList = new CZoneList();
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetConfigurationZones));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetProtectionZoneList));
                 configurationZonesList = CSerializationTools.DeserializeConfigurationZonesList(buffer);
 
                 return (configurationZonesList);
@@ -1518,7 +1518,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 int offset = 0;
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetLiveLogPosition));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetRealTimePositions));
                 CPosition position = CSerializationTools.DeserializePosition(buffer, ref offset);
 
                 return (position);
@@ -1558,7 +1558,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 int offset = 0;
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetPeripheralInformation));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetPeripheralInformations));
                 CPeripheralInformation log = CSerializationTools.DeserializePeriphealInformationFromJaco(buffer, ref offset);
 
                 return (log);
@@ -1601,12 +1601,12 @@ namespace Velribex.API.Jaco.IO.Comm
                 int offset = 0;
 
                 //Send set index command (order Jaco to get infos in flash mem)
-                CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdSetPositionIndex, CDataManipulator.RawSerialize(index)));
+                CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.LoadPosition, CDataManipulator.RawSerialize(index)));
                 // Gives the device 100 ms to load the selected position entry before the indexed
                 // GET reads it.
                 Thread.Sleep(100);
 
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetIndexedPositionCommand(CJacoStructures.IDCommand.IdCmdGetPositionLocal, index));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetIndexedPositionCommand(CJacoStructures.IDCommand.GetLogPosition, index));
 
                 return CSerializationTools.DeserializePosition(buffer, ref offset);
 
@@ -1681,7 +1681,7 @@ namespace Velribex.API.Jaco.IO.Comm
 
                     // BinddingID and Destination are passed in as the source and destination
                     // arguments; the page data is split in SendDataByPage.
-                    error_code = SendDataByPage(buffer,  CJacoStructures.IDCommand.IdCmdReprogram, BinddingID, Destination);
+                    error_code = SendDataByPage(buffer,  CJacoStructures.IDCommand.ProgramFlash, BinddingID, Destination);
 
                     return (error_code);
                 }
@@ -1796,7 +1796,7 @@ namespace Velribex.API.Jaco.IO.Comm
             int error_code = -1;
             try
             {
-                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdStartControl, new byte[0]));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.StartControlAPI, new byte[0]));
             }
             catch (CUSBConnectionException e)
             {
@@ -1826,7 +1826,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 CInfoFIFOTrajectory InfoFIFOTrajectory = new CInfoFIFOTrajectory();
-                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdGetInfoFIFOTrajectory);
+                CUSBPacket packet = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetInfoFIFOTrajectory);
                 byte[] buffer = CallGETUsbFunction(packet);
                 InfoFIFOTrajectory = CSerializationTools.DeserializeInfoFIFOTrajectory(buffer);
 
@@ -1867,7 +1867,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdEraseAllTrajectories, new byte[0]));
+                int error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.EraseTrajectory, new byte[0]));
 
                 return (error_code);
             }
@@ -1897,7 +1897,7 @@ namespace Velribex.API.Jaco.IO.Comm
             byte[] val = new byte[1];
             try
             {
-                CUSBPacket packetStartTest = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdTestVague);
+                CUSBPacket packetStartTest = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.ExecuteJacoTest);
                 packetStartTest.Data = CSerializationTools.SerializeTestResultJaco(testParam);
                 // Calls SendGetCommand directly, not CallGETUsbFunction, so a nack, a link failure
                 // or a lost sync is not repaired or retried here; it goes straight to the caller.
@@ -1920,7 +1920,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 //Status
-                CUSBPacket packetStatusTest = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdTestResult);
+                CUSBPacket packetStatusTest = CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetJacoTestStatus);
 
                 byte[] emptyData = new byte[56];
                 for (int i = 0; i < 56; i++)
@@ -1950,7 +1950,7 @@ namespace Velribex.API.Jaco.IO.Comm
             int error_code = -1;
             try
             {
-                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.IdCmdStopControl, new byte[0]));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildActionCommand(CJacoStructures.IDCommand.StopControlAPI, new byte[0]));
             }
             catch (CUSBConnectionException e)
             {
@@ -1982,7 +1982,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 int error_code;
                 byte[] buffer = CSerializationTools.SerializeTrajectoryInfo(Trajectory);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSendAdvanceTrajectory, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.WriteTrajectory, buffer));
 
                 return (error_code);
             }
@@ -2023,7 +2023,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 int error_code;
                 byte[] buffer = CSerializationTools.SerializeBasicTrajectoryInfo(Trajectory);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSendBasicTrajectory, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.WriteBasicTrajectory, buffer));
                 return (error_code);
             }
             catch (CUSBConnectionException e)
@@ -2063,7 +2063,7 @@ namespace Velribex.API.Jaco.IO.Comm
             {
                 int error_code;
                 byte[] buffer = CSerializationTools.SerializeJoystickValue(Functionnality);
-                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.IdCmdSendJoystickValue, buffer));
+                error_code = CallSETUsbFunction(CCommandFactory.BuildSetCommand(false, CJacoStructures.IDCommand.ExecuteJoystickFunctionnalities, buffer));
                 return (error_code);
             }
             catch (CUSBConnectionException e)
@@ -2098,7 +2098,7 @@ namespace Velribex.API.Jaco.IO.Comm
             try
             {
                 bool controlAPIStatus = false;
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.IdCmdIsInControl));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetControlOperator));
 
                 // Only a first reply byte equal to 2 counts as in control; any other value,
                 // including 0 and 1, returns false.
@@ -2768,6 +2768,7 @@ namespace Velribex.API.Jaco.IO.Comm
 
         public void CloseConnection()
         {
+            ReleaseConnection();
         }
     }
 }

@@ -84,7 +84,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality
             get { return m_Functionality; }
             set { m_Functionality = value; }
         }
-        private string m_Description;
+        protected string m_Description;
         public string Description 
         { 
             get { return m_Description; }

@@ -16,7 +16,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality
         {
             ExecuteFunctionality l_execFunc = null;
             
-            m_Type = CJacoStructures.FunctionalityType.GET_API_VERSION;
+            m_Type = CJacoStructures.FunctionalityType.GetAPIVersion;
 
             if (l_execFunc == null)
             {

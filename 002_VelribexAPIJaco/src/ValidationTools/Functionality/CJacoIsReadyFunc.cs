@@ -16,7 +16,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality
         
         public CJacoIsReadyFunc()
         {
-            m_Type = CJacoStructures.FunctionalityType.IsJacoReady;
+            m_Type = CJacoStructures.FunctionalityType.JacoIsReady;
            
             ExecuteFunctionality func = delegate(List<object> param)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Velribex.DLL.Tools.Logging;
 using Velribex.DLL.CommData.USB;
 using Velribex.DLL.USBManager.Transaction;
 using System.Diagnostics;

@@ -157,7 +157,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations
 
 
                 // Any laterality other than Right selects the left-handed button.
-                if (laterality == CJacoStructures.ArmLaterality.Right)
+                if (laterality == CJacoStructures.ArmLaterality.RightHandedness)
                 {
                     radioButtonDroitier.IsChecked = true;
                 }
@@ -613,7 +613,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations
                     // Starts as Left and becomes Right only when the right-handed button is
                     // checked. It holds the laterality chosen on the page, which is compared below
                     // with the stored one.
-                    CJacoStructures.ArmLaterality oldArmLaterality = CJacoStructures.ArmLaterality.Left;
+                    CJacoStructures.ArmLaterality oldArmLaterality = CJacoStructures.ArmLaterality.LeftHandedness;
 
                     // Nothing is read or written until the user answers Yes to the localized
                     // confirmation.
@@ -642,7 +642,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations
                         // Set laterality
                         if (this.radioButtonDroitier.IsChecked.Value == true)
                         {
-                            oldArmLaterality = CJacoStructures.ArmLaterality.Right;
+                            oldArmLaterality = CJacoStructures.ArmLaterality.RightHandedness;
                         }
 
                         // Only an actual change of handedness marks the arm for a reboot; sending

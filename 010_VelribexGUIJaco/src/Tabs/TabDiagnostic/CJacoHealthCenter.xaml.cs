@@ -8,7 +8,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Velribex.DLL.Core;
 
 namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
 {

@@ -20,7 +20,6 @@ using Velribex.DLL.Data.Jaco.Diagnostic;
 using Velribex.API.Jaco.ValidationTools;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
 using Velribex.API.Jaco.IO.Comm.Exceptions;
-using Velribex.API.Jaco.Misc;
 using Velribex.GUI.Jaco.Communication;
 using Velribex.DLL.Data.Jaco;
 using System.Windows.Threading;

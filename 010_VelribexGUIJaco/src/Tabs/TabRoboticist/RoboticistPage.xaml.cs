@@ -27,15 +27,10 @@ using Velribex.DLL.CommData;
 using Velribex.DLL.USBManager;
 using Velribex.DLL.SafeGate;
 
-using Velribex.DLL.Data.Tools;
 using Velribex.DLL.Data.Jaco;
-using Velribex.DLL.Tools.TrcFile;
-using Velribex.DLL.Tools.Base;
 using Velribex.DLL.Data.Jaco.Control;
-using Velribex.DLL.Data.Jaco.Management;
 
 using Velribex.API.Jaco;
-using Velribex.API.Jaco.TrcFile;
 
 using Velribex.DLL.Tools.CultureFormat;
 

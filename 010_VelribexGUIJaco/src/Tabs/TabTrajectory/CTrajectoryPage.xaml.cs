@@ -20,7 +20,6 @@ using Velribex.DLL.Tools.Serialization;
 using Velribex.DLL.Tools.CultureFormat;
 
 // API
-using Velribex.DLL.Data.Jaco.API;
 
 namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
 {
@@ -158,11 +157,11 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 // Position type
                 if (IsControlCartesian())
                 {
-                    point.UserPosition.PositionType = CJacoStructures.PositionType.CARTESIAN_POSITION;
+                    point.UserPosition.PositionType = CJacoStructures.PositionType.CartesianPosition;
                 }
                 else
                 {
-                    point.UserPosition.PositionType = CJacoStructures.PositionType.ANGULAR_POSITION;
+                    point.UserPosition.PositionType = CJacoStructures.PositionType.AngularPosition;
                 }
 
                 // Position in Translations ( Cartesian position )
@@ -191,11 +190,11 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 // Set hand mode
                 if (!m_CheckBoxNoMouvement.IsChecked.GetValueOrDefault() && m_CheckBoxNoMouvement.IsChecked.HasValue)
                 {
-                    point.UserPosition.HandMode = CJacoStructures.HandMode.POSITION_MODE;
+                    point.UserPosition.HandMode = CJacoStructures.HandMode.PositionMode;
                 }
                 else
                 {
-                    point.UserPosition.HandMode = CJacoStructures.HandMode.NO_MOVEMENT;
+                    point.UserPosition.HandMode = CJacoStructures.HandMode.NoMovements;
                 }                
 
                 try
@@ -286,7 +285,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 {
                     CTrajectoryInfo point = new CTrajectoryInfo();
 
-                    point.UserPosition.PositionType = CJacoStructures.PositionType.TIME_DELAY;
+                    point.UserPosition.PositionType = CJacoStructures.PositionType.TimeDelay;
                     point.UserPosition.Delay = GetFloatFromText( m_TextBoxDelay.Text );
                     m_PointsTrajectory.Add(point);
                     UpdateList();
@@ -541,17 +540,17 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 label += "]";
 
                 // Is cartesian      
-                if ( point.UserPosition.PositionType == CJacoStructures.PositionType.CARTESIAN_POSITION )
+                if ( point.UserPosition.PositionType == CJacoStructures.PositionType.CartesianPosition )
                 {
                     label += " Cartesian";
                 }
                 // Is angular
-                else if (point.UserPosition.PositionType == CJacoStructures.PositionType.ANGULAR_POSITION)
+                else if (point.UserPosition.PositionType == CJacoStructures.PositionType.AngularPosition)
                 {
                     label += " Angular";
                 }
                 // Is Delay
-                else if ( point.UserPosition.PositionType == CJacoStructures.PositionType.TIME_DELAY )
+                else if ( point.UserPosition.PositionType == CJacoStructures.PositionType.TimeDelay )
                 {
                     label += " TimeDelay";
                 }
@@ -768,7 +767,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
         {
             if (m_ListBoxCPos.SelectedIndex >= 0 && m_PointsTrajectory.Trajectory.Count > 0)
             {
-                if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.CARTESIAN_POSITION)
+                if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.CartesianPosition)
                 {
                     m_INPUTX.Text = m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.Position.Position[0].ToString("0.000") + TRANSLATION_UNIT;
                     m_INPUTY.Text = m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.Position.Position[1].ToString("0.000") + TRANSLATION_UNIT;
@@ -794,7 +793,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                     m_TextBoxDelay.Text = "0,0" + DELAY_UNIT;
 
                 }
-                else if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.TIME_DELAY)
+                else if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.TimeDelay)
                 {
                     m_INPUTJoint1.Text = "0,000" + ANGULAR_UNIT;
                     m_INPUTJoint2.Text = "0,000" + ANGULAR_UNIT;
@@ -851,7 +850,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                     m_CheckBoxEnableLimitation.IsChecked = false;
                 }
 
-                if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.HandMode == CJacoStructures.HandMode.POSITION_MODE)
+                if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.HandMode == CJacoStructures.HandMode.PositionMode)
                 {
                     m_CheckBoxNoMouvement.IsChecked = false;
                 }
@@ -985,11 +984,11 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
             // Position type
             if (IsControlCartesian())
             {
-                point.UserPosition.PositionType = CJacoStructures.PositionType.CARTESIAN_POSITION;
+                point.UserPosition.PositionType = CJacoStructures.PositionType.CartesianPosition;
             }
             else
             {
-                point.UserPosition.PositionType = CJacoStructures.PositionType.ANGULAR_POSITION;
+                point.UserPosition.PositionType = CJacoStructures.PositionType.AngularPosition;
             }
 
             // Position in Translations ( Cartesian position )
@@ -1018,11 +1017,11 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
             // Set hand mode
             if (!m_CheckBoxNoMouvement.IsChecked.GetValueOrDefault() && m_CheckBoxNoMouvement.IsChecked.HasValue)
             {
-                point.UserPosition.HandMode = CJacoStructures.HandMode.POSITION_MODE;
+                point.UserPosition.HandMode = CJacoStructures.HandMode.PositionMode;
             }
             else
             {
-                point.UserPosition.HandMode = CJacoStructures.HandMode.NO_MOVEMENT;
+                point.UserPosition.HandMode = CJacoStructures.HandMode.NoMovements;
             }                
 
             try
@@ -1125,11 +1124,11 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 CTrajectoryInfo point = new CTrajectoryInfo();
 
                 // --- DELAY --- //
-                if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.TIME_DELAY )
+                if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.TimeDelay )
                 {
                     m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.Delay = System.Convert.ToSingle(CGlobalizationTools.FormatNumericNumberForLocalCulture(m_TextBoxDelay.Text));
                 }
-                else if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.CARTESIAN_POSITION)
+                else if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.CartesianPosition)
                 {
                     // Position in Translations ( Cartesian position )
                     Console.WriteLine("Resultat = " + GetFloatFromText( m_INPUTX.Text));
@@ -1179,16 +1178,16 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 // Set hand mode
                 if (!m_CheckBoxNoMouvement.IsChecked.GetValueOrDefault() && m_CheckBoxNoMouvement.IsChecked.HasValue)
                 {
-                    m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.HandMode = CJacoStructures.HandMode.POSITION_MODE;
+                    m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.HandMode = CJacoStructures.HandMode.PositionMode;
                 }
                 else
                 {
-                    m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.HandMode = CJacoStructures.HandMode.NO_MOVEMENT;
+                    m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.HandMode = CJacoStructures.HandMode.NoMovements;
                 }    
 
                 try
                 {
-                    if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType != CJacoStructures.PositionType.TIME_DELAY)
+                    if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType != CJacoStructures.PositionType.TimeDelay)
                     {
                         // Validate the speed
                         if (m_CheckBoxEnableLimitation.IsChecked.Value)
@@ -1200,7 +1199,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                             m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].LimitationActive = false;
                         }
 
-                        if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.CARTESIAN_POSITION)
+                        if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.CartesianPosition)
                         {
                             try
                             {

@@ -39,8 +39,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 
         public CDeserializeProtectionZonesFunc()
         {
-            this.m_Type = CJacoStructures.FunctionalityType.Deserialize_Protection_Zones;
-            CAbstractFunc.ExecuteFunctionality functionality = null;
+            this.m_Type = CJacoStructures.FunctionalityType.DeserializeProtectionZones;
+            ExecuteFunctionality functionality = null;
             if (functionality == null)
             {
 				functionality = (List<Object> parameters) =>
@@ -60,13 +60,13 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 							if (((string)parameters[PARAM_REMOTE_PROFILE_NAME]).Equals(""))
 								throw new CInvalidFunctionalityArgumentException();
 
-							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_PROFILES_PATH + (string)parameters[PARAM_REMOTE_PROFILE_NAME], "\\ProtectionZones.bin");
+							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(System.IO.Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, (string)parameters[PARAM_REMOTE_PROFILE_NAME]), "ProtectionZones.bin");
 						}
 						else if (parameters.Count == REMOTE_PARAM_NONAME_QUANTITY)
 						{
 							this.Description += "No param\n";
 
-							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_PROTECTIONZONE_PATH, "\\ProtectionZones.bin");
+							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_PROTECTIONZONE_PATH, "ProtectionZones.bin");
 						}
 						else
 							throw new CInvalidFunctionalityArgumentException("The functionality DeserializeProtectionZones require " + REMOTE_PARAM_NONAME_QUANTITY + " or " + REMOTE_PARAM_WITHNAME_QUANTITY + " parameters but you provided " + parameters.Count);
@@ -80,13 +80,13 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 							if (((string)parameters[PARAM_LOCAL_PROFILE_NAME]).Equals(""))
 								throw new CInvalidFunctionalityArgumentException();
 
-							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_PROFILES_PATH + (string)parameters[PARAM_LOCAL_PROFILE_NAME], "\\ProtectionZones.bin");
+							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(System.IO.Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, (string)parameters[PARAM_LOCAL_PROFILE_NAME]), "ProtectionZones.bin");
 						}
 						else if (parameters.Count == LOCAL_PARAM_NONAME_QUANTITY)
 						{
 							this.Description += "No param\n";
 
-							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_PROTECTIONZONE_PATH, "\\ProtectionZones.bin");
+							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_PROTECTIONZONE_PATH, "ProtectionZones.bin");
 						}
 						else
 							throw new CInvalidFunctionalityArgumentException("The functionality DeserializeProtectionZones require " + LOCAL_PARAM_NONAME_QUANTITY + " or " + LOCAL_PARAM_WITHNAME_QUANTITY + " parameters but you provided " + parameters.Count);

@@ -31,7 +31,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
         public CGetClientConfigFunc()
         {
             
-            m_Type = CJacoStructures.FunctionalityType.GetClientConfig;
+            m_Type = CJacoStructures.FunctionalityType.GetClientConfiguration;
             ExecuteFunctionality func = delegate(List<object> param)
             {
                 CClientConfigurations result = new CClientConfigurations();

@@ -14,7 +14,7 @@ using Velribex.DLL.CommData.Function;
 using Velribex.DLL.CommData.SwApplication.Command.Task;
 using Velribex.DLL.Data.TT;
 using Velribex.DLL.Data.Shared;
-using Velribex.DLL.CommData.SwApplication.Command.Configuration;
+using Velribex.DLL.CommData.SwApplication.Command.Configurations;
 using Velribex.DLL.Data.Jaco.Config;
 
 // API Specific
@@ -44,7 +44,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
         /// </summary>
         public CGetCodeVersionFunc()
         {
-            m_Type = CJacoStructures.FunctionalityType.GET_CODE_VERSION;
+            m_Type = CJacoStructures.FunctionalityType.GetCodeVersion;
 
             // Lambda Implementation as a ExecuteFunctionality ()
             #region ExecuteFunctionality
@@ -58,7 +58,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     CProductJaco jaco = (CProductJaco)param[PARAM_PRODUCT_JACO];
 
                     Description += "Param:\n";
-                    Description += "\tA Jaco Product of Number:" + jaco.ProductNb;
+                    Description += "\tA Jaco Product of Number:" + jaco.ID;
                     
                     // Cmd
                     CGetCodeVersionSwCmd codeVersionRequestCmd = new CGetCodeVersionSwCmd();
@@ -68,10 +68,13 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     CGetCodeVersionSwCmd codeVersionReportCmd = (CGetCodeVersionSwCmd)m_TcpConnector.SendCommand(codeVersionRequestCmd);
 
                     // Param to Execute
-                    codeVersion = new int[2];
-                    codeVersion[0] = codeVersionReportCmd.SoftwareCodeVersionList[(int)CGetCodeVersionSwCmd.APP_VERSION];
-                    codeVersion[1] = codeVersionReportCmd.SoftwareCodeVersionList[(int)CGetCodeVersionSwCmd.RUN_VERSION];
+                    codeVersion = codeVersionReportCmd.CodeVersion;
                 } 
+                else if (param.Count == LOCAL_PARAM_QUANTITY)
+                {
+                    Description += "No param\n";
+                    codeVersion = m_CommManager.GetCodeVersion();
+                }
                 else 
                 {
                     throw new CInvalidFunctionalityArgumentException("The functionality GetCodeVersion require " + REMOTE_PARAM_QUANTITY + " parameters but you provided " + param.Count);

@@ -34,7 +34,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
             ExecuteFunctionality method = null;
 
             // Set the required information
-            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.GET_CONTROL_MAPPING_CHARTS;
+            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.GetControlMappingCharts;
 
             // Default parameter <==> LOCAL MODE
             if (method == null)

@@ -1,7 +1,7 @@
 using Velribex.DLL.CommData.Product.Jaco;
 using Velribex.DLL.CommData.SwApplication.Command.Control;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.Data.Jaco.Config;
 using Velribex.DLL.Data.Path;
 using Velribex.DLL.Data.Util;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Velribex.DLL.CommData.Product.Jaco;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.Data.Jaco.Config;
 using Velribex.DLL.Data.Path;
 using Velribex.DLL.Data.Util;
@@ -37,7 +37,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
         public CSerializeClientConfigFunc()
         {
             ExecuteFunctionality prog = null;
-            this.m_Type = CJacoStructures.FunctionalityType.SerializeClientConfig;
+            this.m_Type = CJacoStructures.FunctionalityType.SerializeClientConfiguration;
 
             if (prog == null)
             {

@@ -14,7 +14,7 @@ using Velribex.DLL.CommData.Function;
 using Velribex.DLL.CommData.SwApplication.Command.Task;
 using Velribex.DLL.Data.TT;
 using Velribex.DLL.Data.Shared;
-using Velribex.DLL.CommData.SwApplication.Command.Configuration;
+using Velribex.DLL.CommData.SwApplication.Command.Configurations;
 using Velribex.DLL.Data.Jaco.Config;
 using Velribex.API.Jaco.Configurations.Configurator;
 
@@ -52,7 +52,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
         /// </summary>
         public CSetClientConfigFunc()
         {
-            m_Type = CJacoStructures.FunctionalityType.SET_CLIENT_CONFIGURATION;
+            m_Type = CJacoStructures.FunctionalityType.SetClientConfiguration;
 
             // Lambda Implementation as a ExecuteFunctionality ()
             #region ExecuteFunctionality
@@ -87,7 +87,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                 {
                     CClientConfigurations setClientConfigCmd = (CClientConfigurations)param[PARAM_LOCAL_CONFIGURATIONS];
 
-                    m_CommManager.SetClientConfig(setClientConfigCmd);
+                    m_CommManager.SetClientConfiguration(setClientConfigCmd);
                 }
                 else
                 {

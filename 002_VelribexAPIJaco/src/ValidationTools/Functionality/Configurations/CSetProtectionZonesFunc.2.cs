@@ -27,7 +27,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.SET_PROTECTION_ZONES;
+            m_Type = CJacoStructures.FunctionalityType.SetProtectionZones;
 
             if (l_execFunc == null)
             {

@@ -38,7 +38,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 
         public CSetControlMappingChartsFunc() { 
             ExecuteFunctionality functionalityContainer = null;
-            m_Type = CJacoStructures.FunctionalityType.SetControlMapping;
+            m_Type = CJacoStructures.FunctionalityType.SetControlMappingCharts;
             if (functionalityContainer == null)
             {
                 functionalityContainer = (List<Object> param) =>
@@ -99,7 +99,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 
         public CDeserializeMappingFunc() { 
             ExecuteFunctionality functionalityContainer = null;
-            m_Type = CJacoStructures.FunctionalityType.DeserializeMapping;
+            m_Type = CJacoStructures.FunctionalityType.DeserializeControlMappingCharts;
             if (functionalityContainer == null)
             {
                 functionalityContainer = (List<Object> param) =>
@@ -118,12 +118,12 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                             {
                                 throw new CInvalidFunctionalityArgumentException();
                             }
-                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(GetProfilePath((string)param[PARAM_REMOTE_PROFILE_NAME]), "\\MappingCharts.bin");
+                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(GetProfilePath((string)param[PARAM_REMOTE_PROFILE_NAME]), "MappingCharts.bin");
                         }
                         else if (param.Count == REMOTE_PARAM_NONAME_QUANTITY)
                         {
                             m_Description += "No param\n";
-                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_MAPPING_PATH, "\\MappingCharts.bin");
+                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_MAPPING_PATH, "MappingCharts.bin");
                         }
                         else
                         {
@@ -140,12 +140,12 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                             {
                                 throw new CInvalidFunctionalityArgumentException();
                             }
-                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(GetProfilePath((string)param[PARAM_LOCAL_PROFILE_NAME]), "\\MappingCharts.bin");
+                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(GetProfilePath((string)param[PARAM_LOCAL_PROFILE_NAME]), "MappingCharts.bin");
                         }
                         else if (param.Count == LOCAL_PARAM_NONAME_QUANTITY)
                         {
                             m_Description += "No param\n";
-                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_MAPPING_PATH, "\\MappingCharts.bin");
+                            mapping = (CControlMappingCharts)CSerializationToolkit.DeserializeBinaryToObject(PathCatalog.BASE_JACOAPI_MAPPING_PATH, "MappingCharts.bin");
                         }
                         else
                         {
@@ -168,12 +168,12 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
             {
                 baseFullPath += System.IO.Path.DirectorySeparatorChar;
             }
-            string profileFullPath = System.IO.Path.GetFullPath(basePath + profileName);
+            string profileFullPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(basePath, profileName));
             if (profileFullPath.Length <= baseFullPath.Length || !profileFullPath.StartsWith(baseFullPath, StringComparison.OrdinalIgnoreCase))
             {
                 throw new CInvalidFunctionalityArgumentException("The profile name must designate a folder inside the profiles folder.");
             }
-            return basePath + profileName;
+            return System.IO.Path.Combine(basePath, profileName);
         }
     }
     /// <summary>
@@ -193,7 +193,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 
         public CCreateProfileBackupFunc() { 
             ExecuteFunctionality functionalityContainer = null;
-            m_Type = CJacoStructures.FunctionalityType.CreateBackup;
+            m_Type = CJacoStructures.FunctionalityType.CreateProfileBackup;
             if (functionalityContainer == null)
             {
                 functionalityContainer = (List<Object> param) =>

@@ -25,7 +25,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.GET_CONTROL_TYPE;
+            m_Type = CJacoStructures.FunctionalityType.GetControlType;
 
             if (l_execFunc == null)
             {

@@ -31,7 +31,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         public CGetCurrentAngularInfo()
             : base()
         {
-            m_Type = CJacoStructures.FunctionalityType.GET_CURRENT_ANGULAR_INFO;
+            m_Type = CJacoStructures.FunctionalityType.GetCurrentAngularInfo;
 
             ExecuteFunctionality executeDelegateInstance = delegate(System.Collections.Generic.List<object> param)
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Velribex.DLL.CommData.Product.Jaco;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
 using Velribex.DLL.Data.Util;
 using Velribex.DLL.CommData.SwApplication.Command.Control;

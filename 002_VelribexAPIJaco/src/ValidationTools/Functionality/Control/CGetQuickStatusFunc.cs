@@ -25,7 +25,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.GET_QUICK_STATUS;
+            m_Type = CJacoStructures.FunctionalityType.GetQuickStatus;
 
             if (l_execFunc == null)
             {

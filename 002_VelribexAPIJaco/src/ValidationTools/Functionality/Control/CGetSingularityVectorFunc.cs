@@ -31,8 +31,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
 
 		public CGetSingularityVectorFunc()
 		{
-            this.m_Type = CJacoStructures.FunctionalityType.Get_SingularityVector;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+            this.m_Type = CJacoStructures.FunctionalityType.GetSingularityVector;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
 				functionality = (List<Object> parameters) =>

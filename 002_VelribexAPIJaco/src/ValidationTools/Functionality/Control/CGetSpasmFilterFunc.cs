@@ -25,7 +25,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.GET_SPASM_FILTER_CONFIG;
+            m_Type = CJacoStructures.FunctionalityType.GetSpasmFilter;
 
             if (l_execFunc == null)
             {

@@ -31,8 +31,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
 
 		public CIsAPIInControlFunc()
 		{
-			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.Is_APIInControl;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.IsAPIInControl;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
 				functionality = (List<Object> parameters) =>

@@ -35,7 +35,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         {
             
 
-            m_Type = CJacoStructures.FunctionalityType.SendBasicTrajectory;
+            m_Type = CJacoStructures.FunctionalityType.WriteBasicTrajectory;
             ExecuteFunctionality func = delegate(List<object> param)
             {
                 int result = -1;  

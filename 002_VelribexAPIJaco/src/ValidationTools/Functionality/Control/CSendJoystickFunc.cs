@@ -34,8 +34,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
 
 		public CSendJoystickFunc()
 		{
-			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.Send_Joystick;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SendJoystickFunctionality;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
 				functionality = (List<Object> parameters) =>

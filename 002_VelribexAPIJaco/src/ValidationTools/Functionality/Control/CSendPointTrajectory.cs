@@ -35,7 +35,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
             ExecuteFunctionality method = null;
 
             // Set the required information
-            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SEND_TRAJECTORY;
+            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SendTrajectoryFunctionality;
 
             // Default parameter <==> LOCAL MODE
             if (method == null)

@@ -45,8 +45,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
 
 		public CSetActuatorPIDFunc()
 		{
-			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.Set_Actuator_PID;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SetActuatorPID;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
 				functionality = (List<Object> parameters) =>

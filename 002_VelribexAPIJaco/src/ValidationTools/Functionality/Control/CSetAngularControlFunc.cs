@@ -32,7 +32,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
             ExecuteFunctionality method = null;
 
             // Set the required information
-            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SET_ANGULAR_CONTROL;
+            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SetAngularControl;
             
             // Default parameter <==> LOCAL MODE
             if (method == null)

@@ -23,7 +23,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.SET_CARTESIAN_CONTROL;
+            m_Type = CJacoStructures.FunctionalityType.SetCartesianControl;
 
             if (l_execFunc == null)
             {

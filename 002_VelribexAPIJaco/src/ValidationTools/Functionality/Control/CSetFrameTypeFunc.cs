@@ -34,7 +34,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
             ExecuteFunctionality method = null;
 
             // Set the required information
-            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SET_FRAME_TYPE;
+            m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.SetFrameType;
 
             // Default parameter <==> LOCAL MODE
             if (method == null)

@@ -14,7 +14,7 @@ using Velribex.DLL.CommData.Function;
 using Velribex.DLL.CommData.SwApplication.Command.Task;
 using Velribex.DLL.Data.TT;
 using Velribex.DLL.Data.Shared;
-using Velribex.DLL.CommData.SwApplication.Command.Configuration;
+using Velribex.DLL.CommData.SwApplication.Command.Configurations;
 
 // API Specific
 using Velribex.API.Jaco.Utils;
@@ -55,7 +55,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         public CSetPIDFilterFunc()
         {
             ExecuteFunctionality functionality = null;
-            m_Type = CJacoStructures.FunctionalityType.SET_PID_FILTER;
+            m_Type = CJacoStructures.FunctionalityType.SetPIDFilter;
 
 
             if (functionality == null)

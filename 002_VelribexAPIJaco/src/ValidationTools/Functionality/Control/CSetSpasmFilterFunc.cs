@@ -25,7 +25,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.SET_SPASM_FILTER_CONFIG;
+            m_Type = CJacoStructures.FunctionalityType.SetSpasmFilter;
 
             if (l_execFunc == null)
             {

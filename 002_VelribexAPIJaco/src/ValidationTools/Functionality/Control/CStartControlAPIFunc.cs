@@ -32,7 +32,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
        
         public CStartControlAPIFunc() { 
             ExecuteFunctionality functionalityContainer = null;
-            m_Type = CJacoStructures.FunctionalityType.StartControlAPI;
+            m_Type = CJacoStructures.FunctionalityType.StartAPIControl;
             if (functionalityContainer == null)
             {
                 functionalityContainer = (List<Object> param) =>

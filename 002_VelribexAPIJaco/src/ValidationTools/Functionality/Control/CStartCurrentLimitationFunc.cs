@@ -27,8 +27,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
 
 		public CStartCurrentLimitationFunc()
 		{
-			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.Start_CurrentLimitation;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.StartCurrentLimitation;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
 				functionality = (List<Object> parameters) =>

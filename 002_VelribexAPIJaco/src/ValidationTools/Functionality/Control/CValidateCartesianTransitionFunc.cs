@@ -29,8 +29,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Control
 
 		public CValidateCartesianTransitionFunc()
 		{
-            this.m_Type = CJacoStructures.FunctionalityType.Validate_Cartesian_Transition;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+            this.m_Type = CJacoStructures.FunctionalityType.ValidateCartesianTransition;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
                 functionality = (List<Object> parameters) =>

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.CommData.Product.Jaco;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
@@ -30,7 +30,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
         public CGetErrorCountFunc()
         {
             ExecuteFunctionality prog = null;
-            this.m_Type = CJacoStructures.FunctionalityType.GetErrorCount;
+            this.m_Type = CJacoStructures.FunctionalityType.GetErrorsCount;
 
             if (prog == null)
             {

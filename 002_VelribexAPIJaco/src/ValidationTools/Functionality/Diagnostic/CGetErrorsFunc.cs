@@ -54,7 +54,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
                             this.m_Description = m_Description + "No param (retreived" + errorCountTotal + "errors from Jaco)\n";
                             for (int i = 0; i < errorCountTotal; i++)
                             {
-                                CGetErrorLogSwCmd cmd2 = new CGetErrorLogSwCmd { Product = { HandleRead = productJaco.HandleRead, HandleWrite = productJaco.HandleWrite } };
+                                CGetErrorLogSwCmd cmd2 = new CGetErrorLogSwCmd { Product = { HandleRead = productJaco.HandleRead, HandleWrite = productJaco.HandleWrite }, Index = i };
                                 CGetErrorLogSwCmd cmdRecv2 = (CGetErrorLogSwCmd)m_TcpConnector.SendCommand(cmd2);
                                 errorsToReturn.Add(cmdRecv2.Error);
                             }

@@ -36,7 +36,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
         public CGetPeripheralInfoFunc()
         {
             ExecuteFunctionality functionality = null;
-            m_Type = CJacoStructures.FunctionalityType.GET_PERIPHERAL_INFO;
+            m_Type = CJacoStructures.FunctionalityType.GetPeripheralInformations;
 
             if (functionality == null)
             {

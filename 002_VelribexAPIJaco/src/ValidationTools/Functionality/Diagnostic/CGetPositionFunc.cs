@@ -37,7 +37,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
         public CGetPositionFunc()
         {
             ExecuteFunctionality functionality = null;
-            m_Type = CJacoStructures.FunctionalityType.GET_POSITION;
+            m_Type = CJacoStructures.FunctionalityType.GetPositions;
 
             if (functionality == null)
             {

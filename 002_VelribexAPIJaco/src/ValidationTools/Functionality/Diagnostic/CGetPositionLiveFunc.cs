@@ -34,7 +34,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
             ExecuteFunctionality method = null;
 
             // Set the required information
-            this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.GET_POSITION_LIVE;
+            this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.GetPositionLive;
 
             // Default parameter <==> LOCAL MODE
             if (method == null)

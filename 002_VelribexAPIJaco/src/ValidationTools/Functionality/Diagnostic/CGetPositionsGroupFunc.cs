@@ -19,8 +19,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
 
 		public CGetPositionsGroupFunc()
 		{
-			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.Get_PositionsGroup;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+			this.m_Type = Velribex.DLL.Data.Jaco.CJacoStructures.FunctionalityType.GetPositionsGroup;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
 				functionality = (List<Object> parameters)=>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using Velribex.DLL.Data.Jaco;
 
 namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
 {
@@ -18,7 +18,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
         public CRealSpeedTestFunc()
         {
             ExecuteFunctionality prog = null;
-            this.m_Type = CJacoStructures.FunctionalityType.RealSpeedTest;
+            this.m_Type = CJacoStructures.FunctionalityType.GetRealSpeedTest;
 
             if (prog == null)
             {

@@ -120,6 +120,11 @@ namespace Velribex.DLL.CommData.General
 			GetPositionCurrentActuators = 0x3A,
 		} ;
 
+		public enum VelribexControlMode : uint
+		{
+			ApiMode = 0x2,
+		} ;
+
 		public enum TcpCommandType : uint
 		{
 			AskForConnection = 0x0,

@@ -6,6 +6,7 @@ using Velribex.DLL.CommData.SwApplication.Command.Configurations;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic.Tool;
 using Velribex.DLL.CommData.SwApplication.Command.Control;
+using Velribex.DLL.CommData.SwApplication.Command.Test;
 
 namespace Velribex.DLL.CommData.TCP
 {
@@ -296,6 +297,11 @@ namespace Velribex.DLL.CommData.TCP
                 case CDataType.SwCommandType.GetSensorsInfo:
                     talviNiawareCmd = new CGetSensorsInfoSwCmd();
                     ((CGetSensorsInfoSwCmd)talviNiawareCmd).Deserialize(rawData);
+                    break;
+
+                case CDataType.SwCommandType.ExecuteJacoTest:
+                    talviNiawareCmd = new CExecuteAutomaticTestsSwCmd();
+                    ((CExecuteAutomaticTestsSwCmd)talviNiawareCmd).Deserialize(rawData);
                     break;
 
                 default:

@@ -17,7 +17,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
         #region Attributes
 
         /// <summary>
-        /// Every functionality enum name except Undefined, in the order Enum.GetNames returns them.
+        /// Every functionality enum name except NoFunctionality, in the order Enum.GetNames returns them.
         /// </summary>
         ComboBox m_FunctionalityValueAll;
 
@@ -51,9 +51,9 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 
             foreach (string f in Enum.GetNames(typeof(CJacoStructures.ControlFunctionnalityValues)))
             {
-                // Undefined is compared by its name string, because the list holds names and not
+                // NoFunctionality is compared by its name string, because the list holds names and not
                 // enum values.
-                if (f != CJacoStructures.ControlFunctionnalityValues.Undefined.ToString())
+                if (f != CJacoStructures.ControlFunctionnalityValues.NoFunctionality.ToString())
                     m_FunctionalityValueAll.Items.Add(f);
             }
 
@@ -73,15 +73,15 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 
             foreach (string t in Enum.GetNames(typeof(CJacoStructures.ControlButtonsValues)))
             {
-                // Names spelled the same as the functionality enum's Undefined member are left out
+                // Names spelled the same as the functionality enum's NoFunctionality member are left out
                 // here too; every other button enum name is listed.
-                if (t != CJacoStructures.ControlFunctionnalityValues.Undefined.ToString())
+                if (t != CJacoStructures.ControlFunctionnalityValues.NoFunctionality.ToString())
                     m_ButtonPossibilities.Items.Add(t);
             }
 
             foreach (string s in Enum.GetNames(typeof(CJacoStructures.ControlStickValues)))
             {
-                if (s != CJacoStructures.ControlFunctionnalityValues.Undefined.ToString())
+                if (s != CJacoStructures.ControlFunctionnalityValues.NoFunctionality.ToString())
                     m_StickPossibilities.Items.Add(s);
             }
         }

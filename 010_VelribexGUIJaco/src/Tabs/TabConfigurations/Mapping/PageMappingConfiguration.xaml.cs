@@ -21,8 +21,6 @@ using System.Windows.Media.Imaging;
 using Velribex.DLL.Data.Jaco;
 using System.Threading;
 using Velribex.GUI.Jaco.Communication;
-using Velribex.GUI.Jaco.Data;
-using Velribex.DLL.Tools.Jaco;
 using System.Windows.Threading;
 using Velribex.DLL.Data.Jaco.Config;
 

@@ -27,7 +27,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic.Tool
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.REPROGRAM_JACO;
+            m_Type = CJacoStructures.FunctionalityType.ReprogramJaco;
 
             if (l_execFunc == null)
             {

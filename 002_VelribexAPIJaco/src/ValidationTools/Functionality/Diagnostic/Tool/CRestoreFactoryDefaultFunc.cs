@@ -23,7 +23,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic.Tool
         {
             ExecuteFunctionality l_execFunc = null;
 
-            m_Type = CJacoStructures.FunctionalityType.RESTORE_FACTORY_DEFAULT;
+            m_Type = CJacoStructures.FunctionalityType.RestoreFactorySettings;
 
             if (l_execFunc == null)
             {

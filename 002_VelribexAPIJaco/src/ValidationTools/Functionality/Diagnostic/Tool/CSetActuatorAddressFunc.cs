@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
 using Velribex.DLL.CommData.Product.Jaco;
 using Velribex.API.Jaco.ValidationTools.Exceptions;

@@ -32,8 +32,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic.Tool
 
 		public CSetJointZeroFunc()
 		{
-			this.m_Type = CJacoStructures.FunctionalityType.Set_JointZero;
-			CAbstractFunc.ExecuteFunctionality functionality = null;
+			this.m_Type = CJacoStructures.FunctionalityType.SetJointZero;
+			ExecuteFunctionality functionality = null;
 			if(functionality == null)
 			{
 				functionality = (List<Object> parameters) =>

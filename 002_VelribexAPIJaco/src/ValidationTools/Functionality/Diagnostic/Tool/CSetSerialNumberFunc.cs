@@ -37,7 +37,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic.Tool
             ExecuteFunctionality method = null;
 
             // Set the required information
-            m_Type = CJacoStructures.FunctionalityType.SET_SERIAL_NUMBER;
+            m_Type = CJacoStructures.FunctionalityType.SetSerialNumber;
 
             // Default parameter <==> LOCAL MODE
             if (method == null)

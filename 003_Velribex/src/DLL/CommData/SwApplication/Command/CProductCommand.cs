@@ -14,7 +14,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command
         #endregion
 
         #region -- Serialisation / Deserialisation --
-        protected override byte[] GetSpecificRawData() { return null; }
+        protected override byte[] GetSpecificRawData() { return new byte[0]; }
 
         protected override void DeserializeSpecific(byte[] rawBytes, int index) { }
         #endregion

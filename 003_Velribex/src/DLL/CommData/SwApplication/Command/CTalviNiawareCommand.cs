@@ -7,7 +7,7 @@ using Velribex.DLL.CommData.Product.Jaco;
 
 using Velribex.DLL.Tools.Data;
 
-using Velribex.DLL.CommData.General.CDataType;
+using static Velribex.DLL.CommData.General.CDataType;
 
 namespace Velribex.DLL.CommData.SwApplication.Command
 {

@@ -143,10 +143,10 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
             switch (lat)
             {
                 case 0:
-                    configData.Laterality = CJacoStructures.ArmLaterality.RIGHT_ARM;
+                    configData.Laterality = CJacoStructures.ArmLaterality.RightHandedness;
                     break;
                 case 1:
-                    configData.Laterality = CJacoStructures.ArmLaterality.LEFT_ARM;
+                    configData.Laterality = CJacoStructures.ArmLaterality.LeftHandedness;
                     break;
             }
             configData.MaxLinearSpeed = System.BitConverter.ToSingle(rawData, index);

@@ -87,7 +87,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
                 }
                 else
                 {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(((int)(CJacoStructures.PositionType.NO_POSITION_TYPE))));
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(((int)(CJacoStructures.PositionType.PositionNoMovements))));
                     rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((0)));
                     //**We have to serialize each values since we use a ulong type, which is not supported by the current serializer.
                     rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((0ul)));
@@ -101,7 +101,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
                     rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((0ul)));
                     for (ulong j = 0; j < 6; j++)//MAX_NB_ELEMENTS_ANGLESJOINTS
                         rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((0f)));
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(((int)(CJacoStructures.HandMode.NO_HAND_MODE))));
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(((int)(CJacoStructures.HandMode.NoMovements))));
                     rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((0.0f)));
                     rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((0.0f)));
                     rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((0.0f)));
@@ -149,11 +149,11 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
             int tempModelNo = BitConverter.ToInt32(rawData, index); index += 4;
             switch(tempModelNo)
             {
-                case 0:
-                    clientConfig.Laterality = CJacoStructures.ArmLaterality.LEFT;
-                    break;
                 case 1:
-                    clientConfig.Laterality = CJacoStructures.ArmLaterality.RIGHT;
+                    clientConfig.Laterality = CJacoStructures.ArmLaterality.LeftHandedness;
+                    break;
+                case 0:
+                    clientConfig.Laterality = CJacoStructures.ArmLaterality.RightHandedness;
                     break;
             }
             clientConfig.MaxLinearSpeed = BitConverter.ToSingle(rawData, index); index += 4;

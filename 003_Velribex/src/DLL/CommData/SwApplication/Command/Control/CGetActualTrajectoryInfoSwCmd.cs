@@ -1,5 +1,6 @@
 using System;
 using Velribex.DLL.Data.Jaco.Control;
+using Velribex.DLL.Tools.Data;
 
 namespace Velribex.DLL.CommData.SwApplication.Command.Control
 {
@@ -28,6 +29,32 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
         protected override byte[] GetSpecificRawData()
         {
             byte[] data = new byte[0];
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((int)m_TrajectoryInfo.UserPosition.PositionType));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.Delay));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.Position.NbPosition));
+            for (uint i = 0; i < 3; i++)
+                data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.Position.Position[i]));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0));   // Padding
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.Position.NbRotation));
+            for (uint i = 0; i < 3; i++)
+                data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.Position.Rotation[i]));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0));   // Padding
+            for (uint i = 0; i < 6; i++)
+                data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.AnglesJoints.Angle[i]));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((int)m_TrajectoryInfo.UserPosition.HandMode));
+            for (int i = 0; i < 3; i++)
+                data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.FingerPosition[i]));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.LimitationActive));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0));   // Padding
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.LinearSpeed));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.AngularSpeed));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.FingersSpeed));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.LinearForce));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.AngularForce));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.FingersForce));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.LinearAcceleration));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.AngularAcceleration));
+            data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(m_TrajectoryInfo.ZoneLimitation.FingersAcceleration));
             return data;
         }
 

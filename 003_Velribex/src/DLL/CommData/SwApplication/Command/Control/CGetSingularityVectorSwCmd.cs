@@ -26,9 +26,9 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
             rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Position[0]));
             rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Position[1]));
             rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Position[2]));
-            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Position[0]));
-            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Position[1]));
-            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Position[2]));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Rotation[0]));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Rotation[1]));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(SingularityVector.RepulsionVector.Rotation[2]));
 
             return rawData;
         }
@@ -42,9 +42,9 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
             SingularityVector.RepulsionVector.Position[0] = System.BitConverter.ToSingle(rawData,index); index +=4;
             SingularityVector.RepulsionVector.Position[1] = System.BitConverter.ToSingle(rawData,index); index +=4;
             SingularityVector.RepulsionVector.Position[2] = System.BitConverter.ToSingle(rawData,index); index +=4;
-            SingularityVector.RepulsionVector.Position[0] = System.BitConverter.ToSingle(rawData,index); index +=4;
-            SingularityVector.RepulsionVector.Position[1] = System.BitConverter.ToSingle(rawData,index); index +=4;
-            SingularityVector.RepulsionVector.Position[2] = System.BitConverter.ToSingle(rawData,index); index +=4;
+            SingularityVector.RepulsionVector.Rotation[0] = System.BitConverter.ToSingle(rawData,index); index +=4;
+            SingularityVector.RepulsionVector.Rotation[1] = System.BitConverter.ToSingle(rawData,index); index +=4;
+            SingularityVector.RepulsionVector.Rotation[2] = System.BitConverter.ToSingle(rawData,index); index +=4;
         }
 
         public CSingularityVector SingularityVector

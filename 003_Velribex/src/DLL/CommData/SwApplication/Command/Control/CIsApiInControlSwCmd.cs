@@ -33,7 +33,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
         {
             //We cannot pass a type we don't know the size yet to the serializer.
             byte[] rawData = new byte[0];
-            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(IsInControl));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(IsInControl ? (int)CDataType.VelribexControlMode.ApiMode : 0));
             return rawData; //We return the serialized data.
         }
 

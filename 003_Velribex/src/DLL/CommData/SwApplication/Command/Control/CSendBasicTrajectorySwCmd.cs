@@ -35,7 +35,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
             byte[] RawData = new byte[0];
             RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize((int)m_TrajectoryInfo.UserPosition.PositionType)); //4
 
-            if (m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.Angular || m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.ServoingAngular)
+            if (m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.AngularPosition || m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.AngularSpeed)
             {
                 RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.AnglesJoints.Angle[0])); //4
                 RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(m_TrajectoryInfo.UserPosition.AnglesJoints.Angle[1])); //4
@@ -72,7 +72,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
             m_TrajectoryInfo.UserPosition.PositionType = (CJacoStructures.PositionType)BitConverter.ToInt32(rawData, index);
             index += CDataManipulator.INT_LENGTH;
 
-            if (m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.Angular || m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.ServoingAngular)
+            if (m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.AngularPosition || m_TrajectoryInfo.UserPosition.PositionType == CJacoStructures.PositionType.AngularSpeed)
             {
                 m_TrajectoryInfo.UserPosition.AnglesJoints.Angle[0] = BitConverter.ToSingle(rawData, index);
                 index += CDataManipulator.FLOAT_LENGTH;

@@ -1,4 +1,5 @@
 using System;
+using Velribex.DLL.Tools.Data;
 
 namespace Velribex.DLL.CommData.SwApplication.Command.Control
 {
@@ -15,6 +16,14 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
         protected override byte[] GetSpecificRawData()
         {
             byte[] RawData = new byte[0];
+            for (int i = 0; i < 16; i++)
+                RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(JoystickValue.ButtonValue[i]));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(JoystickValue.InclineLR));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(JoystickValue.InclineFB));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(JoystickValue.Rotate));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(JoystickValue.MoveLR));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(JoystickValue.MoveFB));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(JoystickValue.PushPull));
             return RawData;
         }
 

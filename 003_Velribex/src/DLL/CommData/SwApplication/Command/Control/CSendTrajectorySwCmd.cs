@@ -39,6 +39,32 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Control
         protected override byte[] GetSpecificRawData()
         {
             byte[] buffer = new byte[0];
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize((int)this.m_TrajectoryInfo.UserPosition.PositionType));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.UserPosition.Delay));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.UserPosition.Position.NbPosition));
+            for (uint i = 0; i < 3; i++)
+                buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.UserPosition.Position.Position[i]));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(0));   // Sent 4 bytes twice in Krang to respect the alignement
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.UserPosition.Position.NbRotation));
+            for (uint i = 0; i < 3; i++)
+                buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.UserPosition.Position.Rotation[i]));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(0));   // Sent 4 bytes twice in Krang to respect the alignement
+            for (uint i = 0; i < 6; i++)
+                buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.UserPosition.AnglesJoints.Angle[i]));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize((int)this.m_TrajectoryInfo.UserPosition.HandMode));
+            for (int i = 0; i < 3; i++)
+                buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.UserPosition.FingerPosition[i]));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.LimitationActive));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(0));   // Sent 4 bytes twice in Krang to respect the alignement
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.LinearSpeed));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.AngularSpeed));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.FingersSpeed));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.LinearForce));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.AngularForce));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.FingersForce));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.LinearAcceleration));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.AngularAcceleration));
+            buffer = CDataManipulator.AppendArrays(buffer, CDataManipulator.RawSerialize(this.m_TrajectoryInfo.ZoneLimitation.FingersAcceleration));
             return buffer;
         }
 

@@ -30,7 +30,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
         {
             byte[] rawData = new byte[0];
 
-            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_ErrorCount));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((uint)m_ErrorCount));
 
             return rawData;
         }

@@ -5,7 +5,7 @@ using Velribex.DLL.CommData.General;
 using Velribex.DLL.Data;
 using Velribex.DLL.Tools.Data;
 using Velribex.DLL.Data.Jaco.Diagnostic;
-using Velribex.DLL.Data.Jaco.CJacoStructures;
+using static Velribex.DLL.Data.Jaco.CJacoStructures;
 
 namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
 {
@@ -34,12 +34,216 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
         {
             byte[] rawData = new byte[0];
 
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(index));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.CodeVersion));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.ErrorCode));
+            rawData = CDataManipulator.AppendArrays(rawData, new byte[16]);
+            for(int x = 0; x < 49; x++)
+            {
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].TimeAbsolute));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].TimeFromStartup));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].IndexStartup));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ExpansionLong1));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].TimeStampSavings));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ExpansionFloat));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SupplyVoltage));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].CurrentConsumed));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].PowerConsumed));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].AveragePower));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].AccelerationCaptorX));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].AccelerationCaptorY));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].AccelerationCaptorZ));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ExpansionCaptor1));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ExpansionCaptor2));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ExpansionCaptor3));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].CodeVersion));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].CodeRevision));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].Status));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ControlOperator));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ControlMode));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].HandMode));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ConnectedJointQuantity));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].PositionType));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].NbErrorsSpiExpansion1));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].NbErrorsSpiExpansion2));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].NbErrorsSpiPrincipal));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].NbErrorsSpiExternal));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].NbErrorsCanPrincipal));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].NbErrorsCanExternal));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.JoystickActive));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.RetractStatus));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.DrinkingMode));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].SystemStatus.ArmLaterality));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.TranslationActive));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.RotationActive));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.FingersActive));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.WarningOverchargeForce));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.WarningOverchargeFingers));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.WarningLowVoltage));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.MajorErrorOccured));
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserPosition.PositionType));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Delay));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.NbPosition));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.Position[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.NbRotation));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.Rotation[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                for(ulong k = 0; k < 6; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.AnglesJoints.Angle[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserPosition.HandMode));
+                for(int k = 0; k < 3; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.FingerPosition[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCommand.PositionType));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Delay));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.NbPosition));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.Position[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.NbRotation));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.Rotation[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                for(ulong k = 0; k < 6; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.AnglesJoints.Angle[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCommand.HandMode));
+                for(int k = 0; k < 3; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.FingerPosition[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCurrent.PositionType));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Delay));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.NbPosition));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.Position[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.NbRotation));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.Rotation[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                for(ulong k = 0; k < 6; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.AnglesJoints.Angle[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCurrent.HandMode));
+                for(int k = 0; k < 3; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.FingerPosition[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserForce.PositionType));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Delay));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.NbPosition));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.Position[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.NbRotation));
+                for (ulong cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.Rotation[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+                for(ulong k = 0; k < 6; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.AnglesJoints.Angle[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserForce.HandMode));
+                for(int k = 0; k < 3; k++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.FingerPosition[k]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.LinearSpeed));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.AngularSpeed));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.FingersSpeed));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.LinearForce));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.AngularForce));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.FingersForce));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.LinearAcceleration));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.AngularAcceleration));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.FingersAcceleration));
+                for(int cnt = 0; cnt < 6; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].IncrementControl[cnt]));
+                }
+                for(int cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].IncrementFingersControl[cnt]));
+                }
+                for(int cnt = 0; cnt < 16; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].JoystickValue.ButtonValue[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].JoystickValue.InclineLR));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].JoystickValue.InclineFB));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].JoystickValue.Rotate));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].JoystickValue.MoveLR));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].JoystickValue.MoveFB));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].JoystickValue.PushPull));
+                for(ulong cnt = 0; cnt < 4; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].PeripheralsConnected[cnt]));
+                }
+                for(ulong cnt = 0; cnt < 4; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].PeripheralsDeviceID[cnt]));
+                }
+                for(int cnt = 0; cnt < 6; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActuatorsTemperatures[cnt]));
+                }
+                for(int cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].FingersTemperatures[cnt]));
+                }
+                for(int cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].FutureTemperatures[cnt]));
+                }
+                for(int cnt = 0; cnt < 6; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActuatorsErrorsCommunication[cnt]));
+                }
+                for(int cnt = 0; cnt < 3; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].FingersErrorsCommunication[cnt]));
+                }
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ExpansionLong2));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ControlTimeAbsolute));
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ControlTimeFromStartup));
+                for(int cnt = 0; cnt < 192; cnt++)
+                {
+                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ExpansionsBytes[cnt]));
+                }
+            }
+
             return rawData;
         }
 
         protected override void DeserializeSpecific(byte[] rawData, int index)
         {
-
+            this.index = BitConverter.ToInt32(rawData, index);                                              index += 4;
             m_Error.CodeVersion = BitConverter.ToUInt32(rawData, index);                                    index += 4;
             m_Error.ErrorCode = BitConverter.ToUInt32(rawData, index);                                      index += 4;
             index += 16;

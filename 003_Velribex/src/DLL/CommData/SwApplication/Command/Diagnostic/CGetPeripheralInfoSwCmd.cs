@@ -31,6 +31,14 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
         protected override byte[] GetSpecificRawData()
         {
             byte[] rawData = new byte[0];
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_PeripheralInformation.DeviceID));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_PeripheralInformation.VersionCode));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_PeripheralInformation.DeviceConnected));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_PeripheralInformation.DeviceInUsed));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_PeripheralInformation.Address));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_PeripheralInformation.Expansion1));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.StrToByteArray(CJacoStructures.StringFormat(m_PeripheralInformation.SerialNumber)));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.StrToByteArray(CJacoStructures.StringFormat(m_PeripheralInformation.PartNumber)));
             return rawData;
         }
 

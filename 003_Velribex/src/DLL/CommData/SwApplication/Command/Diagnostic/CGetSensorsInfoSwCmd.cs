@@ -2,7 +2,7 @@ using System;
 
 using Velribex.DLL.Tools.Data;
 using Velribex.DLL.CommData.SwApplication.Command;
-using Velribex.DLL.CommData.General.CDataType;
+using static Velribex.DLL.CommData.General.CDataType;
 using Velribex.DLL.Data.Jaco.Diagnostic;
 
 

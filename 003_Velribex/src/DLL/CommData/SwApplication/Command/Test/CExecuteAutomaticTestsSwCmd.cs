@@ -33,14 +33,14 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Test
         {
             byte[] RawData = new byte[0];
 
-            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(ProductType));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize((uint)ProductType));
             
             TestDetails.Description = CJacoStructures.StringFormat(TestDetails.Description);
             RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.StrToByteArray(TestDetails.Description));
             RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(TestDetails.Id));
             TestDetails.Name = CJacoStructures.StringFormat(TestDetails.Name);
             RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.StrToByteArray(TestDetails.Name));
-            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize(TestDetails.Type));
+            RawData = CDataManipulator.AppendArrays(RawData, CDataManipulator.RawSerialize((int)TestDetails.Type));
 
             return RawData;
         }
@@ -53,6 +53,8 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Test
         protected override void DeserializeSpecific(byte[] rawData, int index)
         {
             ASCIIEncoding asciiEncoding = new ASCIIEncoding();
+            ProductType = (CDataType.ProductType)BitConverter.ToUInt32(rawData, index);
+            index += CDataManipulator.INT_LENGTH;
             TestDetails.Description = asciiEncoding.GetString(rawData, index, 20);
             index += 20;
             TestDetails.Id = BitConverter.ToInt32(rawData, index);

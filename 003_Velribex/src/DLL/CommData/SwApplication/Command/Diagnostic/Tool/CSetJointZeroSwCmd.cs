@@ -12,7 +12,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic.Tool
 
         public CSetJointZeroSwCmd()
         {
-            m_Type = CDataType.SwCommandType.StopControlAPI;
+            m_Type = CDataType.SwCommandType.SetJointZero;
             m_ParamData = new byte[PARAMDATA_SIZE];
         }
         protected override byte[] GetSpecificRawData()

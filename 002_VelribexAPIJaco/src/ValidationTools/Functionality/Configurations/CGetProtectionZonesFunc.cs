@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+
+using Velribex.API.Jaco.ValidationTools.Exceptions;
+using Velribex.DLL.Data.Jaco;
+using Velribex.DLL.Data.Jaco.Config;
+using Velribex.DLL.CommData.Product.Jaco;
+using Velribex.DLL.CommData.SwApplication.Command.Configurations;
+
+
+namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
+{
+    #region CGetProtectionZonesFunc class
+    /// <summary>Return the protection zones of the Jaco</summary>
+    /// <remarks>
+    ///             Local Param:    require 0 parameter.<br/>
+    ///             Remote Param:   require 1 parameter.<br/>
+    /// </remarks>
+    internal class CGetProtectionZonesFunc : CAbstractFunc
+    {
+        internal const string Copyright_en = "Velribex inc -- Copyright 2006-2013 Velribex Incorporated. All rights reserved.";
+        internal const string Copyright_fr = "Velribex inc -- Droits d'auteurs 2006-2013 Velribex Incorpore. Tous droits reserves.";
+
+        /// <summary>Number of parameter required to execute this functionality</summary>
+        public const int LOCAL_PARAM_QUANTITY  = 0;
+        public const int REMOTE_PARAM_QUANTITY = 1;
+
+        /// <summary>Parameter ID use to create the list</summary>
+        public const int PARAM_PRODUCT_JACO = 0;
+        
+        public CGetProtectionZonesFunc()
+        {
+            
+            m_Type = CJacoStructures.FunctionalityType.GetProtectionZones;
+            ExecuteFunctionality func = delegate(List<object> param)
+            {
+                CZoneList result = new CZoneList();
+                
+                // ** CASE: operation is done remotely on the Jaco arm. **
+                if( IsControlRemote )
+                {
+                                        
+                    Description += "No param\n";
+
+                    if( param.Count == REMOTE_PARAM_QUANTITY )
+                    {
+
+                        // ** Getting parameters **
+                        CProductJaco jaco = (CProductJaco)param[PARAM_PRODUCT_JACO];
+
+                        // ** Creating the software command **
+                        CGetProtectionZonesSwCmd cmd = new CGetProtectionZonesSwCmd();
+                        cmd.Product.HandleRead    = jaco.HandleRead;
+                        cmd.Product.HandleWrite   = jaco.HandleWrite;
+
+                        // ** Sending the software command **
+                        CGetProtectionZonesSwCmd reply = (CGetProtectionZonesSwCmd)m_TcpConnector.SendCommand(cmd);
+
+                        // ** Recover the software command result **
+                        result = reply.Zones;
+
+                    }else{
+
+                        throw new CInvalidFunctionalityArgumentException("The functionality GetProtectionZones require " + REMOTE_PARAM_QUANTITY + " parameters but you provided " + param.Count);
+
+                    }
+
+                // ** CASE: operation is done locally on the server using direct call to the dll. **
+                }else{
+
+                    if( param.Count == LOCAL_PARAM_QUANTITY )
+                    { 
+                        Description += "No param\n";
+                        result   = m_CommManager.GetProtectionZones();
+
+                    }else{
+
+                        throw new CInvalidFunctionalityArgumentException("The functionality GetProtectionZones require " + LOCAL_PARAM_QUANTITY + " parameters but you provided " + param.Count);
+
+                    }
+                    
+                }
+
+                return result;
+            };
+            
+            this.Functionality = func;
+        }
+    }
+
+    #endregion CGetProtectionZonesFunc class
+}
