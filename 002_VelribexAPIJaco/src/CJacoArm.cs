@@ -4,7 +4,6 @@ using Velribex.API.Jaco.ValidationTools.Functionality;
 using Velribex.API.Jaco.ValidationTools.Errors;
 using Velribex.DLL.TcpConnector;
 using Velribex.API.Jaco.Configurations;
-using Velribex.DLL.Data.Local;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
 using Velribex.DLL.SafeGate;
 using Velribex.DLL.CommData.Product.Jaco;
@@ -15,8 +14,6 @@ using Velribex.API.Jaco.Control;
 using Velribex.API.Jaco.IO.Comm;
 using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.Data.Jaco.Config;
-using Velribex.DLL.Tools.Logging;
-using Velribex.DLL.Tools.Runner;
 using Velribex.API.Jaco.Utils;
 
 namespace Velribex.API.Jaco

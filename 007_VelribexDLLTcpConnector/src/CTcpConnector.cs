@@ -187,12 +187,9 @@ namespace Velribex.DLL.TcpConnector
                 }
 
 
-                for (int bytesRead = 0, count; bytesRead < bytes.Length; bytesRead += count)
+                if (ReadPacket(bytes) < bytes.Length)
                 {
-                    if ((count = m_ConnectionStream.Read(bytes, bytesRead, bytes.Length - bytesRead)) <= 0)
-                    {
-                        throw new CTcpConnectionException("Connection closed by communication server.");
-                    }
+                    throw new CTcpConnectionException("Connection closed by communication server.");
                 }
 
                 uint iNumPacket = BitConverter.ToUInt32(bytes, 20);
@@ -232,22 +229,19 @@ namespace Velribex.DLL.TcpConnector
 
                 for (int i = 1; i < iNumPacket; i++)
                 {
-                    for (int bytesRead = 0, count; bytesRead < bytes.Length; bytesRead += count)
+                    int bytesRead = -1;
+                    try
                     {
-                        count = -1;
-                        try
-                        {
-                            count = m_ConnectionStream.Read(bytes, bytesRead, bytes.Length - bytesRead);
-                        }
-                        catch (Exception)
-                        {
-                            Console.WriteLine("ERROR TCPConnector");
-                        }
+                        bytesRead = ReadPacket(bytes);
+                    }
+                    catch (Exception)
+                    {
+                        Console.WriteLine("ERROR TCPConnector");
+                    }
 
-                        if (count <= 0)
-                        {
-                            throw new CTcpConnectionException("Connection closed by communication server.");
-                        }
+                    if (bytesRead < bytes.Length)
+                    {
+                        throw new CTcpConnectionException("Connection closed by communication server.");
                     }
 
                     if (i == iNumPacket - 1)
@@ -279,6 +273,19 @@ namespace Velribex.DLL.TcpConnector
             {
                 throw new CTcpConnectionException("Problem while sending data. Command type = " + command.Type);
             }
+        }
+        /// <summary>
+        /// Reads one whole packet: a single Read can return part of one
+        /// </summary>
+        /// <returns>The number of bytes read, less than the packet's length when the connection closed</returns>
+        private int ReadPacket(byte[] bytes)
+        {
+            int bytesRead = 0, count;
+            while (bytesRead < bytes.Length && (count = m_ConnectionStream.Read(bytes, bytesRead, bytes.Length - bytesRead)) > 0)
+            {
+                bytesRead += count;
+            }
+            return bytesRead;
         }
         /// <summary>
         /// Gets or sets the IsConnected value, that indicates whether the CommServer is connected or not

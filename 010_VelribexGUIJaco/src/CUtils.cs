@@ -313,4 +313,13 @@ namespace Velribex.GUI.Jaco
 
         #endregion
     }
+
+    /// <summary>
+    /// Robot types as GetRobotType returns them (the ROBOTTYPE_* values above).
+    /// </summary>
+    public enum OptionRobot : byte
+    {
+        JACO = CUtils.ROBOTTYPE_JACO,
+        MICO = CUtils.ROBOTTYPE_MICO
+    }
 }

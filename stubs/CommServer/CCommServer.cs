@@ -1,6 +1,6 @@
 /*
- * Stand-in for the communication server that commands the arm (see Program.cs). It serves one client
- * connection at a time, many request/reply exchanges each, until the client closes it. Each request
+ * Stand-in for the communication server that commands the arm (see Program.cs). It serves each client
+ * connection on its own thread, many request/reply exchanges each, until the client closes it. Each request
  * is read as whole 5624-byte packets, decoded with CTcpFactory and answered with the same command:
  * session commands (communication info, connection with the product's handles, end of connection),
  * the data of a Set command remembered and given back by the matching Get command, and
@@ -9,6 +9,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -28,15 +29,15 @@ namespace Velribex.Stubs.CommServer
     public class CCommServer
     {
         private TcpListener m_Listener;
-        private TcpClient m_Client;
+        private List<TcpClient> m_Clients = new List<TcpClient>();
         // Remembered data, under the type of the Get command that gives it back.
         private Dictionary<CDataType.SwCommandType, object> m_Remembered = new Dictionary<CDataType.SwCommandType, object>();
         // Trajectories sent and not erased, the first one being the actual trajectory.
         private List<CTrajectoryInfo> m_Trajectories = new List<CTrajectoryInfo>();
 
         /// <summary>
-        /// Listens on the address and port (0: any free port, see Port) and serves clients on a
-        /// background thread.
+        /// Listens on the address and port (0: any free port, see Port) and serves clients on
+        /// background threads.
         /// </summary>
         public void Start(IPAddress address, int port)
         {
@@ -50,9 +51,12 @@ namespace Velribex.Stubs.CommServer
         public void Stop()
         {
             m_Listener.Stop();
-            if (m_Client != null)
+            lock (m_Clients)
             {
-                m_Client.Close();
+                foreach (TcpClient client in m_Clients)
+                {
+                    client.Close();
+                }
             }
         }
 
@@ -61,31 +65,49 @@ namespace Velribex.Stubs.CommServer
             get { return ((IPEndPoint)m_Listener.LocalEndpoint).Port; }
         }
 
+        // A client that connects again (CTcpConnector.ConnectCommServer) leaves its former
+        // connection open, so each connection is served on its own thread.
         private void Serve()
         {
             while (true)
             {
+                TcpClient client;
                 try
                 {
-                    m_Client = m_Listener.AcceptTcpClient();
+                    client = m_Listener.AcceptTcpClient();
                 }
                 catch (Exception)
                 {
                     return; // stopped
                 }
-                try
+                lock (m_Clients)
                 {
-                    ServeClient(m_Client.GetStream());
+                    m_Clients.Add(client);
                 }
-                catch (Exception ex)
-                {
-                    Console.WriteLine("Connection dropped: " + ex.Message);
-                }
-                m_Client.Close();
+                Thread thread = new Thread(() => ServeClient(client));
+                thread.IsBackground = true;
+                thread.Start();
             }
         }
 
-        private void ServeClient(NetworkStream stream)
+        private void ServeClient(TcpClient client)
+        {
+            try
+            {
+                ServeRequests(client.GetStream());
+            }
+            catch (IOException)
+            {
+                // the client went away
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Connection dropped: " + ex.Message);
+            }
+            client.Close();
+        }
+
+        private void ServeRequests(NetworkStream stream)
         {
             byte[] packet = new byte[CTcpPacket.PACKET_SIZE];
             while (ReadPacket(stream, packet))
@@ -108,7 +130,10 @@ namespace Velribex.Stubs.CommServer
                 }
 
                 CTalviNiawareCommand command = CTcpFactory.BuildSoftwareCommand(rawData, type, source, destination);
-                Answer(command);
+                lock (m_Remembered)
+                {
+                    Answer(command);
+                }
                 foreach (CTcpPacket reply in CTcpFactory.BuildTcpPackets(command))
                 {
                     stream.Write(reply.Data, 0, reply.Data.Length);

@@ -1,7 +1,7 @@
 /*
  * Stand-in for the communication server (CommServer): the host that commands the arm and that
- * CTcpConnector, CJacoArmRemote and the remote managers reach over TCP (port 8888). It is not part
- * of this project; this small program replaces it for tries and tests.
+ * CTcpConnector, CJacoArmRemote and the remote managers reach over TCP (port 8888). That server is
+ * not rebuilt here; this small program takes its place for tries and tests.
  * Usage: CommServer [address] [port]   (default 127.0.0.1 8888)
  */
 using System;

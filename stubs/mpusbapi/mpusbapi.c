@@ -1,17 +1,19 @@
 /*
- * mpusbapi.c - a stand-in for the arm's native USB driver mpusbapi.dll and the arm behind it, for Linux.
+ * mpusbapi.c - a stand-in, for Linux, for the arm's native USB driver mpusbapi.dll and the arm behind it:
+ * a device that is not rebuilt here, so this plain C file plays it.
  *
  * 009's CUsbConnector DllImports "External_DLL/mpusbapi.dll"; the build (a target in 009's project)
  * compiles this file with gcc into External_DLL/mpusbapi.dll.so beside the assemblies, the name
- * .NET on Linux loads for that DllImport. Only the functions the code declares are here.
+ * .NET on Linux loads for that DllImport. Only the functions the code calls are here.
  *
  * It plays the arm over 64-byte packets: u16 IdPacket (from 1), u16 PacketQuantity, u16 IdCommand,
  * u16 CommandSize, 56 data bytes. The reply to a write waits for the next read (one at a time); a
  * packet with IdPacket 0 gets no reply. A SET (1..n packets) is acknowledged by echoing its header
  * and its payload is remembered under its command; the matching GET (the table below, paired by the
  * names of 004's CJacoStructures.IDCommand) replies with what was remembered, 56 bytes a packet,
- * CommandSize = total length, else with a plain default (zeros) of its length. A few actions change
- * what a GET reports (rules()). Bits 15 (NACK) and 14 (FAIL) are never set.
+ * CommandSize = total length; with nothing remembered, a GET whose request carries data (the automatic
+ * test's record) is answered with that data, any other with a plain default (zeros) of its length.
+ * A few actions change what a GET reports (rules()). Bits 15 (NACK) and 14 (FAIL) are never set.
  */
 #include <stdint.h>
 #include <stdlib.h>

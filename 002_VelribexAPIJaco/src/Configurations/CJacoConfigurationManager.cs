@@ -7,7 +7,6 @@ using Velribex.DLL.Data.Util;
 using Velribex.API.Jaco.ValidationTools.Errors;
 using Velribex.API.Jaco.Utils;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.DLL.Data.Jaco.Error;
 using Velribex.DLL.Data.Jaco.Config;
 using Velribex.DLL.Data.Jaco.Control;
 using Velribex.API.Jaco.IO.Comm;

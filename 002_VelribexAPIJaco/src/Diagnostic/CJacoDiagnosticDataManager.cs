@@ -3,30 +3,22 @@ using System.Collections.Generic;
 using System.Linq;
 
 // DLL Specific
-using Velribex.DLL.CommData.COM;
 using Velribex.DLL.CommData.Product;
 using Velribex.DLL.CommData.Product.Jaco;
 
 // API Client specific
-using Velribex.API.Client.ClientTools.IO;
 using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.Data.Jaco.Config;
-using Velribex.DLL.Data.Jaco.ControlInformation;
-using Velribex.DLL.Data.Jaco.Task;
 using Velribex.DLL.Data.Jaco.Control;
 using Velribex.DLL.Data.Jaco.Diagnostic;
 
 using Velribex.API.Jaco.Utils;
 using Velribex.API.Jaco.IO.Comm;
-using Velribex.API.Jaco.IO.RealtimeData;
 using Velribex.API.Jaco.ValidationTools.Errors;
 using Velribex.API.Jaco.ValidationTools.Functionality;
 using Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.API.Jaco.Kernel;
-using Velribex.API.Jaco.Kernel.Task;
 using Velribex.API.Jaco.Configurations;
-using Velribex.API.Jaco.HardwareAbstraction;
 
 namespace Velribex.API.Jaco.Diagnostic
 {

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using Velribex.DLL.Data.Jaco.Diagnostic;
 using Velribex.API.Jaco.ValidationTools.Errors;
 using Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic;
-using Velribex.API.Jaco.AngularControl;
 using Velribex.DLL.CommData.Product.Jaco;
 
 using Velribex.DLL.SafeGate;
 using Velribex.DLL.Data.Path;
 using Velribex.API.Jaco.Utils;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.API.Jaco.ValidationTools.Functionality.Settings;
 using Velribex.DLL.Data.Jaco;
 
 namespace Velribex.API.Jaco.Diagnostic

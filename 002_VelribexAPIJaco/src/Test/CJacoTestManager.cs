@@ -3,33 +3,19 @@ using System.Collections.Generic;
 
 // DLL Specific
 using Velribex.DLL.CommData.Product.Jaco;
-using Velribex.DLL.CommData.COM;
 using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.Data.Jaco.Control;
 using Velribex.DLL.CommData.Product;
-using Velribex.DLL.CommData.Configuration;
-using Velribex.DLL.Heat_Shared.COM;
-using Velribex.DLL.CommData.COM.JPT;
-using Velribex.DLL.CommData.COM.HostingAgent;
-using Velribex.DLL.CommData.Product.JPT;
-using Velribex.DLL.CommData.OS;
-using Velribex.DLL.Data.Jaco.Task;
 
 // API Client specific
-using Velribex.API.Client.ClientTools.IO;
 using Velribex.API.Jaco.Utils;
 using Velribex.API.Jaco.IO.Comm;
-using Velribex.API.Jaco.IO.RealtimeData;
 using Velribex.API.Jaco.ValidationTools.Errors;
 using Velribex.API.Jaco.ValidationTools.Functionality;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.API.Jaco.Kernel;
-using Velribex.API.Jaco.Kernel.Task;
 using Velribex.API.Jaco.Configurations;
-using Velribex.API.Jaco.HardwareAbstraction;
 using Velribex.DLL.Data;
 using Velribex.API.Jaco.ValidationTools.Functionality.Test;
-using Velribex.DLL.TestData.Test.Jaco;
 
 namespace Velribex.API.Jaco.Test
 {

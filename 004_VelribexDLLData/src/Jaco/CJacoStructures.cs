@@ -60,7 +60,6 @@ namespace Velribex.DLL.Data.Jaco
             //For future expansion.
             GetArmPosition = 44,
             RestoreFactorySettings = 45,
-            GetControlType,        // = 46
             SetArmAngularControl = 47,
             ObtenirControlMapping,        // = 48
             SetArmCartesianControl,        // = 49

@@ -153,11 +153,11 @@ namespace Velribex.DLL.USBManager.Transaction
                 set
                 {
                     byte[] array = value;
-                    m_SourceID = BitConverter.ToInt16(array, 0);
-                    m_DestinationID = BitConverter.ToInt16(array, 4);
+                    m_SourceID = BitConverter.ToInt32(array, 0);
+                    m_DestinationID = BitConverter.ToInt32(array, 4);
                     m_Acknowledgement = (UsbAcknoledgement)array[8];
                     m_Option = (UsbOption)array[9];
-                    m_ErrorCode = (UsbErrorCode)BitConverter.ToInt16(array, 12);
+                    m_ErrorCode = (UsbErrorCode)BitConverter.ToInt32(array, 12);
 
                 }
             }

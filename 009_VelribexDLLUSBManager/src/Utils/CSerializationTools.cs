@@ -190,11 +190,11 @@ namespace Velribex.DLL.USBManager.Utils
                 index += 4;
                 singularity_vector.RepulsionVector.Position[2] = BitConverter.ToSingle(BytesArray, index);
                 index += 4;
-                singularity_vector.RepulsionVector.Position[0] = BitConverter.ToSingle(BytesArray, index);
+                singularity_vector.RepulsionVector.Rotation[0] = BitConverter.ToSingle(BytesArray, index);
                 index += 4;
-                singularity_vector.RepulsionVector.Position[1] = BitConverter.ToSingle(BytesArray, index);
+                singularity_vector.RepulsionVector.Rotation[1] = BitConverter.ToSingle(BytesArray, index);
                 index += 4;
-                singularity_vector.RepulsionVector.Position[2] = BitConverter.ToSingle(BytesArray, index);
+                singularity_vector.RepulsionVector.Rotation[2] = BitConverter.ToSingle(BytesArray, index);
                 index += 4;
 
             }
@@ -1010,25 +1010,25 @@ namespace Velribex.DLL.USBManager.Utils
                     CfgClient.Expansion[i] = BitConverter.ToSingle(cfgClientBytes, index);
                     index += 4;
                 }
-                if (CfgClient.ClientNo.IndexOf("\0") > 0)
+                if (CfgClient.ClientNo.IndexOf('\0') > 0)
                 {
-                    CfgClient.ClientNo = CfgClient.ClientNo.Remove(CfgClient.ClientNo.IndexOf("\0"));
+                    CfgClient.ClientNo = CfgClient.ClientNo.Remove(CfgClient.ClientNo.IndexOf('\0'));
                 }
-                if (CfgClient.ClientName.IndexOf("\0") > 0)
+                if (CfgClient.ClientName.IndexOf('\0') > 0)
                 {
-                    CfgClient.ClientName = CfgClient.ClientName.Remove(CfgClient.ClientName.IndexOf("\0"));
+                    CfgClient.ClientName = CfgClient.ClientName.Remove(CfgClient.ClientName.IndexOf('\0'));
                 }
-                if (CfgClient.Organization.IndexOf("\0") > 0)
+                if (CfgClient.Organization.IndexOf('\0') > 0)
                 {
-                    CfgClient.Organization = CfgClient.Organization.Remove(CfgClient.Organization.IndexOf("\0"));
+                    CfgClient.Organization = CfgClient.Organization.Remove(CfgClient.Organization.IndexOf('\0'));
                 }
-                if (CfgClient.SerialNo.IndexOf("\0") > 0)
+                if (CfgClient.SerialNo.IndexOf('\0') > 0)
                 {
-                    CfgClient.SerialNo = CfgClient.SerialNo.Remove(CfgClient.SerialNo.IndexOf("\0"));
+                    CfgClient.SerialNo = CfgClient.SerialNo.Remove(CfgClient.SerialNo.IndexOf('\0'));
                 }
-                if (CfgClient.ModelNo.IndexOf("\0") > 0)
+                if (CfgClient.ModelNo.IndexOf('\0') > 0)
                 {
-                    CfgClient.ModelNo = CfgClient.ModelNo.Remove(CfgClient.ModelNo.IndexOf("\0"));
+                    CfgClient.ModelNo = CfgClient.ModelNo.Remove(CfgClient.ModelNo.IndexOf('\0'));
                 }
                 return CfgClient;
             }
@@ -2321,7 +2321,7 @@ namespace Velribex.DLL.USBManager.Utils
                 List<CPacketList> ListOfListPacket = new List<CPacketList>();
 
                 uint id = 0;
-                for (int pageCount = 0; pageCount <= dataLen; pageCount = pageCount + 2048)
+                for (int pageCount = 0; pageCount < dataLen; pageCount = pageCount + 2048)
                 {
                     CPacketList packetList = new CPacketList();
                     for (int i = 1; i <= 40; i++)

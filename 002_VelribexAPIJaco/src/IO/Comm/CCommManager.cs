@@ -47,8 +47,8 @@ namespace Velribex.API.Jaco.IO.Comm
         #region Attributes
 
         /// <summary>
-        /// Lazily created by GetInstance. It is never reset, so the first instance lives for the
-        /// rest of the process.
+        /// Lazily created by GetInstance. CloseConnection resets it, so the next GetInstance builds a
+        /// fresh instance whose connector opens the arm again.
         /// </summary>
         private static CCommManager m_Instance;
         /// <summary>
@@ -111,7 +111,7 @@ namespace Velribex.API.Jaco.IO.Comm
 
         /// <summary>
         /// Returns the single shared instance and creates it on the first call. Every later call
-        /// returns that same object.
+        /// returns that same object, until CloseConnection resets it.
         /// </summary>
         public static CCommManager GetInstance()
         {
@@ -186,7 +186,7 @@ namespace Velribex.API.Jaco.IO.Comm
         {
             try
             {
-                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetControlType));
+                byte[] buffer = CallGETUsbFunction(CCommandFactory.BuildGetCommand(CJacoStructures.IDCommand.GetControlMode));
                 // Reads only the first four bytes of the reply, in the host's byte order. A reply
                 // always holds at least one 56-byte data block, so the buffer is long enough for
                 // this read.
@@ -2769,6 +2769,7 @@ namespace Velribex.API.Jaco.IO.Comm
         public void CloseConnection()
         {
             ReleaseConnection();
+            m_Instance = null;
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabProduction
             // Setting IsChecked raises the radio button's Checked handler, which fills the serial
             // box with that product's prefix, so the serial field is already filled when the page
             // opens. Any robot type other than MICO falls back to the Jaco arm prefix.
-            if (m_Win.GetController().GetRobotType() == CUtils.ROBOTTYPE_MICO)
+            if (m_Win.GetController().GetRobotType() == (int)OptionRobot.MICO)
                 m_RadioMicoArm.IsChecked = true;
             else
                 m_RadioJacoArm.IsChecked = true;

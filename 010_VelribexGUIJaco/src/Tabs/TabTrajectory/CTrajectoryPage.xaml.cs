@@ -721,7 +721,6 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
             catch (Exception)
             {
             }
-            Thread.CurrentThread.Abort();
         }
 
         /// <summary>
@@ -756,7 +755,6 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 MessageBox.Show("Error while updating the display.", "Error while updating the display.", MessageBoxButton.OK);
             }
 
-            m_TaskThread.Suspend();
             Enable(true);
         }
 

@@ -7,14 +7,11 @@ using Velribex.API.Jaco.ValidationTools.Exceptions;
 
 using Velribex.DLL.TestData;
 using Velribex.DLL.Data;
-using Velribex.DLL.Data.Jaco.Configurations;
 using CmdData = Velribex.DLL.CommData.SwApplication.Command;
 using Velribex.DLL.CommData.SwApplication.Command;
 using Velribex.DLL.CommData.SwApplication.Command.Configurations;
 using Velribex.DLL.CommData.Product.Jaco;
 using Velribex.DLL.Data.Jaco;
-using Velribex.DLL.Data.Jaco.ProtectionZones.Enums;
-using Velribex.DLL.CommData.SwApplication.Command.ProtectionZones.EnumValues;
 
 
 namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations {

@@ -3,7 +3,6 @@ using Velribex.DLL.CommData.Product.Jaco;
 using Velribex.DLL.CommData.SwApplication.Command.Control;
 using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.Data.Jaco.Control;
-using Velribex.DLL.Tools.Logging;
 using System;
 using System.Collections.Generic;
 

@@ -4,25 +4,18 @@ using System.Linq;
 
 // DLL Specific
 using Velribex.DLL.CommData.Product.Jaco;
-using Velribex.DLL.CommData.COM;
 using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.CommData.Product;
 using Velribex.DLL.Data;
 using Velribex.DLL.CommData.SwApplication.Command.Control;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
-using Velribex.DLL.CommData.Function;
-using Velribex.DLL.CommData.SwApplication.Command.Task;
-using Velribex.DLL.Data.TT;
-using Velribex.DLL.Data.Shared;
 using Velribex.DLL.CommData.SwApplication.Command.Configurations;
 
 // API Specific
 using Velribex.API.Jaco.Utils;
 using Velribex.API.Jaco.ValidationTools.Errors;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.API.Jaco.Kernel;
 using Velribex.API.Jaco.ValidationTools.Functionality;
-using Velribex.DLL.CommData.SwApplication.Command.Firmware;
 
 
 namespace Velribex.API.Jaco.ValidationTools.Functionality.Control

@@ -8,7 +8,6 @@ using Velribex.DLL.CommData.SwApplication.Command;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.DLL.USBManager.Connectivity.Driver;
 using Velribex.DLL.Tools.Serialization;
 using Velribex.DLL.Data;
 using Velribex.DLL.Data.Jaco.Config;
@@ -16,8 +15,6 @@ using Velribex.DLL.CommData.SwApplication.Command.Configurations;
 using Velribex.DLL.Data.Jaco;
 using Velribex.DLL.CommData.SwApplication.Command.Control;
 using Velribex.DLL.CommData.SwApplication.Command.Diagnostic;
-using Velribex.DLL.Data.Assert;
-using Velribex.DLL.CommData.SwApplication.Command.Maintenance;
 using Velribex.DLL.Data.Path;
 using Velribex.DLL.Data.Jaco.Diagnostic;
 

@@ -8,7 +8,6 @@ using Velribex.DLL.CommData.SwApplication.Command;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.DLL.USBManager.Connectivity.Driver;
 using Velribex.DLL.Tools.Serialization;
 using Velribex.DLL.Data;
 using Velribex.DLL.Data.Jaco;

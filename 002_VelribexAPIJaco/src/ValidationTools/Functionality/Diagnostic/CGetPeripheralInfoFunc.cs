@@ -12,7 +12,6 @@ using Velribex.DLL.CommData.SwApplication.Command;
 using Velribex.API.Jaco.Utils;
 using Velribex.API.Jaco.ValidationTools.Errors;
 using Velribex.API.Jaco.ValidationTools.Exceptions;
-using Velribex.API.Jaco.Kernel;
 using Velribex.API.Jaco.ValidationTools.Functionality;
 
 namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic

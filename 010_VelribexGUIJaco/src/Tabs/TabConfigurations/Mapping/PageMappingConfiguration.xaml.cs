@@ -1759,7 +1759,6 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 				Console.WriteLine("Exception = " + e.Message); 
 				
 			}
-			Thread.CurrentThread.Abort();
 	}
 
 		private void Window_Loaded(object sender, RoutedEventArgs e)

@@ -1,8 +1,6 @@
 using Velribex.API.Jaco.ValidationTools.Exceptions;
 using Velribex.DLL.CommData.Product.Jaco;
-using Velribex.DLL.CommData.SwApplication.Command.Tool;
 using Velribex.DLL.Data.Jaco;
-using Velribex.DLL.Data.Jaco.Tool;
 
 namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic.Tool
 {

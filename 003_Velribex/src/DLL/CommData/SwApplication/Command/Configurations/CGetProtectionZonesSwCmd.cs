@@ -22,6 +22,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
             this.m_Type = CDataType.SwCommandType.GetProtectionZoneList;
 
             m_Zones = new CZoneList();
+            m_Zones.Init();
         }
 
         #endregion =========================================================================

@@ -149,11 +149,11 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
             int tempModelNo = BitConverter.ToInt32(rawData, index); index += 4;
             switch(tempModelNo)
             {
-                case 1:
-                    clientConfig.Laterality = CJacoStructures.ArmLaterality.LeftHandedness;
-                    break;
                 case 0:
                     clientConfig.Laterality = CJacoStructures.ArmLaterality.RightHandedness;
+                    break;
+                case 1:
+                    clientConfig.Laterality = CJacoStructures.ArmLaterality.LeftHandedness;
                     break;
             }
             clientConfig.MaxLinearSpeed = BitConverter.ToSingle(rawData, index); index += 4;
@@ -215,29 +215,29 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
                 clientConfig.Expansion[i] = BitConverter.ToSingle(rawData, index); index += 4;
             }
 
-            if (clientConfig.ClientNo.IndexOf("\0") >= 0)
+            if (clientConfig.ClientNo.IndexOf('\0') >= 0)
             {
-                clientConfig.ClientNo = clientConfig.ClientNo.Remove(clientConfig.ClientNo.IndexOf("\0"));
+                clientConfig.ClientNo = clientConfig.ClientNo.Remove(clientConfig.ClientNo.IndexOf('\0'));
             }
 
-            if (clientConfig.ClientName.IndexOf("\0") >= 0)
+            if (clientConfig.ClientName.IndexOf('\0') >= 0)
             {
-                clientConfig.ClientName = clientConfig.ClientName.Remove(clientConfig.ClientName.IndexOf("\0"));
+                clientConfig.ClientName = clientConfig.ClientName.Remove(clientConfig.ClientName.IndexOf('\0'));
             }
 
-            if (clientConfig.Organization.IndexOf("\0") >= 0)
+            if (clientConfig.Organization.IndexOf('\0') >= 0)
             {
-                clientConfig.Organization = clientConfig.Organization.Remove(clientConfig.Organization.IndexOf("\0"));
+                clientConfig.Organization = clientConfig.Organization.Remove(clientConfig.Organization.IndexOf('\0'));
             }
 
-            if (clientConfig.SerialNo.IndexOf("\0") >= 0)
+            if (clientConfig.SerialNo.IndexOf('\0') >= 0)
             {
-                clientConfig.SerialNo = clientConfig.SerialNo.Remove(clientConfig.SerialNo.IndexOf("\0"));
+                clientConfig.SerialNo = clientConfig.SerialNo.Remove(clientConfig.SerialNo.IndexOf('\0'));
             }
 
-            if (clientConfig.ModelNo.IndexOf("\0") >= 0)
+            if (clientConfig.ModelNo.IndexOf('\0') >= 0)
             {
-                clientConfig.ModelNo = clientConfig.ModelNo.Remove(clientConfig.ModelNo.IndexOf("\0"));
+                clientConfig.ModelNo = clientConfig.ModelNo.Remove(clientConfig.ModelNo.IndexOf('\0'));
             }
 
             m_ClientConfig = clientConfig;

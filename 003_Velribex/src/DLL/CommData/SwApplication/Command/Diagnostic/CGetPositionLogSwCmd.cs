@@ -85,16 +85,19 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.SystemStatus.WarningOverchargeFingers));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.SystemStatus.WarningLowVoltage));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.SystemStatus.MajorErrorOccured));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize((int)m_Position.UserPosition.PositionType));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Delay));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.NbPosition));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.Position[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.Position[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.Position[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.NbRotation));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.Rotation[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.Rotation[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.Position.Rotation[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.AnglesJoints.Angle[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.AnglesJoints.Angle[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserPosition.AnglesJoints.Angle[2]));
@@ -111,10 +114,12 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.Position.Position[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.Position.Position[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.Position.Position[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.Position.NbRotation));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.Position.Rotation[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.Position.Rotation[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.Position.Rotation[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.AnglesJoints.Angle[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.AnglesJoints.Angle[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCommand.AnglesJoints.Angle[2]));
@@ -131,10 +136,12 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.Position.Position[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.Position.Position[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.Position.Position[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.Position.NbRotation));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.Position.Rotation[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.Position.Rotation[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.Position.Rotation[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.AnglesJoints.Angle[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.AnglesJoints.Angle[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserCurrent.AnglesJoints.Angle[2]));
@@ -151,10 +158,12 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.Position.Position[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.Position.Position[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.Position.Position[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.Position.NbRotation));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.Position.Rotation[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.Position.Rotation[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.Position.Rotation[2]));
+			Temp = CDataManipulator.AppendArrays(Temp, new byte[4]);
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.AnglesJoints.Angle[0]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.AnglesJoints.Angle[1]));
 			Temp = CDataManipulator.AppendArrays(Temp, CDataManipulator.RawSerialize(m_Position.UserForce.AnglesJoints.Angle[2]));
@@ -215,6 +224,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
 		/// 
 		protected override void DeserializeSpecific(byte[] rawData, int index)
 		{
+			m_Index = BitConverter.ToInt32(rawData, index);
 			index += 4;
 
 			Position.TimeAbsolute = BitConverter.ToDouble(rawData, index);
