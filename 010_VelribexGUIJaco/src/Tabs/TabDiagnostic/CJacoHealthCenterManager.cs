@@ -213,9 +213,9 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
         }
 
         /// <summary>
-        /// Pauses the polling loop without ending it, so StartDisplayThread can later resume or
-        /// replace it. When there is no thread, or its state equals Suspended or Stopped, nothing
-        /// is done.
+        /// Ends the polling loop (it stops once it sees the field cleared), so StartDisplayThread
+        /// later starts a new one. When there is no thread, or its state equals Suspended or
+        /// Stopped, nothing is done.
         /// </summary>
         public void StopDisplayThread()
         {
@@ -225,10 +225,10 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                 if ((m_DisplayThread != null) && (m_DisplayThread.ThreadState != System.Threading.ThreadState.Suspended)
                     && (m_DisplayThread.ThreadState != System.Threading.ThreadState.Stopped))
                 {
-                    // Pausing the thread does not cancel an update it has already queued with
+                    // Ending the loop does not cancel an update it has already queued with
                     // BeginInvoke. The dispatcher still runs that UpdateDisplay call on the UI
                     // thread.
-                    m_DisplayThread.Suspend();
+                    m_DisplayThread = null;
                 }
             }
             catch (Exception ex)
