@@ -187,7 +187,7 @@ namespace Velribex.DLL.TcpConnector
                 }
 
 
-                if (ReadPacket(bytes) < bytes.Length)
+                if (m_ConnectionStream.ReadAtLeast(bytes, bytes.Length, false) < bytes.Length)
                 {
                     throw new CTcpConnectionException("Connection closed by communication server.");
                 }
@@ -232,7 +232,7 @@ namespace Velribex.DLL.TcpConnector
                     int bytesRead = -1;
                     try
                     {
-                        bytesRead = ReadPacket(bytes);
+                        bytesRead = m_ConnectionStream.ReadAtLeast(bytes, bytes.Length, false);
                     }
                     catch (Exception)
                     {
@@ -273,19 +273,6 @@ namespace Velribex.DLL.TcpConnector
             {
                 throw new CTcpConnectionException("Problem while sending data. Command type = " + command.Type);
             }
-        }
-        /// <summary>
-        /// Reads one whole packet: a single Read can return part of one
-        /// </summary>
-        /// <returns>The number of bytes read, less than the packet's length when the connection closed</returns>
-        private int ReadPacket(byte[] bytes)
-        {
-            int bytesRead = 0, count;
-            while (bytesRead < bytes.Length && (count = m_ConnectionStream.Read(bytes, bytesRead, bytes.Length - bytesRead)) > 0)
-            {
-                bytesRead += count;
-            }
-            return bytesRead;
         }
         /// <summary>
         /// Gets or sets the IsConnected value, that indicates whether the CommServer is connected or not

@@ -110,7 +110,7 @@ namespace Velribex.Stubs.CommServer
         private void ServeRequests(NetworkStream stream)
         {
             byte[] packet = new byte[CTcpPacket.PACKET_SIZE];
-            while (ReadPacket(stream, packet))
+            while (stream.ReadAtLeast(packet, packet.Length, false) == packet.Length)
             {
                 CDataType.SwCommandType type = (CDataType.SwCommandType)BitConverter.ToUInt32(packet, CTcpPacket.TCP_COMMAND_TYPE);
                 uint source = BitConverter.ToUInt32(packet, CTcpPacket.TCP_ID_SOURCE);
@@ -122,7 +122,7 @@ namespace Velribex.Stubs.CommServer
                 Buffer.BlockCopy(packet, CTcpPacket.HEADER_SIZE, rawData, 0, CTcpPacket.RAWDATA_SIZE);
                 for (int i = 1; i < nbPacket; i++)
                 {
-                    if (!ReadPacket(stream, packet))
+                    if (stream.ReadAtLeast(packet, packet.Length, false) < packet.Length)
                     {
                         return;
                     }
@@ -139,24 +139,6 @@ namespace Velribex.Stubs.CommServer
                     stream.Write(reply.Data, 0, reply.Data.Length);
                 }
             }
-        }
-
-        /// <summary>
-        /// Reads one whole packet; false when the client closed the connection.
-        /// </summary>
-        private static bool ReadPacket(NetworkStream stream, byte[] packet)
-        {
-            int read = 0;
-            while (read < packet.Length)
-            {
-                int count = stream.Read(packet, read, packet.Length - read);
-                if (count <= 0)
-                {
-                    return false;
-                }
-                read += count;
-            }
-            return true;
         }
 
         /// <summary>

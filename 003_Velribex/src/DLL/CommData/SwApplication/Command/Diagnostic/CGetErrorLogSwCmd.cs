@@ -5,6 +5,7 @@ using Velribex.DLL.CommData.General;
 using Velribex.DLL.Data;
 using Velribex.DLL.Tools.Data;
 using Velribex.DLL.Data.Jaco.Diagnostic;
+using Velribex.DLL.Data.Jaco.Config;
 using static Velribex.DLL.Data.Jaco.CJacoStructures;
 
 namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
@@ -82,98 +83,10 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
                 rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.WarningLowVoltage));
                 rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].SystemStatus.MajorErrorOccured));
                 rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserPosition.PositionType));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Delay));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.NbPosition));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.Position[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.NbRotation));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.Position.Rotation[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                for(ulong k = 0; k < 6; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.AnglesJoints.Angle[k]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserPosition.HandMode));
-                for(int k = 0; k < 3; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserPosition.FingerPosition[k]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCommand.PositionType));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Delay));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.NbPosition));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.Position[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.NbRotation));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.Position.Rotation[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                for(ulong k = 0; k < 6; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.AnglesJoints.Angle[k]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCommand.HandMode));
-                for(int k = 0; k < 3; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCommand.FingerPosition[k]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCurrent.PositionType));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Delay));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.NbPosition));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.Position[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.NbRotation));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.Position.Rotation[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                for(ulong k = 0; k < 6; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.AnglesJoints.Angle[k]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserCurrent.HandMode));
-                for(int k = 0; k < 3; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserCurrent.FingerPosition[k]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserForce.PositionType));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Delay));
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.NbPosition));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.Position[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.NbRotation));
-                for (ulong cnt = 0; cnt < 3; cnt++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.Position.Rotation[cnt]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
-                for(ulong k = 0; k < 6; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.AnglesJoints.Angle[k]));
-                }
-                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)m_Error.Positions[x].UserForce.HandMode));
-                for(int k = 0; k < 3; k++)
-                {
-                    rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].UserForce.FingerPosition[k]));
-                }
+                rawData = SerializeUserPosition(rawData, m_Error.Positions[x].UserPosition);
+                rawData = SerializeUserPosition(rawData, m_Error.Positions[x].UserCommand);
+                rawData = SerializeUserPosition(rawData, m_Error.Positions[x].UserCurrent);
+                rawData = SerializeUserPosition(rawData, m_Error.Positions[x].UserForce);
                 rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.LinearSpeed));
                 rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.AngularSpeed));
                 rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_Error.Positions[x].ActualLimitation.FingersSpeed));
@@ -238,6 +151,37 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Diagnostic
                 }
             }
 
+            return rawData;
+        }
+
+        /// <summary>
+        /// Appends one user position (type, delay, position, rotation, joints, hand mode, fingers) as DeserializeSpecific reads it.
+        /// </summary>
+        private static byte[] SerializeUserPosition(byte[] rawData, CUserPosition userPosition)
+        {
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)userPosition.PositionType));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(userPosition.Delay));
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(userPosition.Position.NbPosition));
+            for (ulong cnt = 0; cnt < 3; cnt++)
+            {
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(userPosition.Position.Position[cnt]));
+            }
+            rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(userPosition.Position.NbRotation));
+            for (ulong cnt = 0; cnt < 3; cnt++)
+            {
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(userPosition.Position.Rotation[cnt]));
+            }
+            rawData = CDataManipulator.AppendArrays(rawData, new byte[4]);
+            for(ulong k = 0; k < 6; k++)
+            {
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(userPosition.AnglesJoints.Angle[k]));
+            }
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize((int)userPosition.HandMode));
+            for(int k = 0; k < 3; k++)
+            {
+                rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(userPosition.FingerPosition[k]));
+            }
             return rawData;
         }
 
