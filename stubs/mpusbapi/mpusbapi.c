@@ -12,7 +12,9 @@
  * and its payload is remembered under its command; the matching GET (the table below, paired by the
  * names of 004's CJacoStructures.IDCommand) replies with what was remembered, 56 bytes a packet,
  * CommandSize = total length; with nothing remembered, a GET whose request carries data (the automatic
- * test's record) is answered with that data, any other with a plain default (zeros) of its length.
+ * test's record) is answered with that data, any other with a plain default (zeros) of its length;
+ * but GetClientConfig, before any SetClientConfig and after RestoreFactorySettings, answers with the
+ * factory configuration that 004's CClientConfigurations constructor gives, as a real arm always holds one.
  * A few actions change what a GET reports (rules()). Bits 15 (NACK) and 14 (FAIL) are never set.
  */
 #include <stdint.h>
@@ -142,6 +144,26 @@ static void rules(uint16_t cmd)
     }
 }
 
+/* The factory client configuration (004's ClientConfigurationInit), in the layout that 009's
+ * CSerializationTools reads: five 20-byte strings, then numbers at their offsets; the rest is 0
+ * (right-handed, no retract position, no expansion). */
+static void factory_client_config(void)
+{
+    static const char *strings[] = { "DefaultClient", "DefaultClientName", "DefaultOrganizat", "000000000000", "????" };
+    static const struct { uint16_t offset; float value; } numbers[] =
+    {
+        { 104, 0.15f }, { 108, 0.6f }, { 112, 0.8f }, { 116, 2 }, { 120, 20 }, /* speeds, accelerations, force */
+        { 124, 100 }, { 128, 0.06f }, { 136, 60 }, { 2224, 0.02f }           /* sensibility, drinking height, retract angle, drinking distance */
+    };
+    uint8_t data[3040] = { 0 };
+
+    for (int i = 0; i < 5; i++)
+        memcpy(data + 20 * i, strings[i], strlen(strings[i]));
+    for (int i = 0; i < (int)(sizeof numbers / sizeof numbers[0]); i++)
+        memcpy(data + numbers[i].offset, &numbers[i].value, sizeof(float));
+    remember(SetClientConfig, data, sizeof data);
+}
+
 static int nonzero(const uint8_t *p, int length)
 {
     for (int i = 0; i < length; i++)
@@ -156,6 +178,8 @@ static void answer_get(int row, const uint8_t *request)
     const uint8_t *payload = NULL;
     uint16_t length = gets[row].length;
 
+    if (cmd == GetClientConfig && !store[SetClientConfig])
+        factory_client_config();
     if (gets[row].source != NONE && store[gets[row].source])
     {
         payload = store[gets[row].source];

@@ -230,8 +230,12 @@ namespace Velribex.Tests
             zones.NbZoneActive = 1;
             Run(new CSetProtectionZonesFunc(), zones);
             Assert.Equal(0, (int)Run(new CSetSerialNumberFunc(), "PJ00999"));
+            Run(new CSetClientConfigFunc(), Config("PJ00777", 0.1f));
             Assert.Equal(0, (int)Run(new CRestoreFactoryDefaultFunc()));
             Assert.Equal(0, ((CZoneList)Run(new CGetProtectionZonesFunc())).NbZoneActive);
+            CClientConfigurations factory = (CClientConfigurations)Run(new CGetClientConfigFunc());
+            Assert.True(new CClientConfigurations().IsEqual(factory));
+            Assert.Equal(new CClientConfigurations().SerialNo, factory.SerialNo);
             Assert.Equal(0, (int)Run(new CSetZeroTorqueSensorFunc(), new byte[] { 16, 0, 0, 0 }));
             Assert.Equal(0, (int)Run(new CSetJointZeroFunc(), new byte[] { 16, 0, 0, 0 }));
             Assert.Equal(0, (int)Run(new CSetActuatorAddressFunc(), new byte[] { 16, 17, 0, 0 }));

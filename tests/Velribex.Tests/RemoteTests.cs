@@ -86,7 +86,7 @@ namespace Velribex.Tests
         [Fact]
         public void ClientConfiguration_SetGetSaveLoad()
         {
-            Run(new CSetClientConfigFunc(), Config("PJ00123", 0.15f));
+            Assert.Equal(0, (int)Run(new CSetClientConfigFunc(), Config("PJ00123", 0.15f)));
             CClientConfigurations got = (CClientConfigurations)Run(new CGetClientConfigFunc());
             Assert.Equal("PJ00123", got.SerialNo.TrimEnd());
             Assert.Equal(0.15f, got.MaxLinearSpeed);

@@ -6,11 +6,13 @@
  * about once a second. When the arm becomes ready the window's
  * EtatBoutonsActivationConnection(true, false) runs on the UI thread, and (false, false) when it is
  * lost. DisableCommunication stops the watch and closes the connection. The remaining flags are
- * set by the diagnostic page from the firmware version it reads.
+ * set by the diagnostic page from the firmware version it reads; the bootloader and unsupported
+ * firmware flags show the window's banner of the same name while they are true.
  */
 using System;
 using System.IO;
 using System.Threading;
+using System.Windows;
 using Velribex.API.Jaco;
 using Velribex.DLL.Data.Path;
 using Velribex.DLL.SafeGate;
@@ -112,7 +114,11 @@ namespace Velribex.GUI.Jaco.Communication
         public bool BootLoaderActived
         {
             get { return m_BootLoaderActived; }
-            set { m_BootLoaderActived = value; }
+            set
+            {
+                m_BootLoaderActived = value;
+                m_Win.labelMainWinBootloaderErrorMessage.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
+            }
         }
 
         public bool ConnectionBroken
@@ -124,7 +130,11 @@ namespace Velribex.GUI.Jaco.Communication
         public bool DspVersionUnsupported
         {
             get { return m_DspVersionUnsupported; }
-            set { m_DspVersionUnsupported = value; }
+            set
+            {
+                m_DspVersionUnsupported = value;
+                m_Win.labelMainWinDspVersionUnsupported.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
+            }
         }
 
         #endregion

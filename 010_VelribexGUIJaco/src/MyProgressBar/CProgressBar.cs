@@ -2,8 +2,8 @@
  * Animates a supplied WPF ProgressBar as a never-ending busy indicator. enableProgressBar starts
  * one background thread that steps a counter every 10 ms and posts it to the bar's dispatcher,
  * where updateProgressBar writes it. _estActif is shared between the two threads and decides
- * whether the posted value or 0 is shown. disableProgressBar suspends that thread and resets the
- * bar to 0. The thread field is never cleared, so only the first enable call starts animation.
+ * whether the posted value or 0 is shown. disableProgressBar clears the thread field, which ends
+ * that thread's loop, and resets the bar to 0.
  */
 using System;
 using System.Threading;
@@ -56,7 +56,7 @@ namespace Velribex.GUI.Jaco.MyProgressBar
 
             try
             {
-                // A later call finds the thread already created, so it suspends it instead and
+                // A later call finds the thread already created, so it ends it instead and
                 // returns false.
                 if (m_ProgressBarThread == null)
                 {
@@ -92,9 +92,10 @@ namespace Velribex.GUI.Jaco.MyProgressBar
             {
                 if (m_ProgressBarThread != null)
                 {
-                    // Writing Value below requires the caller to be on the bar's UI thread; from
-                    // another thread the access throws and the catch returns false.
-                    m_ProgressBarThread.Suspend();
+                    // Clearing the field ends the animation loop. Writing Value below requires the
+                    // caller to be on the bar's UI thread; from another thread the access throws
+                    // and the catch returns false.
+                    m_ProgressBarThread = null;
                     _progressBar.Value = 0;
                 }
 
@@ -110,15 +111,14 @@ namespace Velribex.GUI.Jaco.MyProgressBar
 
         private void animeProgressBar()
         {
-            DispatcherOperation dispatcherOperation = null;
             UpdateUserInterfaceDelegate updateUserInterface = new UpdateUserInterfaceDelegate(updateProgressBar);
             Int32 progressBarValue = 0;
 
             try
             {
-                // The condition is the running thread's own IsAlive, so this loop keeps posting
-                // values until the thread is suspended or stopped from outside.
-                while (m_ProgressBarThread.IsAlive)
+                // The loop keeps posting values until disableProgressBar clears the thread field
+                // (or a later enable replaces it).
+                while (m_ProgressBarThread == Thread.CurrentThread)
                 {
                     Thread.Sleep(10);
                     //Si la progress bar est finie on la remet a 0 pour simuler une MAJ sans fin
@@ -133,12 +133,7 @@ namespace Velribex.GUI.Jaco.MyProgressBar
 
                     // BeginInvoke queues the update on the UI thread without waiting; Loaded
                     // priority runs it after pending render work.
-                    dispatcherOperation = _progressBar.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, updateUserInterface, progressBarValue);
-                }
-
-                if (dispatcherOperation != null)
-                {
-                    dispatcherOperation.Dispatcher.InvokeShutdown();
+                    _progressBar.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, updateUserInterface, progressBarValue);
                 }
             }
             catch ( Exception exe)

@@ -755,7 +755,8 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 MessageBox.Show("Error while updating the display.", "Error while updating the display.", MessageBoxButton.OK);
             }
 
-            Enable(true);
+            // This loop runs on its own thread: the page's controls are enabled on its UI thread.
+            this.Dispatcher.BeginInvoke((Action)(() => Enable(true)), new Object[] { });
         }
 
         /// <summary>

@@ -68,7 +68,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                         m_ClientConfigurator.BuildCommands(cfg, setClientConfigCmd);
 
                         // Send
-                        m_TcpConnector.SendCommand(setClientConfigCmd);
+                        CSetClientConfigSwCmd returnedCmd = (CSetClientConfigSwCmd)m_TcpConnector.SendCommand(setClientConfigCmd);
+                        return returnedCmd.ErrorCode;
                     }
                     else
                     {
