@@ -18,6 +18,14 @@ namespace Velribex.DLL.TestData.Instruction
                     return DSPCommandID.AutomaticRandomMovements;
                 case "AlignmentZeroJoints":
                     return DSPCommandID.AlignmentZeroJoints;
+                case "BurnInActuator":
+                    return DSPCommandID.BurnInActuator;
+                case "BurnInFingers":
+                    return DSPCommandID.BurnInFingers;
+                case "ArmReset":
+                    return DSPCommandID.ArmReset;
+                case "ActuatorReset":
+                    return DSPCommandID.ActuatorReset;
                 case "NoCommand":
                     return DSPCommandID.NoCommand;
                 default:
