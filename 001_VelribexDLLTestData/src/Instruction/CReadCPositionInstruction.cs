@@ -60,7 +60,8 @@ namespace Velribex.DLL.TestData.Instruction
                     resultAbs = Convert.ToDouble(CGlobalizationTools.FormatNumericNumberForLocalCulture(ResultValueList[index]));
 
                     minTarget = Convert.ToDouble(CGlobalizationTools.FormatNumericNumberForLocalCulture(TargetMinList[index]));
-                    maxTarget = Convert.ToDouble(CGlobalizationTools.FormatNumericNumberForLocalCulture(TargetMaxList[index]));
+                    if (TargetMaxList.Count > index)
+                        maxTarget = Convert.ToDouble(CGlobalizationTools.FormatNumericNumberForLocalCulture(TargetMaxList[index]));
 
                     if (resultAbs == minTarget)
                     {
