@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using Velribex.DLL.TestData.Instruction;
 using Velribex.DLL.TestData.Instruction.Interface;
 using Velribex.DLL.TestData.Test.Common;
+using Velribex.DLL.Tools.CultureFormat;
 
 namespace Velribex.DLL.TestData.Instruction
 {
@@ -43,11 +44,11 @@ namespace Velribex.DLL.TestData.Instruction
             try
             {
                 if (m_ResultValueList.Count > 0)
-                    _valueRslt = float.Parse(m_ResultValueList[0]);
+                    _valueRslt = float.Parse(CGlobalizationTools.FormatNumericNumberForLocalCulture(m_ResultValueList[0]));
                 if (m_TargetMinList.Count > 0)
-                    _valueMin = float.Parse(m_TargetMinList[0]);
+                    _valueMin = float.Parse(CGlobalizationTools.FormatNumericNumberForLocalCulture(m_TargetMinList[0]));
                 if (m_TargetMaxList.Count > 0)
-                    _valueMax = float.Parse(m_TargetMaxList[0]);
+                    _valueMax = float.Parse(CGlobalizationTools.FormatNumericNumberForLocalCulture(m_TargetMaxList[0]));
 
                 switch (this.ComparisonType)
                 {
