@@ -248,8 +248,8 @@ namespace Velribex.DLL.TestData.Test
             Data_CControlModeMapDiagonalsLocked = 1203,     //Data.CControlModeMap.DiagonalsLocked
             Data_CControlModeMapExpansion = 1204,     //Data.CControlModeMap.Expansion
             Data_CControlModeMapExpansion2 = 1205,     //Data.CControlModeMap.Expansion
-            Data_CControlModeMapControlStick = 1205,     //Data.CControlModeMap.ControlStick
-            Data_CControlModeMapControlButton = 1205,     //Data.CControlModeMap.ControlButton
+            Data_CControlModeMapControlStick = 1206,     //Data.CControlModeMap.ControlStick
+            Data_CControlModeMapControlButton = 1207,     //Data.CControlModeMap.ControlButton
 
             //Data_CZone 13xxx 
             Data_CZoneConstructor = 1301,     //Data.CZone.CZone
