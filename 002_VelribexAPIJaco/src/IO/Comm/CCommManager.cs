@@ -2519,30 +2519,30 @@ namespace Velribex.API.Jaco.IO.Comm
                             // bytes 20–21.
                             short usb_error = BitConverter.ToInt16(recvPacket.UsbHeader, 4);
 
-                            // After a successful retry, bit 0 gives 1 on the first packet or 2 on
-                            // a later one, and bit 1 gives 3. If neither bit is set, the loop
+                            // After a successful retry, bit 15 gives 1 on the first packet or 2 on
+                            // a later one, and bit 14 gives 3. If neither bit is set, the loop
                             // moves on to the next packet.
                             if (i == 0)// first packet
                             {
-                                if ((usb_error & (0x01)) == 0x01)
+                                if ((usb_error & (1 << 15)) == (1 << 15))
                                 {
                                     return 1;
                                 }
-                                else if ((usb_error & (0x02)) == 0x02)
+                                else if ((usb_error & (1 << 14)) == (1 << 14))
                                 {
                                     return 3;
                                 }
                             }
                             else
                             {
-                                // Later packets report bit 0 as 2 rather than 1, so
+                                // Later packets report bit 15 as 2 rather than 1, so
                                 // CallSETUsbFunction's repair branch, which reacts only to 1, does
                                 // not run for them.
-                                if ((usb_error & (0x01)) == 0x01)
+                                if ((usb_error & (1 << 15)) == (1 << 15))
                                 {
                                     return 2;
                                 }
-                                else if ((usb_error & (0x02)) == 0x02)
+                                else if ((usb_error & (1 << 14)) == (1 << 14))
                                 {
                                     return 3;
                                 }
@@ -2571,8 +2571,8 @@ namespace Velribex.API.Jaco.IO.Comm
                 }
                 else
                 {
-                    // Normal path: the same 16-bit status is read from the reply, but here bits 15
-                    // and 14 are tested, not bits 0 and 1 as in the retry branch.
+                    // Normal path: the same 16-bit status is read from the reply, and bits 15
+                    // and 14 are tested as in the retry branch.
                     short usb_error = BitConverter.ToInt16(recvPacket.UsbHeader, 4);
 
                     if (i == 0)// first packet
