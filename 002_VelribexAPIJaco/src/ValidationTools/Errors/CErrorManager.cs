@@ -16,15 +16,19 @@ namespace Velribex.API.Jaco.ValidationTools.Errors
         private static Semaphore m_Sem;
 
         private static CErrorManager m_Instance = null;
+        private static readonly object m_InstanceLock = new object();
         //storing time in day of an error, if an error as been saved more than m_StoringTime the error message will be deleted
         private int m_StoringTime;
         private string m_ErrorFileName;
 
         public static CErrorManager GetInstance()
         {
-            if (m_Instance == null)
+            lock (m_InstanceLock)
             {
-                m_Instance = new CErrorManager();
+                if (m_Instance == null)
+                {
+                    m_Instance = new CErrorManager();
+                }
             }
             return m_Instance;
         }
@@ -48,12 +52,17 @@ namespace Velribex.API.Jaco.ValidationTools.Errors
         {
             //enter error log zone
             m_Sem.WaitOne();
+            try
+            {
+                Console.WriteLine("Error detected, see log at " + Velribex.DLL.Data.Path.PathCatalog.BASE_JACOAPI_LOGERRORS_PATH);
 
-            Console.WriteLine("Error detected, see log at " + Velribex.DLL.Data.Path.PathCatalog.BASE_JACOAPI_LOGERRORS_PATH);
-
-            File.AppendAllText(m_ErrorFileName, error.GetTimeStamppedDescription());
-            //End of critical region
-            m_Sem.Release();
+                File.AppendAllText(m_ErrorFileName, error.GetTimeStamppedDescription());
+            }
+            finally
+            {
+                //End of critical region
+                m_Sem.Release();
+            }
         }
 
         /// <summary>
