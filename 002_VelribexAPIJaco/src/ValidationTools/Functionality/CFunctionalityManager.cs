@@ -19,6 +19,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality
 
         private static CFunctionalityManager m_Instance = null;
         private static Semaphore m_Sem;
+        private static readonly object m_InstanceLock = new object();
         private string m_StoringDirectory;
         private string m_FileName;
 
@@ -32,9 +33,12 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality
         /// <returns></returns>
         public static CFunctionalityManager GetInstance()
         {
-            if (m_Instance == null)
-                m_Instance = new CFunctionalityManager();
-            return m_Instance;
+            lock (m_InstanceLock)
+            {
+                if (m_Instance == null)
+                    m_Instance = new CFunctionalityManager();
+                return m_Instance;
+            }
         }
 
 #endregion
@@ -87,11 +91,20 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality
             {
                 string[] tempFilePath = file.Split('\\');
                 string TempfileName = tempFilePath[tempFilePath.Length - 1];
-                string year = TempfileName.Split('_')[1];
-                string month = TempfileName.Split('_')[2];
-                string day = TempfileName.Split('_')[3].Split('.')[0];
+                DateTime fileDate;
+                try
+                {
+                    string year = TempfileName.Split('_')[1];
+                    string month = TempfileName.Split('_')[2];
+                    string day = TempfileName.Split('_')[3].Split('.')[0];
+                    fileDate = new DateTime(Int32.Parse(year), Int32.Parse(month), Int32.Parse(day));
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
 
-                TimeSpan tempSpan = DateTime.Now.Subtract(new DateTime(Int32.Parse(year), Int32.Parse(month), Int32.Parse(day)));
+                TimeSpan tempSpan = DateTime.Now.Subtract(fileDate);
                 if (tempSpan.Days > 5)
                     File.Delete(file);
             }
@@ -104,10 +117,16 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality
         public void LogFunctionality(CAbstractFunc functionality)
         {
             m_Sem.WaitOne();
-            string msg = Thread.CurrentThread.Name + " ~ " + DateTime.Now + " - " + functionality.Type + " - " + functionality.Description;
+            try
+            {
+                string msg = Thread.CurrentThread.Name + " ~ " + DateTime.Now + " - " + functionality.Type + " - " + functionality.Description;
 
-            File.AppendAllText(StoringDirectory + FileName, msg);
-            m_Sem.Release();
+                File.AppendAllText(StoringDirectory + FileName, msg);
+            }
+            finally
+            {
+                m_Sem.Release();
+            }
         }
 
     } // class CFunctionalityManager
