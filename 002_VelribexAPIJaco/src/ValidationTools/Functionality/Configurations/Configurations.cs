@@ -109,7 +109,10 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     if(m_IsControlRemote)
                     {
                         SetControlMappingChartsFunc.IsControlRemote = true;
-                        param2.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
+                        if (param.Count > PARAM_REMOTE_PRODUCT_JACO)
+                        {
+                            param2.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
+                        }
                         if (param.Count == REMOTE_PARAM_WITHNAME_QUANTITY)
                         {
                             this.m_Description = m_Description + "Params : [string]( " + ((string)param[PARAM_REMOTE_PROFILE_NAME])  + " )\n";
@@ -203,11 +206,11 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     List<Object> param2 = new List<Object>();
                     if (m_IsControlRemote)
                     {
-                        param2.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
-                        param2.Add(param[PARAM_REMOTE_PROFILE_NAME]);
-                        this.m_Description = m_Description + "Params : [string]( " + ((string)param[PARAM_REMOTE_PROFILE_NAME]) + " )\n";
                         if (param.Count == REMOTE_PARAM_QUANTITY)
                         {
+                            param2.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
+                            param2.Add(param[PARAM_REMOTE_PROFILE_NAME]);
+                            this.m_Description = m_Description + "Params : [string]( " + ((string)param[PARAM_REMOTE_PROFILE_NAME]) + " )\n";
                             if (((string)param[PARAM_REMOTE_PROFILE_NAME]).Equals(""))
                             {
                                 throw new CInvalidFunctionalityArgumentException("The profile name must not be empty.");
@@ -229,13 +232,13 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     }
                     else
                     {
-                        param2.Add(param[PARAM_LOCAL_PROFILE_NAME]);
-                        this.m_Description = m_Description + "Params : [string]( " + ((string)param[PARAM_LOCAL_PROFILE_NAME]) + " )\n";
                         SerializeClientConfigFunc.IsControlRemote = false;
                         SerializeMappingFunc.IsControlRemote = false;
                         SerializeProtectionZonesFunc.IsControlRemote = false;
                         if (param.Count == LOCAL_PARAM_QUANTITY)
                         {
+                            param2.Add(param[PARAM_LOCAL_PROFILE_NAME]);
+                            this.m_Description = m_Description + "Params : [string]( " + ((string)param[PARAM_LOCAL_PROFILE_NAME]) + " )\n";
                             if (((string)param[PARAM_LOCAL_PROFILE_NAME]).Equals(""))
                             {
                                 throw new CInvalidFunctionalityArgumentException("The profile name must not be empty.");
