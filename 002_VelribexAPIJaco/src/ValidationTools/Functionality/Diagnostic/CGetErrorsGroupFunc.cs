@@ -35,7 +35,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic
 
                     if (startPoint >= 0 && endPoint < errorLogQuantity && (endPoint - startPoint) >= 0 && (endPoint - startPoint) < 1000)
                     {
-                        for (Int32 i = startPoint; i < endPoint; i++)
+                        for (Int32 i = startPoint; i <= endPoint; i++)
                         {
                             errorList.Add(m_CommManager.GetErrorLogFromJaco(i));
                         }
