@@ -11,7 +11,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command
 
         protected override byte[] GetSpecificRawData()
         {
-            byte[] data = SerializeCommonData();
+            byte[] data = new byte[0];
  
             return data;
         }
