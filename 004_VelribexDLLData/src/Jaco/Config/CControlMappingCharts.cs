@@ -35,6 +35,7 @@ namespace Velribex.DLL.Data.Jaco.Config
         /// </summary>
         public void Init()
         {
+            ControlMapping.Clear();
             for (int Cnt = 0; Cnt < CONTROLMAPPING_QUANTITY; Cnt++)
             {
                 ControlMapping.Add(new CControlMapping());
