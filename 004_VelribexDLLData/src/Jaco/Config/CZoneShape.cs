@@ -25,6 +25,7 @@ namespace Velribex.DLL.Data.Jaco.Config
         {
             ShapeType = CJacoStructures.ShapeType.PrismSquareBase_Z;
             Expansion1 = 0;
+            Point.Clear();
             for (int i = 0; i < POINT_QUANTITY; i++)
             {
                 Point.Add(new CVectorEuler());
