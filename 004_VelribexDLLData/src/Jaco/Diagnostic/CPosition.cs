@@ -242,6 +242,11 @@ namespace Velribex.DLL.Data.Jaco.Diagnostic
                 m_PeripheralsDeviceID[i] = 0;    
             }
             m_JoystickValue = new CJoystickValue();
+            m_ExpansionLong2 = 0;
+            for (int i=0; i<ACTUATORS_TEMPERATURE_QUANTITY; i++)
+            {
+                m_ActuatorsTemperatures[i] = 0;
+            }
             for (int i=0; i<BYTE_EXPANSION_SIZE; i++)
             {
                 m_ExpansionsBytes[i] = 0;    
