@@ -107,47 +107,47 @@ namespace Velribex.DLL.ReportBuilder
         /// <returns></returns>
         public static String HugeText(string value)
         {
-            return @"\Huge{" + value + "}";
+            return @"{\Huge " + value + "}";
         }
 
         public static String LargeText(string value)
         {
-            return @"\Large{" + value + "}";
+            return @"{\Large " + value + "}";
         }
 
         public static String largeText(string value)
         {
-            return @"\large{" + value + "}";
+            return @"{\large " + value + "}";
         }
 
         public static String tinyText(string value)
         {
-            return @"\tiny{" + value + "}";
+            return @"{\tiny " + value + "}";
         }
 
         public static String scriptsizeText(string value)
         {
-            return @"\scriptsize{" + value + "}";
+            return @"{\scriptsize " + value + "}";
         }
 
         public static String footnotesizeText(string value)
         {
-            return @"\footnotesize{" + value + "}";
+            return @"{\footnotesize " + value + "}";
         }
 
         public static String smallText(string value)
         {
-            return @"\small{" + value + "}";
+            return @"{\small " + value + "}";
         }
 
         public static String normalsizeText(string value)
         {
-            return @"\normalsize{" + value + "}";
+            return @"{\normalsize " + value + "}";
         }
 
         public static String LARGEText(string value)
         {
-            return @"\LARGE{" + value + "}";
+            return @"{\LARGE " + value + "}";
         }
 
         /// <summary>
