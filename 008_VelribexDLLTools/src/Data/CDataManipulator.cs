@@ -25,11 +25,17 @@ namespace Velribex.DLL.Tools.Data
             {
                 int RawsizeOfMessage = Marshal.SizeOf(objectToSerialize);
                 IntPtr buffer = Marshal.AllocHGlobal(RawsizeOfMessage);
-                Marshal.StructureToPtr(objectToSerialize, buffer, false);
-                byte[] rawdatas = new byte[RawsizeOfMessage];
-                Marshal.Copy(buffer, rawdatas, 0, RawsizeOfMessage);
-                Marshal.FreeHGlobal(buffer);
-                return rawdatas;
+                try
+                {
+                    Marshal.StructureToPtr(objectToSerialize, buffer, false);
+                    byte[] rawdatas = new byte[RawsizeOfMessage];
+                    Marshal.Copy(buffer, rawdatas, 0, RawsizeOfMessage);
+                    return rawdatas;
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(buffer);
+                }
             }
             catch (System.ArgumentNullException e)
             {
@@ -62,10 +68,16 @@ namespace Velribex.DLL.Tools.Data
             {
                 int rawsize = Marshal.SizeOf(type);
                 IntPtr buffer = Marshal.AllocHGlobal(rawsize);
-                Marshal.Copy(rawdatas, 0, buffer, rawsize);
-                object retobj = Marshal.PtrToStructure(buffer, type);
-                Marshal.FreeHGlobal(buffer);
-                return retobj;
+                try
+                {
+                    Marshal.Copy(rawdatas, 0, buffer, rawsize);
+                    object retobj = Marshal.PtrToStructure(buffer, type);
+                    return retobj;
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(buffer);
+                }
             }
             catch (System.ArgumentNullException e)
             {
@@ -147,7 +159,7 @@ namespace Velribex.DLL.Tools.Data
             try
             {
                 System.Text.ASCIIEncoding encoding = new System.Text.ASCIIEncoding();
-                return encoding.GetString(byteArray, 0, 20);
+                return encoding.GetString(byteArray, 0, Math.Min(byteArray.Length, 20));
             }
             catch (System.ArgumentNullException e)
             {
