@@ -47,12 +47,14 @@ namespace Velribex.DLL.Tools.FileSystem
         {
             try
             {
-                FileStream stream = new FileStream(filePath, FileMode.Open);
-                BinaryReader binaryReader = new BinaryReader(stream);
+                using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
+                {
+                    BinaryReader binaryReader = new BinaryReader(stream);
 
-                byte[] Content = binaryReader.ReadBytes((Int32)stream.Length);
-                stream.Close();
-                return Content;
+                    byte[] Content = binaryReader.ReadBytes((Int32)stream.Length);
+                    stream.Close();
+                    return Content;
+                }
             }
             catch(Exception ex)
             {
