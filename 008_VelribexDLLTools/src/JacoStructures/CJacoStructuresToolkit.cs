@@ -267,6 +267,14 @@ namespace Velribex.DLL.Tools.JacoStructures
             {
                 return false; //Is not equal, return false.
             }
+            if (clientA.DrinkingLength != clientB.DrinkingLength)
+            {
+                return false; //Is not equal, return false.
+            }
+            if (clientA.DeletePreProgrammedPositionsAtRetract != clientB.DeletePreProgrammedPositionsAtRetract)
+            {
+                return false; //Is not equal, return false.
+            }
             if (clientA.Fingers2and3inverted != clientB.Fingers2and3inverted)
             {
                 return false; //Is not equal, return false.
