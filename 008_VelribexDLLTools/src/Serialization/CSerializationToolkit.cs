@@ -22,7 +22,8 @@ namespace Velribex.DLL.Tools.Serialization
             }
 
             // Correct path
-            Stream stream = new FileStream(Path.Combine(DirectoryPath, FileName), FileMode.Create);
+            using (Stream stream = new FileStream(Path.Combine(DirectoryPath, FileName), FileMode.Create))
+            {
 
             // Serialize the object to a binary file
             IFormatter formatter = new BinaryFormatter();
@@ -30,6 +31,7 @@ namespace Velribex.DLL.Tools.Serialization
             formatter.Serialize(stream, obj);
 
             stream.Close();
+            }
         }
 
         /// <summary>
@@ -40,7 +42,8 @@ namespace Velribex.DLL.Tools.Serialization
         /// <returns>The deserialized object.</returns>
         public static object DeserializeBinaryToObject(string DirectoryPath, string FileName)
         {
-            Stream stream = new FileStream(Path.Combine(DirectoryPath, FileName), FileMode.Open);
+            using (Stream stream = new FileStream(Path.Combine(DirectoryPath, FileName), FileMode.Open))
+            {
 
             IFormatter formatter = new BinaryFormatter();
 
@@ -49,6 +52,7 @@ namespace Velribex.DLL.Tools.Serialization
             stream.Close();
 			
             return obj;
+            }
         }
     }
 }
