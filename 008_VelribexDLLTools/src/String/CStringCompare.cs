@@ -104,7 +104,7 @@ namespace Velribex.DLL.Tools.String
             }
 
             // Check specific item by item
-            if (firstItemToCompare != firstItemTarget || secondItemToCompare != secondItemTarget || thirdItemToCompare != thirdItemTarget)
+            if (firstItemToCompare != firstItemTarget || secondItemToCompare != secondItemTarget || thirdItemToCompare != thirdItemTarget || (firstItemToCompare == -1 && tocompare != target))
             {
                 result = false;
             }
