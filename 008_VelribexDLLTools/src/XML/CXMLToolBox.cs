@@ -32,13 +32,15 @@ namespace Velribex.DLL.Tools.XML
 
             try
             {
-                TextWriter textwriter = new StreamWriter(DirectoryPath + FileName + ".xml");
-                xmlserializer.Serialize(textwriter, data);
-                textwriter.Close();
+                using (TextWriter textwriter = new StreamWriter(Path.Combine(DirectoryPath, FileName + ".xml")))
+                {
+                    xmlserializer.Serialize(textwriter, data);
+                    textwriter.Close();
+                }
             }
             catch (InvalidOperationException exIO)
             {
-                throw new InvalidOperationException();
+                throw new InvalidOperationException(exIO.Message, exIO);
             }
         }
 
