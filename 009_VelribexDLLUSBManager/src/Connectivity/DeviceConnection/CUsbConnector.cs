@@ -130,13 +130,13 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
             m_USBEndpointsIn.Add(Open(m_id, m_vid_pid, m_IN_pipes[3], MPUSB_READ, 0));
             m_USBEndpointsOut.Add(Open(m_id, m_vid_pid, m_IN_pipes[3], MPUSB_WRITE, 0));
 
-            m_ConnectionEstablished = true;
+            m_ConnectionEstablished = !m_USBEndpointsIn.Contains(new IntPtr(-1)) && !m_USBEndpointsOut.Contains(new IntPtr(-1));
             return m_ConnectionEstablished;
         }
 
         public bool ReleaseUSBConnection()
         {
-            if (m_ConnectionEstablished)
+            if (m_USBEndpointsIn.Count > 0)
             {
                 Close(m_USBEndpointsIn[3]);
                 Close(m_USBEndpointsOut[3]);
@@ -230,6 +230,7 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
             if (!comlinked)
             {
                 result = 0;
+                return result;
             }
 
             return watch.ElapsedMilliseconds;
@@ -328,6 +329,7 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
                     }
                     attemps++;
                 } while (attemps < 5);
+                throw new CUSBConnectionException();
             }
 
             ans = CUtils.AppendArrays(velribexHeader.RawPacket, tmpPacket);
