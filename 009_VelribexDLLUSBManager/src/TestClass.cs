@@ -16,7 +16,7 @@ namespace Velribex.DLL.USBManager
                 connector.IsJacoReady();
             }
             DateTime d = DateTime.Now;
-            TimeSpan diff = d.TimeOfDay - b.TimeOfDay;
+            TimeSpan diff = d - b;
 
             Console.WriteLine("Time = " + diff.TotalSeconds + " seconds");
             Console.WriteLine("Result = " + 50 / diff.TotalSeconds + " Hz\n\n\n");
