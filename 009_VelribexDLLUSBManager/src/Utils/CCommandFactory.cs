@@ -230,7 +230,7 @@ namespace Velribex.DLL.USBManager.Utils
             {
                 CUSBPacket packet = new CUSBPacket();
                 byte[] usbHeader = BuildUsbHeader((short)(totalPacket + 1), nbTotalPacket, (short)idCommand, totalSize);
-                byte[] sendData = new byte[56];
+                byte[] sendData = new byte[incompletePacket];
                 Buffer.BlockCopy(data, (56 * totalPacket), sendData, 0, incompletePacket);
 
                 for (int i = 0; i < (56 - incompletePacket); ++i)
