@@ -59,7 +59,7 @@ namespace Velribex.GUI.Jaco
                     MessageBox.Show("Jaco software is already open!");
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Every failure leads here; the call stack is shown only on Yes, and the closing
                 // message always follows.
@@ -67,7 +67,7 @@ namespace Velribex.GUI.Jaco
 
                 if (result == MessageBoxResult.Yes)
                 {
-                    MessageBox.Show(CUtils.GetCallStackInfos(), "Callstack information", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                    MessageBox.Show(ex.ToString(), "Callstack information", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 }
 
                 MessageBox.Show("Error! Jaco software must close.");
