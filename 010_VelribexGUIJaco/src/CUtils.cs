@@ -158,9 +158,9 @@ namespace Velribex.GUI.Jaco
             int aa = str.Length;
             for (int u = 0; u < aa; u++)
             {
-                // Unlike the method above, a minus sign is skipped at any position, so both
-                // "-12,5" and "1-2" return true.
-                if (str[u] != ',' && str[u] != '-')
+                // Unlike the method above, a leading minus sign is skipped, so "-12,5" returns
+                // true while "1-2" returns false.
+                if (str[u] != ',' && !(str[u] == '-' && u == 0))
                     ret = ret && Char.IsDigit(str[u]);
             }
 			
@@ -231,16 +231,19 @@ namespace Velribex.GUI.Jaco
 
         public static string FormatSoftVersionStr(int version)
         {
-            // Lowercase hex with no padding. Digits are read in pairs, each pair swapped and
-            // parsed as decimal text: 0x50302 gives "50302", ver1 from "05" is 5, ver2 from "03"
-            // is 3, ver3 from "2", giving "5.3.2". With six digits the last pair is not swapped,
-            // so 0x123456 gives "21.43.56".
-            string hex = version.ToString("x1");
+            // Lowercase hex padded to six digits. Digits are read in pairs, each pair parsed as
+            // decimal text: 0x50302 gives "050302", ver1 from "05" is 5, ver2 from "03" is 3,
+            // ver3 from "02" is 2, giving "5.3.2". With six digits, 0x123456 gives "12.34.56".
+            string hex = version.ToString("x6");
+
+            // Fewer than five hex digits, as when the version could not be read, returns "0".
+            if (version < 0x10000)
+                return "0";
 
             try
             {
-                int ver1 = Convert.ToInt32(hex[1].ToString() + hex[0].ToString());
-                int ver2 = Convert.ToInt32(hex[3].ToString() + hex[2].ToString());
+                int ver1 = Convert.ToInt32(hex[0].ToString() + hex[1].ToString());
+                int ver2 = Convert.ToInt32(hex[2].ToString() + hex[3].ToString());
                 int ver3;
 
                 if (hex.Length == 5)
@@ -252,8 +255,8 @@ namespace Velribex.GUI.Jaco
             }
             catch (Exception)
             {
-                // Fewer than five hex digits, or a letter a to f in a parsed digit, throws and
-                // returns "0"; digits after the sixth are ignored.
+                // A letter a to f in a parsed digit throws and returns "0"; digits after the
+                // sixth are ignored.
                 return "0";
             }
 
@@ -262,8 +265,11 @@ namespace Velribex.GUI.Jaco
 
         public static string FormatSoftVersionStrDSP(int version, int rev)
         {
-            string hex = version.ToString("x1");
+            string hex = version.ToString("x6");
             string hex2 = rev.ToString("x1");
+
+            if (version < 0x10000)
+                return "0";
 
             if (rev < 9999)
             {
@@ -284,8 +290,8 @@ namespace Velribex.GUI.Jaco
             // which are parsed as in FormatSoftVersionStr.
             try
             {
-                int ver1 = Convert.ToInt32(hex[1].ToString() + hex[0].ToString());
-                int ver2 = Convert.ToInt32(hex[3].ToString() + hex[2].ToString());
+                int ver1 = Convert.ToInt32(hex[0].ToString() + hex[1].ToString());
+                int ver2 = Convert.ToInt32(hex[2].ToString() + hex[3].ToString());
                 int ver3;
 
                 if (hex.Length == 5)
