@@ -28,6 +28,12 @@ namespace Velribex.GUI.Jaco.Profile
         /// </summary>
         string m_ProfileName;
 
+        /// <summary>
+        /// Full folder path of each listed profile, in the same order as the combo box items after
+        /// the create-new entry.
+        /// </summary>
+        List<string> m_ProfileFolders = new List<string>();
+
         #endregion
 
         #region Properties
@@ -69,6 +75,7 @@ namespace Velribex.GUI.Jaco.Profile
                     }
                     Profilename = Profilename.Replace(".xml", "");
                     comboBoxProfileName.Items.Add(Profilename);
+                    m_ProfileFolders.Add(d);
                 }
             }
             catch (Exception)
@@ -153,18 +160,18 @@ namespace Velribex.GUI.Jaco.Profile
                 //If there's a selected profile
                 if (comboBoxProfileName.SelectedIndex >= 0)
                 {
-                    m_ProfileName = (string)comboBoxProfileName.SelectedValue;
+                    string selectedName = (string)comboBoxProfileName.SelectedValue;
 
-                    MessageBoxResult windowResult = MessageBox.Show("Delete profile " + m_ProfileName + " ?",
+                    MessageBoxResult windowResult = MessageBox.Show("Delete profile " + selectedName + " ?",
                                                                     (string)FindResource("PopupMessageQuestion"),
                                                                     MessageBoxButton.YesNo,
                                                                     MessageBoxImage.Question);
 
                     if (windowResult == MessageBoxResult.Yes)
                     {
-                        // Removes the folder and everything in it. The path is built by plain
-                        // concatenation, so the base path has to end with a separator.
-                        Directory.Delete(PathCatalog.BASE_JACOAPI_PROFILES_PATH + m_ProfileName, true);
+                        // Removes the folder and everything in it, using the full path recorded
+                        // when the list was filled.
+                        Directory.Delete(m_ProfileFolders[comboBoxProfileName.SelectedIndex - 1], true);
                         m_ProfileName = "";
                         // The window closes before the success message, so the message appears on
                         // its own.
