@@ -191,9 +191,9 @@ namespace Velribex.GUI.Jaco.Tabs.TabClientConfigs
                                                                             System.Windows.MessageBoxImage.Information);
                 }
 
-                // On failure, after the error dialog, a new CClientConfigurations is returned
-                // instead of the controller's data.
-                return new CClientConfigurations();
+                // On failure, after the error dialog, null is returned instead of the
+                // controller's data.
+                return null;
             }
         }
 
@@ -208,6 +208,10 @@ namespace Velribex.GUI.Jaco.Tabs.TabClientConfigs
                     // Packing happens before the confirmation, so the data reflects the page at
                     // the moment Save was clicked.
                     CClientConfigurations clientParams = PackClientConfigurationsData();
+                    if (clientParams == null)
+                    {
+                        return;
+                    }
 
                     // All dialog texts are looked up as resources on the main window; a missing
                     // key throws and ends in the error dialog below.
