@@ -151,9 +151,8 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
         /// </summary>
         public bool UpdateNeeded
         {
-            // IsVisible is true only while the icon is actually rendered, so this reads false when
-            // the row or a parent is not shown, even after setting true.
-            get { return m_UpdateNeeded.IsVisible; }
+            // Reads the icon's own Visibility, so the value holds whether or not the row is shown.
+            get { return m_UpdateNeeded.Visibility == Visibility.Visible; }
             set 
             {
                 if (value)
