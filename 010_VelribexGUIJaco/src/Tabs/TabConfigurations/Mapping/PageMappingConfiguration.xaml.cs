@@ -1380,8 +1380,10 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 			// Wired to both Checked and Unchecked, so it reads the current state rather than
 			// assuming it.
 			m_EditModeEnabled = this.checkBoxEnableModifications.IsChecked.Value;
-			// Rebuilds the tree so unassigned events appear or disappear at once.
-			this.comboBoxActiveMode_SelectionChanged(null, null);
+			// Rebuilds the tree so unassigned events appear or disappear at once, when charts were
+			// read.
+			if (m_ControlMappingCharts != null)
+				this.comboBoxActiveMode_SelectionChanged(null, null);
 		}
 
 		/// <summary>
@@ -1467,6 +1469,13 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 				this.textBoxNbModeA.Text = nbModeA.ToString();
 				// The chart's own A count is lowered.
 				m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ModeAQuantity--;
+				// An active A mode that no longer exists moves to the last remaining A mode, or to
+				// the first B mode when no A mode is left.
+				if (m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ActualModeA >= nbModeA)
+				{
+					m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ActualModeA = nbModeA - 1;
+					if (nbModeA == 0) m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ActualModeB = 0;
+				}
 				// The modes combo is refilled without the removed entry.
 				comboBoxMappingChartsSelector_SelectionChanged(null, null);
 			}
@@ -1491,6 +1500,13 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 				this.textBoxNbModeB.Text = nbModeB.ToString();
 				// The chart's own B count is lowered.
 				m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ModeBQuantity--;
+				// An active B mode that no longer exists moves to the last remaining B mode, or to
+				// the first A mode when no B mode is left.
+				if (m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ActualModeB >= nbModeB)
+				{
+					m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ActualModeB = nbModeB - 1;
+					if (nbModeB == 0) m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ActualModeA = 0;
+				}
 				// The modes combo is refilled without the removed entry.
 				comboBoxMappingChartsSelector_SelectionChanged(null, null);
 			}
@@ -1517,8 +1533,10 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 				// A failed send shows the failure message; the in-memory edits are kept.
 				try
 				{
-					// Sends every chart, not only the one on screen, as one object.
-					CConnectionManager.Instance.JacoArm.ConfigurationsManager.SetControlMappingCharts(this.m_ControlMappingCharts);
+					// Sends every chart, not only the one on screen, as one object; syncLock keeps the
+					// joystick reading of UpdateInfo out of the transfer.
+					lock (syncLock)
+						CConnectionManager.Instance.JacoArm.ConfigurationsManager.SetControlMappingCharts(this.m_ControlMappingCharts);
 					// Shown only when the call above returned without throwing.
 					MessageBox.Show((String)FindResource("PopupMessageRetractPositionpdatedPass"), (String)FindResource("PopupMessageInformation"), MessageBoxButton.OK, MessageBoxImage.Asterisk);
 					// A second notice asks for a reboot.
@@ -1775,6 +1793,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 				m_UpdateThread.IsBackground = true;
 				// The name identifies the thread while debugging.
 				m_UpdateThread.Name = "Thread - Talvinia - Mapping - Update";
+				m_UpdateThread.Start();
 			}
 
 			catch (Exception)
