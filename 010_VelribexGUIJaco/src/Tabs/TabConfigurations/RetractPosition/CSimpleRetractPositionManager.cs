@@ -3,7 +3,7 @@
  * paths and one of angle labels, and shows the chosen entry in the configuration page's image and
  * label. The up/down handler moves the index one step per click and enables or disables the
  * buttons at either end. SetActiveImage instead jumps straight to the entry for a measured angle
- * rounded to tens. The getters all read the same index, and GetRealActiveAngleValue turns it back
+ * rounded to tens (to fives below 7.5). The getters all read the same index, and GetRealActiveAngleValue turns it back
  * into a number of degrees. All of them rely on InitRetract, run by the constructor, having filled
  * both lists with twelve entries in matching order.
  */
@@ -191,10 +191,11 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.RetractPosition
         /// <param name="win">reference vers la fenetre contenant la page des configurations</param>
         public void SetActiveImage(float angle, CPageConfigurations win)
         {
-            // Rounds to the nearest multiple of ten, so 34.6 becomes 3.46, rounds to 3 and gives
+            // Below 7.5 rounds to the nearest multiple of five; otherwise rounds to the nearest
+            // multiple of ten, so 34.6 becomes 3.46, rounds to 3 and gives
             // 30 (index 5). Math.Round sends halves to the even integer, so 25 gives 2.5, then 2,
             // then 20, while 35 gives 3.5, then 4, then 40.
-            short in_Angle = (short)(Math.Round(angle / 10.0f) * 10);
+            short in_Angle = (short)(angle < 7.5f ? Math.Round(angle / 5.0f) * 5 : Math.Round(angle / 10.0f) * 10);
 
             // Each case maps a rounded angle to its list index, in the same order as the value
             // list.
