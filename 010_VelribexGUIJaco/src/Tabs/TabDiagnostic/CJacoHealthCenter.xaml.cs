@@ -59,7 +59,10 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
         /// </summary>
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            this.manager.StopDisplayThread();
+            if (this.manager != null)
+            {
+                this.manager.StopDisplayThread();
+            }
         }
 
         #region GETTERS AND SETTERS
