@@ -6,7 +6,7 @@
  * controls on the UI thread, with fixed decimals, units and colors. GetInstance re-initialises the
  * manager on every call: it pauses a running loop, resets the snapshot, the start event and the
  * images, binds the new window and starts the loop, which first waits for StartDisplayThread to
- * signal the event. A read error skips one cycle, other exceptions end the loop, and an error
+ * signal the event. An error in the reads skips one cycle, other exceptions end the loop, and an error
  * during one refresh leaves the rest of that refresh undone.
  */
 using System;
@@ -114,10 +114,10 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                 // Suspend the thread if there is one running
                 try
                 {
-                    // Only a thread whose ThreadState is exactly Running is paused here. Any
-                    // exception from this check or from the pause is swallowed, so Init still goes
-                    // on to rebuild its state.
-                    if ((m_DisplayThread != null) && (m_DisplayThread.ThreadState == System.Threading.ThreadState.Running))
+                    // Only a thread that is still alive is paused here. Any exception from this
+                    // check or from the pause is swallowed, so Init still goes on to rebuild its
+                    // state.
+                    if ((m_DisplayThread != null) && m_DisplayThread.IsAlive)
                     {
                         StopDisplayThread();
                     }
@@ -167,8 +167,8 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
         
         /// <summary>
         /// Starts the polling loop, either on a new thread or by resuming the current one. A new
-        /// thread is built when the field is null or its ThreadState equals Suspended or Stopped;
-        /// any other state goes to Resume. mre must already exist, which Init ensures before it
+        /// thread is built when the field is null or its ThreadState includes Suspended or Stopped;
+        /// a pending suspend request goes to Resume. mre must already exist, which Init ensures before it
         /// calls this method.
         /// </summary>
         public void StartDisplayThread()
@@ -177,8 +177,8 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
             {
                 // On the first call after GetInstance the field is null, so the first branch runs:
                 // a thread is created, started and released through mre.
-                if ((m_DisplayThread == null) || ((m_DisplayThread.ThreadState == System.Threading.ThreadState.Suspended))
-                    || ((m_DisplayThread.ThreadState == System.Threading.ThreadState.Stopped)))
+                if ((m_DisplayThread == null) || ((m_DisplayThread.ThreadState & System.Threading.ThreadState.Suspended) != 0)
+                    || ((m_DisplayThread.ThreadState & System.Threading.ThreadState.Stopped) != 0))
                 {
                     // The thread runs UpdateDisplayLoop on this instance, so it uses the window
                     // and the event that Init stored in the fields.
@@ -195,9 +195,9 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                     // any later wait.
                     mre.Set();   // Whatever the state of the thread, it should be running when the function ends
                 }
-                else
+                else if ((m_DisplayThread.ThreadState & System.Threading.ThreadState.SuspendRequested) != 0)
                 {
-                    // Reached for any state other than null, Suspended or Stopped. An exception
+                    // Reached when a suspend has been requested but not yet applied. An exception
                     // raised by Resume lands in the handler below and is shown to the user.
                     m_DisplayThread.Resume();
                 }
@@ -286,7 +286,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                         }
                         catch (ArgumentOutOfRangeException AOR)
                         {
-                            // These four exception types end only the current cycle: the read is
+                            // These exception types end only the current cycle: the read is
                             // dropped, the sleep below still runs, and the next cycle tries again.
                             AOR.ToString();
                         }
@@ -301,6 +301,14 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                         catch (CJacoNackNormalException JNN)
                         {
                             JNN.ToString();
+                        }
+                        catch (CJACOOfflineException JCOFF)
+                        {
+                            JCOFF.ToString();
+                        }
+                        catch (Exception exc)
+                        {
+                            exc.ToString();
                         }
                         
                     }
@@ -320,14 +328,14 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
             }
             catch (CJACOOfflineException JCO)
             {
-                // An offline error is not among the exceptions caught per cycle, so it stops
-                // polling altogether instead of retrying.
+                // An offline error raised outside the per-cycle reads stops polling altogether
+                // instead of retrying.
                 JCO.ToString();
             }
             catch (Exception ex)
             {
-                // Any other exception, including one from the connection manager calls, also ends
-                // the loop, and no message is shown.
+                // Any other exception raised outside the per-cycle reads also ends the loop, and
+                // no message is shown.
                 ex.ToString();
             }
         }
