@@ -181,16 +181,21 @@ namespace Velribex.GUI.Jaco.Tabs.TabProtectionZones
             try
             {
                 // Reads the current zone list from the arm and opens it in a separate viewer
-                // window. Any exception from the read or the window is caught and dropped, and no
-                // message is shown.
+                // window. Any exception from the read or the window is caught and reported to the
+                // user.
                 ProtectionZoneViewer aPZViewer = new ProtectionZoneViewer(m_Win.GetController().GetZoneConfigurationsFromJaco());
 
                 aPZViewer.Show();
                 
 
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                MessageBoxResult result1 = MessageBox.Show("An error occurred ! [CPageProtectionZones::buttonProtectionZonesTabSimpleShowViewer_Click] - Show callstack ? " + ex, "Error Message", MessageBoxButton.YesNo, MessageBoxImage.Warning);
+                if (result1 == MessageBoxResult.Yes)
+                {
+                    MessageBox.Show(CUtils.GetCallStackInfos(), "Callstack information", MessageBoxButton.OK, MessageBoxImage.Information);
+                }
 
             }
 
