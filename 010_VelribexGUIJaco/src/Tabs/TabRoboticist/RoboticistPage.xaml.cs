@@ -891,9 +891,9 @@ namespace Velribex.GUI.Jaco.Tabs.TabRoboticist
                     //Check all parameter first
                     try
                     {
-                        // Both boxes must be whole numbers before anything is sent. Box 2's text,
-                        // passed as a string to RawSerialize, is what goes into every buffer after
-                        // the leading value.
+                        // Both boxes must be whole numbers before anything is sent. Box 2's value,
+                        // parsed to a UInt32 and passed to RawSerialize, is what goes into every
+                        // buffer after the leading value.
                         String strNewCommandAddress = CGlobalizationTools.FormatNumericNumberForLocalCulture(m_INPUTParam1.Text);
                         String strCommandAddressBid = CGlobalizationTools.FormatNumericNumberForLocalCulture(m_INPUTParam2.Text);
  
@@ -925,33 +925,35 @@ namespace Velribex.GUI.Jaco.Tabs.TabRoboticist
                             byte[] Buffer8 = BitConverter.GetBytes((UInt32)23);   //Fake address
                             byte[] Buffer9 = BitConverter.GetBytes((UInt32)24);   //Fake address
 
-                            // Each buffer holds its leading value, then the serialized box 2 text,
+                            UInt32 CommandAddressBid = (UInt32)float.Parse(strCommandAddressBid);
+
+                            // Each buffer holds its leading value, then the serialized box 2 value,
                             // then 48 zero bytes. All nine buffers carry the same box 2 payload.
-                            Buffer1 = CDataManipulator.AppendArrays(Buffer1, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer1 = CDataManipulator.AppendArrays(Buffer1, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer1 = CDataManipulator.AppendArrays(Buffer1, new byte[48]);
 
-                            Buffer2 = CDataManipulator.AppendArrays(Buffer2, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer2 = CDataManipulator.AppendArrays(Buffer2, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer2 = CDataManipulator.AppendArrays(Buffer2, new byte[48]);
 
-                            Buffer3 = CDataManipulator.AppendArrays(Buffer3, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer3 = CDataManipulator.AppendArrays(Buffer3, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer3 = CDataManipulator.AppendArrays(Buffer3, new byte[48]);
 
-                            Buffer4 = CDataManipulator.AppendArrays(Buffer4, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer4 = CDataManipulator.AppendArrays(Buffer4, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer4 = CDataManipulator.AppendArrays(Buffer4, new byte[48]);
 
-                            Buffer5 = CDataManipulator.AppendArrays(Buffer5, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer5 = CDataManipulator.AppendArrays(Buffer5, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer5 = CDataManipulator.AppendArrays(Buffer5, new byte[48]);
 
-                            Buffer6 = CDataManipulator.AppendArrays(Buffer6, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer6 = CDataManipulator.AppendArrays(Buffer6, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer6 = CDataManipulator.AppendArrays(Buffer6, new byte[48]);
 
-                            Buffer7 = CDataManipulator.AppendArrays(Buffer7, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer7 = CDataManipulator.AppendArrays(Buffer7, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer7 = CDataManipulator.AppendArrays(Buffer7, new byte[48]);
 
-                            Buffer8 = CDataManipulator.AppendArrays(Buffer8, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer8 = CDataManipulator.AppendArrays(Buffer8, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer8 = CDataManipulator.AppendArrays(Buffer8, new byte[48]);
 
-                            Buffer9 = CDataManipulator.AppendArrays(Buffer9, CDataManipulator.RawSerialize(strCommandAddressBid));
+                            Buffer9 = CDataManipulator.AppendArrays(Buffer9, CDataManipulator.RawSerialize(CommandAddressBid));
                             Buffer9 = CDataManipulator.AppendArrays(Buffer9, new byte[48]);
 
                             // Nine sends with a 50 ms pause after each take at least 450 ms before
