@@ -46,7 +46,10 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     if (this.m_IsControlRemote)
                     {
                         setCli.IsControlRemote = true;
-                        paramTemp.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
+                        if (param.Count > PARAM_REMOTE_PRODUCT_JACO)
+                        {
+                            paramTemp.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
+                        }
 
                         if (param.Count == REMOTE_PARAM_WITHNAME_QUANTITY)
                         {

@@ -52,7 +52,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 					if(m_IsControlRemote)
 					{
 						setProtectionZone.IsControlRemote = true;
-						informations.Add(parameters[PARAM_REMOTE_PRODUCT_JACO]);
+						if (parameters.Count > PARAM_REMOTE_PRODUCT_JACO)
+							informations.Add(parameters[PARAM_REMOTE_PRODUCT_JACO]);
 
 						if (parameters.Count == REMOTE_PARAM_WITHNAME_QUANTITY)
 						{

@@ -49,8 +49,6 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 
                     if (this.m_IsControlRemote)
                     {
-                        temp.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
-                        temp.Add(param[PARAM_REMOTE_PROFILE_NAME]);
 
                         deserializaClientConfiguration.IsControlRemote = true;
                         deserializationControlMappgins.IsControlRemote = true;
@@ -58,6 +56,8 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 
                         if (param.Count == REMOTE_PARAM_QUANTITY)
                         {
+                            temp.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
+                            temp.Add(param[PARAM_REMOTE_PROFILE_NAME]);
                             if (((String)param[1]).Equals(""))
                             {
                                 this.Description += "No Param\n";
@@ -80,9 +80,9 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     }
                     else
                     {
-                        temp.Add(param[PARAM_LOCAL_PROFILE_NAME]);
                         if (param.Count == LOCAL_PARAM_QUANTITY)
                         {
+                            temp.Add(param[PARAM_LOCAL_PROFILE_NAME]);
                             if (((String)param[0]).Equals(""))
                             {
                                 this.Description += "No Param\n";

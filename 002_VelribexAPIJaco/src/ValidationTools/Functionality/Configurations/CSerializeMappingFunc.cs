@@ -49,6 +49,10 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     {
                         getCm.IsControlRemote = true;
                         List<object> paramTemp = new List<object>();
+                        if (param.Count < REMOTE_PARAM_NONAME_QUANTITY)
+                        {
+                            throw new CInvalidFunctionalityArgumentException("The functionality SerializeControlMappingCharts require " + REMOTE_PARAM_NONAME_QUANTITY + " or " + REMOTE_PARAM_WITHNAME_QUANTITY + " parameters but you provided " + param.Count);
+                        }
                         paramTemp.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
                         cm = (CControlMappingCharts)getCm.ExecuteFunctionality(paramTemp);
 

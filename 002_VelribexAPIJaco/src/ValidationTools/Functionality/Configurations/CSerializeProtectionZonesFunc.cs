@@ -48,6 +48,10 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                     getProtectionZonesFunc.IsControlRemote = true;
 
                     List<object> getProtectionZonesFuncParam = new List<object>();
+                    if(param.Count < REMOTE_PARAM_NONAME_QUANTITY)
+                    {
+                        throw new CInvalidFunctionalityArgumentException("The functionality SerializeProtectionZones require " + REMOTE_PARAM_NONAME_QUANTITY + " or " + REMOTE_PARAM_WITHNAME_QUANTITY + " parameters but you provided " + param.Count);
+                    }
                     getProtectionZonesFuncParam.Add(param[PARAM_REMOTE_PRODUCT_JACO]);
                     ZoneList = (CZoneList)getProtectionZonesFunc.ExecuteFunctionality(getProtectionZonesFuncParam);
 
