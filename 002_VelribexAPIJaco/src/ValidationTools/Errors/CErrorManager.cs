@@ -77,12 +77,21 @@ namespace Velribex.API.Jaco.ValidationTools.Errors
                 //remove long file names
                 string[] l_dateTab = filePath.Split('\\');
                 string l_dateFile = l_dateTab[l_dateTab.Length - 1];
-                string l_year = l_dateFile.Split('_')[2];
-                string l_month = l_dateFile.Split('_')[3];
-                string l_day = l_dateFile.Split('_')[4].Split('.')[0];
+                DateTime l_fileDate;
+                try
+                {
+                    string l_year = l_dateFile.Split('_')[2];
+                    string l_month = l_dateFile.Split('_')[3];
+                    string l_day = l_dateFile.Split('_')[4].Split('.')[0];
+                    l_fileDate = new DateTime(int.Parse(l_year), int.Parse(l_month), int.Parse(l_day));
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
 
                 //Calculate time different
-                TimeSpan tm = DateTime.Now.Subtract(new DateTime(int.Parse(l_year), int.Parse(l_month), int.Parse(l_day)));
+                TimeSpan tm = DateTime.Now.Subtract(l_fileDate);
                 if (tm.Days > this.StoringTime)
                 {
                     File.Delete(filePath);
