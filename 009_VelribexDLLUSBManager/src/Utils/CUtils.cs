@@ -99,11 +99,17 @@ namespace Velribex.DLL.USBManager.Utils
             {
                 Int32 rawsize = Marshal.SizeOf(objectToSerialize);
                 IntPtr buffer = Marshal.AllocHGlobal(rawsize);
-                Marshal.StructureToPtr(objectToSerialize, buffer, false);
-                byte[] rawDatas = new byte[rawsize];
-                Marshal.Copy(buffer, rawDatas, 0, rawsize);
-                Marshal.FreeHGlobal(buffer);
-                return rawDatas;
+                try
+                {
+                    Marshal.StructureToPtr(objectToSerialize, buffer, false);
+                    byte[] rawDatas = new byte[rawsize];
+                    Marshal.Copy(buffer, rawDatas, 0, rawsize);
+                    return rawDatas;
+                }
+                finally
+                {
+                    Marshal.FreeHGlobal(buffer);
+                }
             }
             catch (ArgumentNullException ex)
             {
