@@ -56,7 +56,7 @@ namespace Velribex.DLL.Tools.XML
 
             XmlSerializer xmlserializer = new XmlSerializer(type);
 
-            using (FileStream filestreaming = new FileStream(FilePath, FileMode.Open))
+            using (FileStream filestreaming = new FileStream(FilePath, FileMode.Open, FileAccess.Read))
             {
                 TextReader textreader = new StreamReader(filestreaming);
 

@@ -1650,7 +1650,7 @@ namespace Velribex.API.Jaco.IO.Comm
                 // FileMode.Open requires the file to exist, and a missing file raises
                 // FileNotFoundException, which is logged below. The whole file is read in one
                 // call, so the image must fit in memory and its length must fit in an int.
-                FileStream fs = new FileStream(path, FileMode.Open);
+                FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
                 BinaryReader br = new BinaryReader(fs);
                 byte[] buffer = br.ReadBytes((int)fs.Length);
                 fs.Close();
