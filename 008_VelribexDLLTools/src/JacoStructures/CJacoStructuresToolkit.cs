@@ -329,7 +329,8 @@ namespace Velribex.DLL.Tools.JacoStructures
             for (int i = 0; i < clientA.RetractPositions.Count; i++)
             {
                 if ((clientA.RetractPositions[i].HandMode != clientB.RetractPositions[i].HandMode)
-                    || (clientA.RetractPositions[i].PositionType != clientB.RetractPositions[i].PositionType))
+                    || (clientA.RetractPositions[i].PositionType != clientB.RetractPositions[i].PositionType)
+                    || (clientA.RetractPositions[i].Delay != clientB.RetractPositions[i].Delay))
                 {
                     return false; //Is not equal, return false.
                 }
