@@ -15,6 +15,8 @@ namespace Velribex.GUI.Jaco.Profile
     public partial class LoadProfileWin : Window
     {
         private string m_ProfileName;
+        // Folder name of each listed profile, in the order of the combo box items.
+        private System.Collections.Generic.List<string> m_ProfileFolders = new System.Collections.Generic.List<string>();
 
         public LoadProfileWin()
         {
@@ -32,6 +34,7 @@ namespace Velribex.GUI.Jaco.Profile
                     {
                         str = str2.Remove(0, str2.LastIndexOf('\\') + 1);
                     }
+                    this.m_ProfileFolders.Add(str);
                     str = str.Replace(".xml", "");
                     this.comboBoxProfileName.Items.Add(str);
                 }
@@ -59,8 +62,8 @@ namespace Velribex.GUI.Jaco.Profile
             this.m_ProfileName = "";
             if (this.comboBoxProfileName.SelectedIndex >= 0)
             {
-                // The items were added as strings, so SelectedValue is the displayed name itself.
-                this.m_ProfileName = (string) this.comboBoxProfileName.SelectedValue;
+                // The folder's own name, which the shown name may have lost its ".xml" from.
+                this.m_ProfileName = this.m_ProfileFolders[this.comboBoxProfileName.SelectedIndex];
                 base.Close();
             }
             else
