@@ -631,31 +631,33 @@ namespace Velribex.GUI.Jaco.Tabs.TabProduction
                                 byte[] data8 = BitConverter.GetBytes(23);
                                 byte[] data9 = BitConverter.GetBytes(24);
 
-                                data1 = CDataManipulator.AppendArrays(data1, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                uint newWho = (UInt32)float.Parse(sActNewWhoValueCorrect);
+
+                                data1 = CDataManipulator.AppendArrays(data1, CDataManipulator.RawSerialize((object)newWho));
                                 data1 = CDataManipulator.AppendArrays(data1, new byte[48]);
 
-                                data2 = CDataManipulator.AppendArrays(data2, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data2 = CDataManipulator.AppendArrays(data2, CDataManipulator.RawSerialize((object)newWho));
                                 data2 = CDataManipulator.AppendArrays(data2, new byte[48]);
 
-                                data3 = CDataManipulator.AppendArrays(data3, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data3 = CDataManipulator.AppendArrays(data3, CDataManipulator.RawSerialize((object)newWho));
                                 data3 = CDataManipulator.AppendArrays(data3, new byte[48]);
 
-                                data4 = CDataManipulator.AppendArrays(data4, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data4 = CDataManipulator.AppendArrays(data4, CDataManipulator.RawSerialize((object)newWho));
                                 data4 = CDataManipulator.AppendArrays(data4, new byte[48]);
 
-                                data5 = CDataManipulator.AppendArrays(data5, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data5 = CDataManipulator.AppendArrays(data5, CDataManipulator.RawSerialize((object)newWho));
                                 data5 = CDataManipulator.AppendArrays(data5, new byte[48]);
 
-                                data6 = CDataManipulator.AppendArrays(data6, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data6 = CDataManipulator.AppendArrays(data6, CDataManipulator.RawSerialize((object)newWho));
                                 data6 = CDataManipulator.AppendArrays(data6, new byte[48]);
 
-                                data7 = CDataManipulator.AppendArrays(data7, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data7 = CDataManipulator.AppendArrays(data7, CDataManipulator.RawSerialize((object)newWho));
                                 data7 = CDataManipulator.AppendArrays(data7, new byte[48]);
 
-                                data8 = CDataManipulator.AppendArrays(data8, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data8 = CDataManipulator.AppendArrays(data8, CDataManipulator.RawSerialize((object)newWho));
                                 data8 = CDataManipulator.AppendArrays(data8, new byte[48]);
 
-                                data9 = CDataManipulator.AppendArrays(data9, CDataManipulator.RawSerialize((object)sActNewWhoValueCorrect));
+                                data9 = CDataManipulator.AppendArrays(data9, CDataManipulator.RawSerialize((object)newWho));
                                 data9 = CDataManipulator.AppendArrays(data9, new byte[48]);
 
                                 // Nine sends paced 50 ms apart keep the UI thread busy for about
