@@ -42,6 +42,23 @@ namespace Velribex.Tests
         }
 
         [Fact]
+        public void FunctionalityLog_AFailedWriteLeavesTheLogUsable()
+        {
+            CFunctionalityManager log = CFunctionalityManager.GetInstance();
+            string folder = log.StoringDirectory;
+            System.Threading.Tasks.Task run = System.Threading.Tasks.Task.Run(() =>
+            {
+                log.StoringDirectory = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()) + Path.DirectorySeparatorChar;
+                Assert.ThrowsAny<IOException>(() => Run(new CGetAPIVersionFunc()));
+                log.StoringDirectory = folder;
+                Run(new CGetAPIVersionFunc());
+            });
+            bool done = run.Wait(10000);
+            log.StoringDirectory = folder;
+            Assert.True(done);
+        }
+
+        [Fact]
         public void Session_ReadyVersionsBreakAndClose()
         {
             Assert.True((bool)Run(new CJacoIsReadyFunc()));

@@ -21,6 +21,7 @@ namespace Velribex.Tests
         [Theory]
         [InlineData("read", "5", "1", "10", true)]
         [InlineData("read", "11", "1", "10", false)]
+        [InlineData("read", "2,5", "1", "3", true)]
         [InlineData("manual", "2,5", "1", "3", true)]
         [InlineData("manual", "3.5", "1", "3", false)]
         [InlineData("cposition", "-0.2", "-0.5", "0.5", true)]
@@ -107,6 +108,7 @@ namespace Velribex.Tests
 
         [Theory]
         [InlineData("FingerTest", CInstructionDataTypes.DSPCommandID.FingerTest, CInstructionDataTypes.APICommandID.NoCommand)]
+        [InlineData("ArmReset", CInstructionDataTypes.DSPCommandID.ArmReset, CInstructionDataTypes.APICommandID.NoCommand)]
         [InlineData("SendTrajectory", CInstructionDataTypes.DSPCommandID.NoCommand, CInstructionDataTypes.APICommandID.SendTrajectory)]
         [InlineData("Unknown", CInstructionDataTypes.DSPCommandID.NoCommand, CInstructionDataTypes.APICommandID.NoCommand)]
         public void CommandNamesConvertToTheirCommands(string name, CInstructionDataTypes.DSPCommandID dsp, CInstructionDataTypes.APICommandID api)

@@ -63,6 +63,14 @@ namespace Velribex.Tests
         }
 
         [Fact]
+        public void SendPacket_WithoutAReply_Throws()
+        {
+            CUSBPacket request = CCommandFactory.BuildGetCommand(IDCommand.GetCodeVersion);
+            request.SetIdPacket(0); // the arm answers no packet 0
+            Assert.Throws<CUSBConnectionException>(() => Exchange(request));
+        }
+
+        [Fact]
         public void RepairConnection_DrainsWhatIsPendingAndTheNextExchangeIsInStep()
         {
             int length = 64;
