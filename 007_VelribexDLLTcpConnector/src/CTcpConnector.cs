@@ -55,7 +55,7 @@ namespace Velribex.DLL.TcpConnector
         /// <summary>
         /// TCP port to the CommServer
         /// </summary>
-        private int m_ConnectionPort = 8888;
+        private int m_ConnectionPort = CONNECTION_PORT;
 
         /// <summary>
         /// Construct a new privative instance of a TCP connector
@@ -176,8 +176,8 @@ namespace Velribex.DLL.TcpConnector
 
                 }
 
-                Byte[] bytes = new byte[5624];
-                Byte[] ExtractData = new byte[5600];
+                Byte[] bytes = new byte[CTcpPacket.PACKET_SIZE];
+                Byte[] ExtractData = new byte[CTcpPacket.RAWDATA_SIZE];
                 Byte[] ResultArray = new Byte[0] { };
 
 
@@ -192,16 +192,16 @@ namespace Velribex.DLL.TcpConnector
                     throw new CTcpConnectionException("Connection closed by communication server.");
                 }
 
-                uint iNumPacket = BitConverter.ToUInt32(bytes, 20);
+                uint iNumPacket = BitConverter.ToUInt32(bytes, CTcpPacket.TCP_NB_PACKET);
 
-                uint iSizeWithoutPadding = BitConverter.ToUInt32(bytes, 16);
+                uint iSizeWithoutPadding = BitConverter.ToUInt32(bytes, CTcpPacket.TCP_NB_DATA);
 
                 int length = 0;
 
 
-                CDataType.SwCommandType command1 = (CDataType.SwCommandType)BitConverter.ToUInt32(bytes, 4);
-                uint dataInt1 = BitConverter.ToUInt32(bytes, 8);
-                uint dataInt2 = BitConverter.ToUInt32(bytes, 12);
+                CDataType.SwCommandType commandType = (CDataType.SwCommandType)BitConverter.ToUInt32(bytes, CTcpPacket.TCP_COMMAND_TYPE);
+                uint sourceId = BitConverter.ToUInt32(bytes, CTcpPacket.TCP_ID_SOURCE);
+                uint destinationId = BitConverter.ToUInt32(bytes, CTcpPacket.TCP_ID_DESTINATION);
 
                 if (iNumPacket > 1 && iNumPacket - 1 > iSizeWithoutPadding / (uint)ExtractData.Length)
                 {
@@ -218,10 +218,10 @@ namespace Velribex.DLL.TcpConnector
                 }
                 else
                 {
-                    length = 5600;
+                    length = CTcpPacket.RAWDATA_SIZE;
                 }
 
-                Buffer.BlockCopy(bytes, 24, ExtractData, 0, length);
+                Buffer.BlockCopy(bytes, CTcpPacket.HEADER_SIZE, ExtractData, 0, length);
 
                 ResultArray = CDataManipulator.AppendArrays(ResultArray, ExtractData);
 
@@ -246,11 +246,11 @@ namespace Velribex.DLL.TcpConnector
 
                     if (i == iNumPacket - 1)
                     {
-                        length = (int)(iSizeWithoutPadding - 5600 * (iNumPacket - 1));
+                        length = (int)(iSizeWithoutPadding - CTcpPacket.RAWDATA_SIZE * (iNumPacket - 1));
                     }
                     else
                     {
-                        length = 5600;
+                        length = CTcpPacket.RAWDATA_SIZE;
                     }
 
                     if (length < 0 || length > ExtractData.Length)
@@ -258,15 +258,12 @@ namespace Velribex.DLL.TcpConnector
                         throw new CTcpConnectionException("Invalid data size in reply.");
                     }
 
-                    Buffer.BlockCopy(bytes, 24, ExtractData, 0, length);
+                    Buffer.BlockCopy(bytes, CTcpPacket.HEADER_SIZE, ExtractData, 0, length);
 
                     ResultArray = CDataManipulator.AppendArrays(ResultArray, ExtractData);
                 }
 
-                CTalviNiawareCommand cmd = CTcpFactory.BuildSoftwareCommand(ResultArray, command1, dataInt1, dataInt2);
-
-
-                return cmd;
+                return CTcpFactory.BuildSoftwareCommand(ResultArray, commandType, sourceId, destinationId);
                 
             }
             catch (Exception)
