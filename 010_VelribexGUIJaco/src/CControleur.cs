@@ -359,7 +359,7 @@ namespace Velribex.GUI.Jaco
                     {
                         try
                         {
-                            m_JacoArmConnector.JacoArm.ControlManager.SetFrameType(0);
+                            m_JacoArmConnector.JacoArm.ControlManager.SetFrameType(CUtils.FRAME_FIXED);
                             return true;
                         }
                         catch (Exception)
@@ -387,7 +387,7 @@ namespace Velribex.GUI.Jaco
                     {
                         try
                         {
-                            m_JacoArmConnector.JacoArm.ControlManager.SetFrameType(1);
+                            m_JacoArmConnector.JacoArm.ControlManager.SetFrameType(CUtils.FRAME_ACTUATOR_1);
                             return true;
                         }
                         catch (Exception)

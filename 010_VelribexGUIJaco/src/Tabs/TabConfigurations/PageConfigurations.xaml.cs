@@ -182,7 +182,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations
                 textBoxParamVitesseMaxPermise.Text = "" + (jacoConfig.MaxLinearSpeed * 100.0f);
                 // Sensitivity has only an upper bound of 1000; anything above it leaves the slider
                 // unchanged.
-                if (jacoConfig.Sensibility <= 1000.0f)
+                if (jacoConfig.Sensibility <= CThreshold.SENSIBILITY_UPPER)
                     sliderParamSensibilite.Value = jacoConfig.Sensibility;
 
                 // The spasm filter level goes straight to the slider; only an ActivationStatus of

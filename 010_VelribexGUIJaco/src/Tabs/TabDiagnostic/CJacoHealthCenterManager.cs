@@ -893,7 +893,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                     // DisplayMode decides how the four joint tables are filled: 0 shows per-joint
                     // angular values and 1 shows Cartesian values. Any other value writes neither
                     // block, so those rows keep the text of the last refresh.
-                    if (m_JacoHealthCenter.DisplayMode == 0)
+                    if (m_JacoHealthCenter.DisplayMode == CJacoHealthCenter.DISPLAY_MODE_ANGULAR)
                     {
                         //ANGULAR
                         m_JacoHealthCenter.outForceJoint1.Text = Position.UserForce.AnglesJoints.Angle[0].ToString("0.0000") + " Nm";
@@ -931,7 +931,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                     // rows 1 to 3, and the three rotational components, Rotation indexes 0 to 2,
                     // in rows 4 to 6. The force rows therefore read N and then Nm, and the command
                     // and position rows read m and then rad.
-                    if (m_JacoHealthCenter.DisplayMode == 1)
+                    if (m_JacoHealthCenter.DisplayMode == CJacoHealthCenter.DISPLAY_MODE_CARTESIAN)
                     {
                         // CARTESIAN
                         m_JacoHealthCenter.outForceJoint1.Text = Position.UserForce.Position.Position[0].ToString("0.0000") + " N";

@@ -306,12 +306,12 @@ namespace Velribex.GUI.Jaco.Tabs.TabDiagnostic
                         this.m_RobotType = CConnectionManager.Instance.JacoArm.ControlManager.GetQuickStatus().RobotType;
                         // 0 gets the default CAN label texts, 1 gets the Mico texts, and anything
                         // else gets the defaults again.
-                        if (this.m_RobotType == 0)
+                        if (this.m_RobotType == ROBOTTYPE_JACO)
                         {
                             this.labelCANprinc.Content = (string) this.FindResource("Tab_Diagnosis_FirmwareInfo_CanPrinc");
                             this.labelCANextern.Content = (string) this.FindResource("Tab_Diagnosis_FirmwareInfo_CanExt");
                         }
-                        else if (this.m_RobotType == 1)
+                        else if (this.m_RobotType == ROBOTTYPE_MICO)
                         {
                             this.labelCANprinc.Content = (string) this.FindResource("Tab_Diagnosis_FirmwareInfo_CanPrincMico");
                             this.labelCANextern.Content = (string) this.FindResource("Tab_Diagnosis_FirmwareInfo_CanExtMico");

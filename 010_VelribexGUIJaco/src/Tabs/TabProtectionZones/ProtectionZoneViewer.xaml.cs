@@ -44,7 +44,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabProtectionZones
         private void InitializeData() 
         {
             // Initializes the combobox items with 10 zone id.
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < CZoneList.NB_ZONE_MAX; i++)
             {
                 // Items are the ints 0 to 9 in order, so each SelectedIndex equals its item value
                 // and is used directly as the index into Zones. Zones therefore needs entries 0

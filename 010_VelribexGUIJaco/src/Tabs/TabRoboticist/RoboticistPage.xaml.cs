@@ -167,7 +167,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabRoboticist
                         m_CurrentQuickStatus = m_Win.GetController().GetQuickStatus();
 
                         //Update the control frame type selection
-                        if (m_CurrentQuickStatus.ControlFrameType == 0)
+                        if (m_CurrentQuickStatus.ControlFrameType == CUtils.FRAME_FIXED)
                         {
                             // Setting IsChecked in code raises Checked when this button was not
                             // already checked. In that case the refresh also runs
@@ -175,7 +175,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabRoboticist
                             // controller. Nothing is sent when the button was already checked.
                             m_RADIOFixedFrame.IsChecked = true;
                         }
-                        else if (m_CurrentQuickStatus.ControlFrameType == 1)
+                        else if (m_CurrentQuickStatus.ControlFrameType == CUtils.FRAME_ACTUATOR_1)
                         {
                             // The same applies here: moving the selection to this button from code
                             // runs its Checked handler, which sends SetActuator1Frame.

@@ -1397,7 +1397,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 			int nbModeA = m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ModeAQuantity;
 
 			// The cap is six A modes; at six, the click does nothing.
-			if (nbModeA < 6)
+			if (nbModeA < CControlMapping.MODE_MAP_QUANTITY)
 			{
 				// For example, with 2 A modes the count becomes 3 and the new mode goes to
 				// ModeControlsA[2].
@@ -1431,7 +1431,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.Mapping
 			int nbModeB = m_ControlMappingCharts.ControlMapping[this.comboBoxMappingChartsSelector.SelectedIndex].ModeBQuantity;
 
 			// The cap is six B modes.
-			if (nbModeB < 6)
+			if (nbModeB < CControlMapping.MODE_MAP_QUANTITY)
 			{
 				nbModeB++;
 				// Count box updated ahead of the refresh below.

@@ -44,7 +44,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabConfigurations.RetractPosition
     public CComplexRetractPositionManager()
     {
       // Default cap of 20; nothing in this class checks it when positions are added.
-      m_MaxPosition = 20;
+      m_MaxPosition = CClientConfigurations.RETRACT_POSITION_QUANTITY;
       m_RetractPositions = new List<CUserPosition>();
     }
 
