@@ -380,7 +380,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                         m_TaskThread = new Thread(UpdateDisplay);
                         m_TaskThread.Priority = ThreadPriority.Highest;
                         m_TaskThread.IsBackground = true;
-                        m_TaskThread.Name = "Thread - CNavigationManager.cs";
+                        m_TaskThread.Name = "Thread - CTrajectoryPage.xaml.cs";
                         m_TaskThread.Start();
                     }
                     else
