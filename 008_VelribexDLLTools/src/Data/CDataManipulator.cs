@@ -71,8 +71,7 @@ namespace Velribex.DLL.Tools.Data
                 try
                 {
                     Marshal.Copy(rawdatas, 0, buffer, rawsize);
-                    object retobj = Marshal.PtrToStructure(buffer, type);
-                    return retobj;
+                    return Marshal.PtrToStructure(buffer, type);
                 }
                 finally
                 {

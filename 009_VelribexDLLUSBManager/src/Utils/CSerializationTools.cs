@@ -755,7 +755,7 @@ namespace Velribex.DLL.USBManager.Utils
                     if (i < clientConfiguration.RetractPositions.Count)
                     {
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((int)clientConfiguration.RetractPositions[i].PositionType));
-                        data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((float)clientConfiguration.RetractPositions[i].Delay));
+                        data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Delay));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Position.NbPosition));
                         for (ulong j = 0; j < 3; j++)
                         {
@@ -844,8 +844,7 @@ namespace Velribex.DLL.USBManager.Utils
             try
             {
                 serialnumber = CJacoStructures.StringFormat(serialnumber);
-                byte[] data = CDataManipulator.StrToByteArray(serialnumber);
-                return data;
+                return CDataManipulator.StrToByteArray(serialnumber);
             }
             catch (Exception ex)
             {
@@ -873,7 +872,7 @@ namespace Velribex.DLL.USBManager.Utils
 
                 int index = 0;
 
-                InfoFIFOTrajectory.StillInFIFO = (int)BitConverter.ToInt32(infoFIFOTrajectoryBytes, index);
+                InfoFIFOTrajectory.StillInFIFO = BitConverter.ToInt32(infoFIFOTrajectoryBytes, index);
                 index += 4;
                 InfoFIFOTrajectory.UsePercentage = BitConverter.ToSingle(infoFIFOTrajectoryBytes, index);
 

@@ -192,7 +192,6 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
         /// </summary>
         public double RealSpeedTest()
         {
-            double result;
             bool comlinked = true;
             Int32 bytesTransferred;
             IntPtr lpRetVal;
@@ -229,8 +228,7 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
 
             if (!comlinked)
             {
-                result = 0;
-                return result;
+                return 0;
             }
 
             return watch.ElapsedMilliseconds;
@@ -304,7 +302,6 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
         {
             CTransactionData.CVelribexHeader velribexHeader = new CTransactionData.CVelribexHeader(CUtils.GetHeader(packet, 16));
             byte[] tmpPacket = CUtils.RemoveHeader(packet, 16);
-            byte[] ans;
 
             byte[] dataIn = new byte[PACKETSIZE_LOWSPEED];
             int attemps = 0;
@@ -318,8 +315,7 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
 
                         if (done)
                         {
-                            ans = CUtils.AppendArrays(velribexHeader.RawPacket, dataIn);
-                            return ans;
+                            return CUtils.AppendArrays(velribexHeader.RawPacket, dataIn);
                         }
                         RepairConnection();
                     }
@@ -332,8 +328,7 @@ namespace Velribex.DLL.USBManager.Connectivity.DeviceConnection
                 throw new CUSBConnectionException();
             }
 
-            ans = CUtils.AppendArrays(velribexHeader.RawPacket, tmpPacket);
-            return ans;
+            return CUtils.AppendArrays(velribexHeader.RawPacket, tmpPacket);
         }
         #endregion
 

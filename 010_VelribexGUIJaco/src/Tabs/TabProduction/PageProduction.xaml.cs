@@ -331,7 +331,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabProduction
                                     // made only of valid characters can still fail here, for
                                     // example "1..5", and that lands in the catch below with both
                                     // fields red.
-                                    float gain = (float)float.Parse(sValueGainCorrect);
+                                    float gain = float.Parse(sValueGainCorrect);
 
                                     // Unlike the other commands, the address and gain go to the
                                     // controller as typed values rather than as a byte frame built
@@ -432,7 +432,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabProduction
                                     // then the serialized new address. If RawSerialize gives four
                                     // bytes for a uint, the 48 zero bytes of padding bring the
                                     // frame to the same 56 bytes as the other commands.
-                                    data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((object)who));
+                                    data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(who));
                                     data = CDataManipulator.AppendArrays(data, new byte[48]);
 
                                     // The actuator is selected by its old address and told to take
@@ -633,31 +633,31 @@ namespace Velribex.GUI.Jaco.Tabs.TabProduction
 
                                 uint newWho = (UInt32)float.Parse(sActNewWhoValueCorrect);
 
-                                data1 = CDataManipulator.AppendArrays(data1, CDataManipulator.RawSerialize((object)newWho));
+                                data1 = CDataManipulator.AppendArrays(data1, CDataManipulator.RawSerialize(newWho));
                                 data1 = CDataManipulator.AppendArrays(data1, new byte[48]);
 
-                                data2 = CDataManipulator.AppendArrays(data2, CDataManipulator.RawSerialize((object)newWho));
+                                data2 = CDataManipulator.AppendArrays(data2, CDataManipulator.RawSerialize(newWho));
                                 data2 = CDataManipulator.AppendArrays(data2, new byte[48]);
 
-                                data3 = CDataManipulator.AppendArrays(data3, CDataManipulator.RawSerialize((object)newWho));
+                                data3 = CDataManipulator.AppendArrays(data3, CDataManipulator.RawSerialize(newWho));
                                 data3 = CDataManipulator.AppendArrays(data3, new byte[48]);
 
-                                data4 = CDataManipulator.AppendArrays(data4, CDataManipulator.RawSerialize((object)newWho));
+                                data4 = CDataManipulator.AppendArrays(data4, CDataManipulator.RawSerialize(newWho));
                                 data4 = CDataManipulator.AppendArrays(data4, new byte[48]);
 
-                                data5 = CDataManipulator.AppendArrays(data5, CDataManipulator.RawSerialize((object)newWho));
+                                data5 = CDataManipulator.AppendArrays(data5, CDataManipulator.RawSerialize(newWho));
                                 data5 = CDataManipulator.AppendArrays(data5, new byte[48]);
 
-                                data6 = CDataManipulator.AppendArrays(data6, CDataManipulator.RawSerialize((object)newWho));
+                                data6 = CDataManipulator.AppendArrays(data6, CDataManipulator.RawSerialize(newWho));
                                 data6 = CDataManipulator.AppendArrays(data6, new byte[48]);
 
-                                data7 = CDataManipulator.AppendArrays(data7, CDataManipulator.RawSerialize((object)newWho));
+                                data7 = CDataManipulator.AppendArrays(data7, CDataManipulator.RawSerialize(newWho));
                                 data7 = CDataManipulator.AppendArrays(data7, new byte[48]);
 
-                                data8 = CDataManipulator.AppendArrays(data8, CDataManipulator.RawSerialize((object)newWho));
+                                data8 = CDataManipulator.AppendArrays(data8, CDataManipulator.RawSerialize(newWho));
                                 data8 = CDataManipulator.AppendArrays(data8, new byte[48]);
 
-                                data9 = CDataManipulator.AppendArrays(data9, CDataManipulator.RawSerialize((object)newWho));
+                                data9 = CDataManipulator.AppendArrays(data9, CDataManipulator.RawSerialize(newWho));
                                 data9 = CDataManipulator.AppendArrays(data9, new byte[48]);
 
                                 // Nine sends paced 50 ms apart keep the UI thread busy for about
