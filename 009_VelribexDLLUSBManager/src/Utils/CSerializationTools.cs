@@ -720,7 +720,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 16/11/2008 - Initial version - (262075, 262078)</para>
+        /// <para>@date 16/11/2008 - Initial version</para>
         /// </remarks>
         public static byte[] SerializeClientConfigurations(CClientConfigurations clientConfiguration)
         {
@@ -837,7 +837,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 16/11/2008 - Initial version - (262075, 262078)</para>
+        /// <para>@date 16/11/2008 - Initial version</para>
         /// </remarks>
         public static byte[] SerializeSerialNumber(string serialnumber)
         {
@@ -861,7 +861,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 16/11/2008 - Initial version - (262075, 262078)</para>
+        /// <para>@date 16/11/2008 - Initial version</para>
         /// </remarks>
         public static CInfoFIFOTrajectory DeserializeInfoFIFOTrajectory(byte[] infoFIFOTrajectoryBytes)
         {
@@ -1046,7 +1046,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 3/1/2010 - Initial version - (288161)</para>
+        /// <para>@date 3/1/2010 - Initial version</para>
         /// </remarks>
         public static byte[] SerializeConfigurationZones(CZoneList configurationsZones)
         {
@@ -1108,7 +1108,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 3/1/2010 - Initial version - (288161)</para>
+        /// <para>@date 3/1/2010 - Initial version</para>
         /// </remarks>
         public static CZone DeserializeConfigurationZones(byte[] cfgZonesBytes, ref int index)
         {
@@ -1153,7 +1153,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 3/1/2010 - Initial version - (288161)</para>
+        /// <para>@date 3/1/2010 - Initial version</para>
         /// </remarks>
         public static CZoneList DeserializeConfigurationZonesList(byte[] cfgZonesBytes)
         {
@@ -1599,7 +1599,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 16/11/2008 - Initial version - (262075, 262078)</para>
+        /// <para>@date 16/11/2008 - Initial version</para>
         /// </remarks>
         public static CPeripheralInformation DeserializePeriphealInformationFromJaco(byte[] PeriphealInformations, ref int index)
         {
@@ -1695,7 +1695,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 16/11/2008 - Initial version - (262075, 262078)</para>
+        /// <para>@date 16/11/2008 - Initial version</para>
         /// </remarks>
         public static byte[] SerializePeriphealInformation(CPeripheralInformation Info)
         {
@@ -1945,7 +1945,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 11/27/2008 - Initial version - (260659)</para>
+        /// <para>@date 11/27/2008 - Initial version</para>
         /// </remarks>
         public static byte[] SerializeJoystickValue(CJoystickValue Functionnality)
         {
@@ -2174,7 +2174,7 @@ namespace Velribex.DLL.USBManager.Utils
         /// <para></para>
         /// <para>Revision History :</para>
         /// <para></para>
-        /// <para>@date 11/27/2008 - Initial version - (267929)</para>
+        /// <para>@date 11/27/2008 - Initial version</para>
         /// </remarks>
         public static byte[] SerializeUserPosition(CUserPosition UserPosition)
         {
