@@ -389,7 +389,7 @@ namespace Velribex.DLL.USBManager.Utils
             {
                 vectorEuler.NbPosition = BitConverter.ToUInt64(bytesVector, index);
                 index += 8;
-                for (ulong i = 0; i < 3; i++)
+                for (ulong i = 0; i < CVectorEuler.NB_POSITION; i++)
                 {
                     vectorEuler.Position[i] = BitConverter.ToSingle(bytesVector, index);
                     index += 4;
@@ -397,7 +397,7 @@ namespace Velribex.DLL.USBManager.Utils
                 index += 4;
                 vectorEuler.NbRotation = BitConverter.ToUInt64(bytesVector, index);
                 index += 8;
-                for (ulong i = 0; i < 3; i++)
+                for (ulong i = 0; i < CVectorEuler.NB_ROTATION; i++)
                 {
                     vectorEuler.Rotation[i] = BitConverter.ToSingle(bytesVector, index);
                     index += 4;
@@ -428,7 +428,7 @@ namespace Velribex.DLL.USBManager.Utils
             CVectorAngle vectorAngle = new CVectorAngle();
             try
             {
-                for (ulong i = 0; i < 6; i++)
+                for (ulong i = 0; i < CVectorAngle.NB_ANGLE; i++)
                 {
                     vectorAngle.Angle[i] = BitConverter.ToSingle(BytesVector, index);
                     index += 4;
@@ -460,7 +460,7 @@ namespace Velribex.DLL.USBManager.Utils
             {
                 vectorAngle.NbAngle = BitConverter.ToUInt64(BytesVector, index);
                 index += 8;
-                for (ulong i = 0; i < 6; i++)
+                for (ulong i = 0; i < CVectorAngle.NB_ANGLE; i++)
                 {
                     vectorAngle.Angle[i] = BitConverter.ToSingle(BytesVector, index);
                     index += 4;
@@ -750,26 +750,26 @@ namespace Velribex.DLL.USBManager.Utils
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.AngleRetractedPosition));
 
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions.Count));
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < CClientConfigurations.RETRACT_POSITION_QUANTITY; i++)
                 {
                     if (i < clientConfiguration.RetractPositions.Count)
                     {
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((int)clientConfiguration.RetractPositions[i].PositionType));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Delay));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Position.NbPosition));
-                        for (ulong j = 0; j < 3; j++)
+                        for (ulong j = 0; j < CVectorEuler.NB_POSITION; j++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Position.Position[j]));
                         }
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Position.Spacer1));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Position.NbRotation));
-                        for (ulong j = 0; j < 3; j++)
+                        for (ulong j = 0; j < CVectorEuler.NB_ROTATION; j++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Position.Rotation[j]));
                         }
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].Position.Spacer1));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].AnglesJoints.NbAngle));
-                        for (ulong j = 0; j < 6; j++)
+                        for (ulong j = 0; j < CVectorAngle.NB_ANGLE; j++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.RetractPositions[i].AnglesJoints.Angle[j]));
                         }
@@ -784,19 +784,19 @@ namespace Velribex.DLL.USBManager.Utils
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(3));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((ulong)0));
-                        for (ulong j = 0; j < 3; j++)
+                        for (ulong j = 0; j < CVectorEuler.NB_POSITION; j++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0f));
                         }
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0f));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((ulong)0));
-                        for (ulong j = 0; j < 3; j++)
+                        for (ulong j = 0; j < CVectorEuler.NB_ROTATION; j++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0f));
                         }
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0f));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((ulong)0));
-                        for (ulong j = 0; j < 6; j++)
+                        for (ulong j = 0; j < CVectorAngle.NB_ANGLE; j++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(0f));
                         }
@@ -809,13 +809,13 @@ namespace Velribex.DLL.USBManager.Utils
 
                 if (clientConfiguration.Expansion == null)
                 {
-                    clientConfiguration.Expansion = new float[200];
+                    clientConfiguration.Expansion = new float[CClientConfigurations.EXPANSION_LENGTH];
                 }
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.DrinkingDistance));
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.Fingers2and3inverted));
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.DrinkingLength));
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.DeletePreProgrammedPositionsAtRetract));
-                for (int i = 0; i < 200; i++)
+                for (int i = 0; i < CClientConfigurations.EXPANSION_LENGTH; i++)
                 {
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(clientConfiguration.Expansion[i]));
                 }
@@ -900,7 +900,7 @@ namespace Velribex.DLL.USBManager.Utils
             try
             {
                 CClientConfigurations CfgClient = new CClientConfigurations();
-                CfgClient.Expansion = new float[200];
+                CfgClient.Expansion = new float[CClientConfigurations.EXPANSION_LENGTH];
                 ASCIIEncoding encoding = new ASCIIEncoding();
                 int index = 0;
 
@@ -948,7 +948,7 @@ namespace Velribex.DLL.USBManager.Utils
                 int nbRetract = BitConverter.ToInt32(cfgClientBytes, index);
                 index += 4;
                 CfgClient.RetractPositions.Clear();
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < CClientConfigurations.RETRACT_POSITION_QUANTITY; i++)
                 {
                     if (i < nbRetract)
                     {
@@ -960,7 +960,7 @@ namespace Velribex.DLL.USBManager.Utils
                         CfgClient.RetractPositions[i].Position = new CVectorEuler();
                         CfgClient.RetractPositions[i].Position.NbPosition = BitConverter.ToUInt64(cfgClientBytes, index);
                         index += 8;
-                        for (ulong j = 0; j < 3; j++)
+                        for (ulong j = 0; j < CVectorEuler.NB_POSITION; j++)
                         {
                             CfgClient.RetractPositions[i].Position.Position[j] = BitConverter.ToSingle(cfgClientBytes, index);
                             index += 4;
@@ -968,7 +968,7 @@ namespace Velribex.DLL.USBManager.Utils
                         index += 4;//spacer
                         CfgClient.RetractPositions[i].Position.NbRotation = BitConverter.ToUInt64(cfgClientBytes, index);
                         index += 8;
-                        for (ulong j = 0; j < 3; j++)
+                        for (ulong j = 0; j < CVectorEuler.NB_ROTATION; j++)
                         {
                             CfgClient.RetractPositions[i].Position.Rotation[j] = BitConverter.ToSingle(cfgClientBytes, index);
                             index += 4;
@@ -977,7 +977,7 @@ namespace Velribex.DLL.USBManager.Utils
                         CfgClient.RetractPositions[i].AnglesJoints = new CVectorAngle();
                         CfgClient.RetractPositions[i].AnglesJoints.NbAngle = BitConverter.ToUInt64(cfgClientBytes, index);
                         index += 8;
-                        for (ulong j = 0; j < 6; j++)
+                        for (ulong j = 0; j < CVectorAngle.NB_ANGLE; j++)
                         {
                             CfgClient.RetractPositions[i].AnglesJoints.Angle[j] = BitConverter.ToSingle(cfgClientBytes, index);
                             index += 4;
@@ -1004,7 +1004,7 @@ namespace Velribex.DLL.USBManager.Utils
                 index += 4;
                 CfgClient.DeletePreProgrammedPositionsAtRetract = BitConverter.ToInt32(cfgClientBytes, index);
                 index += 4;
-                for (int i = 0; i < 200; i++)
+                for (int i = 0; i < CClientConfigurations.EXPANSION_LENGTH; i++)
                 {
                     CfgClient.Expansion[i] = BitConverter.ToSingle(cfgClientBytes, index);
                     index += 4;
@@ -1055,24 +1055,24 @@ namespace Velribex.DLL.USBManager.Utils
                 byte[] data = CDataManipulator.RawSerialize(configurationsZones.NbZoneActive);
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Expansion1));
 
-                for (int zoneCount = 0; zoneCount < 10; zoneCount++)
+                for (int zoneCount = 0; zoneCount < CZoneList.NB_ZONE_MAX; zoneCount++)
                 {
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].ID));
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].Expansion1));
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((int)configurationsZones.Zones[zoneCount].ZoneShape.ShapeType));
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].ZoneShape.Expansion1));
 
-                    for (int pointCount = 0; pointCount < 8; pointCount++)
+                    for (int pointCount = 0; pointCount < CZoneShape.POINT_QUANTITY; pointCount++)
                     {
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].ZoneShape.Point[pointCount].NbPosition));
-                        for (ulong positionCount = 0; positionCount < 3; positionCount++)
+                        for (ulong positionCount = 0; positionCount < CVectorEuler.NB_POSITION; positionCount++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].ZoneShape.Point[pointCount].Position[positionCount]));
                         }
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].ZoneShape.Point[pointCount].Spacer1));
 
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].ZoneShape.Point[pointCount].NbRotation));
-                        for (ulong rotationCount = 0; rotationCount < 3; rotationCount++)
+                        for (ulong rotationCount = 0; rotationCount < CVectorEuler.NB_ROTATION; rotationCount++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(configurationsZones.Zones[zoneCount].ZoneShape.Point[pointCount].Rotation[rotationCount]));
                         }
@@ -1127,7 +1127,7 @@ namespace Velribex.DLL.USBManager.Utils
                 CfgZones.ZoneShape.Expansion1 = (int)BitConverter.ToInt16(cfgZonesBytes, index);
                 index += 4;
 
-                for (int pointCount = 0; pointCount < 8; pointCount++)
+                for (int pointCount = 0; pointCount < CZoneShape.POINT_QUANTITY; pointCount++)
                 {
                     CfgZones.ZoneShape.Point[pointCount] = DeserializeVectorEuler(cfgZonesBytes, ref  index);
                 }
@@ -1169,7 +1169,7 @@ namespace Velribex.DLL.USBManager.Utils
                 index += 4;
 
                 List<CZone> listeZones = new List<CZone>();
-                for (int zoneCount = 0; zoneCount < 10; zoneCount++)
+                for (int zoneCount = 0; zoneCount < CZoneList.NB_ZONE_MAX; zoneCount++)
                 {
                     CZone Zones = DeserializeConfigurationZones(cfgZonesBytes, ref index);
                     listeZones.Add(Zones);
@@ -1210,7 +1210,7 @@ namespace Velribex.DLL.USBManager.Utils
 
                 List<CControlMapping> controlMappingList = new List<CControlMapping>();
 
-                for (int controlMappingCount = 0; controlMappingCount < 6; controlMappingCount++)
+                for (int controlMappingCount = 0; controlMappingCount < CControlMappingCharts.CONTROLMAPPING_QUANTITY; controlMappingCount++)
                 {
                     controlMappingList.Add(DeserializeControlMapping(ref index, cfgMapping));
                 }
@@ -1256,7 +1256,7 @@ namespace Velribex.DLL.USBManager.Utils
                 List<CControlsModeMap> controlsModeListA = new List<CControlsModeMap>();
                 List<CControlsModeMap> controlsModeListB = new List<CControlsModeMap>();
 
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < CControlMapping.MODE_MAP_QUANTITY; i++)
                 {
                     CControlsModeMap controlsMode = new CControlsModeMap();
 
@@ -1266,7 +1266,7 @@ namespace Velribex.DLL.USBManager.Utils
                     index += 4;
 
                     List<CStickEvents> controlSticks = new List<CStickEvents>();
-                    for (int j = 0; j < 6; j++)
+                    for (int j = 0; j < CControlsModeMap.NB_STICKEVENT; j++)
                     {
                         CStickEvents stickEvents = new CStickEvents();
                         stickEvents.Minus = (ControlFunctionnalityValues)(byte)BitConverter.ToInt32(cfgMapping, index);
@@ -1278,7 +1278,7 @@ namespace Velribex.DLL.USBManager.Utils
                     controlsMode.ControlSticks = controlSticks;
 
                     List<CButtonsEvents> controlButtons = new List<CButtonsEvents>();
-                    for (int j = 0; j < 26; j++)
+                    for (int j = 0; j < CControlsModeMap.NB_BUTTONEVENT; j++)
                     {
                         CButtonsEvents buttonsEvents = new CButtonsEvents();
                         buttonsEvents.OneClick = (ControlFunctionnalityValues)(byte)BitConverter.ToChar(cfgMapping, index);
@@ -1309,7 +1309,7 @@ namespace Velribex.DLL.USBManager.Utils
 
                 //-------------------------------- Cartesian Control -------------------------------------//
 
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < CControlMapping.MODE_MAP_QUANTITY; i++)
                 {
                     CControlsModeMap controlsMode = new CControlsModeMap();
 
@@ -1319,7 +1319,7 @@ namespace Velribex.DLL.USBManager.Utils
                     index += 4;
 
                     List<CStickEvents> controlSticks = new List<CStickEvents>();
-                    for (int j = 0; j < 6; j++)
+                    for (int j = 0; j < CControlsModeMap.NB_STICKEVENT; j++)
                     {
                         CStickEvents stickEvents = new CStickEvents();
                         stickEvents.Minus = (ControlFunctionnalityValues)(byte)BitConverter.ToChar(cfgMapping, index);
@@ -1332,7 +1332,7 @@ namespace Velribex.DLL.USBManager.Utils
 
 
                     List<CButtonsEvents> controlButtons = new List<CButtonsEvents>();
-                    for (int j = 0; j < 26; j++)
+                    for (int j = 0; j < CControlsModeMap.NB_BUTTONEVENT; j++)
                     {
                         CButtonsEvents buttonsEvents = new CButtonsEvents();
                         buttonsEvents.OneClick = (ControlFunctionnalityValues)(byte)BitConverter.ToChar(cfgMapping, index);
@@ -1389,7 +1389,7 @@ namespace Velribex.DLL.USBManager.Utils
                 byte[] data = CDataManipulator.RawSerialize(MappingCharts.ActualControlMapping);
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(MappingCharts.ActualControlMapping));
 
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < CControlMappingCharts.CONTROLMAPPING_QUANTITY; i++)
                 {
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(MappingCharts.ControlMapping[i].ModeAQuantity));
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(MappingCharts.ControlMapping[i].ModeBQuantity));
@@ -1398,19 +1398,19 @@ namespace Velribex.DLL.USBManager.Utils
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((int)MappingCharts.ControlMapping[i].Mode));
 
                     //---------------  A Mode Control ---------------------//
-                    for (int j = 0; j < 6; j++)
+                    for (int j = 0; j < CControlMapping.MODE_MAP_QUANTITY; j++)
                     {
 
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(MappingCharts.ControlMapping[i].ModeControlsA[j].DiagonalsLocked));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(MappingCharts.ControlMapping[i].ModeControlsA[j].Expansion));
 
-                        for (int k = 0; k < 6; k++)
+                        for (int k = 0; k < CControlsModeMap.NB_STICKEVENT; k++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsA[j].ControlSticks[k].Minus));
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsA[j].ControlSticks[k].Plus));
                         }
 
-                        for (int k = 0; k < 26; k++)
+                        for (int k = 0; k < CControlsModeMap.NB_BUTTONEVENT; k++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsA[j].ControlButtons[k].OneClick));
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsA[j].ControlButtons[k].TwoClick));
@@ -1426,18 +1426,18 @@ namespace Velribex.DLL.USBManager.Utils
                     }
 
                     //---------------  B Mode Control ---------------------//
-                    for (int j = 0; j < 6; j++)
+                    for (int j = 0; j < CControlMapping.MODE_MAP_QUANTITY; j++)
                     {
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(MappingCharts.ControlMapping[i].ModeControlsB[j].DiagonalsLocked));
                         data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(MappingCharts.ControlMapping[i].ModeControlsB[j].Expansion));
 
-                        for (int k = 0; k < 6; k++)
+                        for (int k = 0; k < CControlsModeMap.NB_STICKEVENT; k++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsB[j].ControlSticks[k].Minus));
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsB[j].ControlSticks[k].Plus));
                         }
 
-                        for (int k = 0; k < 26; k++)
+                        for (int k = 0; k < CControlsModeMap.NB_BUTTONEVENT; k++)
                         {
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsB[j].ControlButtons[k].OneClick));
                             data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize((byte)MappingCharts.ControlMapping[i].ModeControlsB[j].ControlButtons[k].TwoClick));
@@ -1952,7 +1952,7 @@ namespace Velribex.DLL.USBManager.Utils
             try
             {
                 byte[] data = CDataManipulator.RawSerialize(Functionnality.ButtonValue[0]);
-                for (int i = 1; i < 16; i++)
+                for (int i = 1; i < CJoystickValue.BUTTON_VALUE_SIZE; i++)
                 {
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(Functionnality.ButtonValue[i]));
                 }
@@ -2013,7 +2013,7 @@ namespace Velribex.DLL.USBManager.Utils
             CJoystickValue joystick = new CJoystickValue();
             try
             {
-                for (int i = 0; i < 16; i++)
+                for (int i = 0; i < CJoystickValue.BUTTON_VALUE_SIZE; i++)
                 {
                     joystick.ButtonValue[i] = (short)BitConverter.ToUInt16(tabJoystickValue, index);
                     index += 2;
@@ -2183,19 +2183,19 @@ namespace Velribex.DLL.USBManager.Utils
                 byte[] data = CDataManipulator.RawSerialize((int)UserPosition.PositionType);
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.Delay));
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.Position.NbPosition));
-                for (ulong i = 0; i < 3; i++)
+                for (ulong i = 0; i < CVectorEuler.NB_POSITION; i++)
                 {
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.Position.Position[i]));
                 }
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.Position.Spacer1));
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.Position.NbRotation));
-                for (ulong i = 0; i < 3; i++)
+                for (ulong i = 0; i < CVectorEuler.NB_ROTATION; i++)
                 {
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.Position.Rotation[i]));
                 }
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.Position.Spacer1));
                 data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.AnglesJoints.NbAngle));
-                for (ulong i = 0; i < 6; i++)
+                for (ulong i = 0; i < CVectorAngle.NB_ANGLE; i++)
                 {
                     data = CDataManipulator.AppendArrays(data, CDataManipulator.RawSerialize(UserPosition.AnglesJoints.Angle[i]));
                 }
