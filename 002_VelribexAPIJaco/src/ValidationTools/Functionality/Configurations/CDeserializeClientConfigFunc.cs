@@ -59,7 +59,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                             {
                                 throw new CInvalidFunctionalityArgumentException("Profile name is empty.");
                             }
-                            cli = (CClientConfigurations)CSerializationToolkit.DeserializeBinaryToObject(GetProfileFolder((String)param[PARAM_REMOTE_PROFILE_NAME]), "ClientConfig.bin");
+                            cli = (CClientConfigurations)CSerializationToolkit.DeserializeBinaryToObject(CSerializeMappingFunc.GetProfileFolder((String)param[PARAM_REMOTE_PROFILE_NAME]), "ClientConfig.bin");
                         }
                         else if (param.Count == REMOTE_PARAM_NONAME_QUANTITY)
                         {
@@ -84,7 +84,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                             {
                                 throw new CInvalidFunctionalityArgumentException("Profile name is empty.");
                             }
-                            cli = (CClientConfigurations)CSerializationToolkit.DeserializeBinaryToObject(GetProfileFolder((String)param[PARAM_LOCAL_PROFILE_NAME]), "ClientConfig.bin");
+                            cli = (CClientConfigurations)CSerializationToolkit.DeserializeBinaryToObject(CSerializeMappingFunc.GetProfileFolder((String)param[PARAM_LOCAL_PROFILE_NAME]), "ClientConfig.bin");
                         }
                         else if (param.Count == LOCAL_PARAM_NONAME_QUANTITY)
                         {
@@ -108,17 +108,5 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
         }
 
         #endregion
-
-        private static string GetProfileFolder(string profileName)
-        {
-            string folder = Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, profileName);
-            string baseFull = Path.GetFullPath(Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, ".")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string folderFull = Path.GetFullPath(folder);
-            if (!folderFull.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase))
-            {
-                throw new CInvalidFunctionalityArgumentException("Profile name is not valid.");
-            }
-            return folder;
-        }
     }
 }

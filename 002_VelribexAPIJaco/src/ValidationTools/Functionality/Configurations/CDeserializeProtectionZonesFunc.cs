@@ -5,7 +5,6 @@ using Velribex.DLL.Data.Path;
 using Velribex.DLL.Tools.Serialization;
 using System;
 using System.Collections.Generic;
-using System.IO;
 namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 {
     internal class CDeserializeProtectionZonesFunc : CAbstractFunc
@@ -62,7 +61,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 							if (((string)parameters[PARAM_REMOTE_PROFILE_NAME]).Equals(""))
 								throw new CInvalidFunctionalityArgumentException();
 
-							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(GetProfileFolder((string)parameters[PARAM_REMOTE_PROFILE_NAME]), "ProtectionZones.bin");
+							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(CSerializeMappingFunc.GetProfileFolder((string)parameters[PARAM_REMOTE_PROFILE_NAME]), "ProtectionZones.bin");
 						}
 						else if (parameters.Count == REMOTE_PARAM_NONAME_QUANTITY)
 						{
@@ -82,7 +81,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 							if (((string)parameters[PARAM_LOCAL_PROFILE_NAME]).Equals(""))
 								throw new CInvalidFunctionalityArgumentException();
 
-							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(GetProfileFolder((string)parameters[PARAM_LOCAL_PROFILE_NAME]), "ProtectionZones.bin");
+							zone = (CZoneList)CSerializationToolkit.DeserializeBinaryToObject(CSerializeMappingFunc.GetProfileFolder((string)parameters[PARAM_LOCAL_PROFILE_NAME]), "ProtectionZones.bin");
 						}
 						else if (parameters.Count == LOCAL_PARAM_NONAME_QUANTITY)
 						{
@@ -103,17 +102,5 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
             this.Functionality = functionality;
         }
 		#endregion
-
-        private static string GetProfileFolder(string profileName)
-        {
-            string folder = Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, profileName);
-            string baseFull = Path.GetFullPath(Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, ".")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string folderFull = Path.GetFullPath(folder);
-            if (!folderFull.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase))
-            {
-                throw new CInvalidFunctionalityArgumentException("Profile name is not valid.");
-            }
-            return folder;
-        }
     }
 }

@@ -110,7 +110,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
 
         #endregion
 
-        private static string GetProfileFolder(string profileName)
+        internal static string GetProfileFolder(string profileName)
         {
             string folder = Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, profileName);
             string baseFull = Path.GetFullPath(Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, ".")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;

@@ -66,7 +66,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                             throw new CInvalidFunctionalityArgumentException("Profile name is empty.");
                         }
 
-                        CSerializationToolkit.SerializeObjectToBinary(ZoneList, GetProfileFolder((string)param[PARAM_REMOTE_PROFILE_NAME]), "ProtectionZones.bin");
+                        CSerializationToolkit.SerializeObjectToBinary(ZoneList, CSerializeMappingFunc.GetProfileFolder((string)param[PARAM_REMOTE_PROFILE_NAME]), "ProtectionZones.bin");
 
                     // ** CASE: the Jaco instance does not have a profile name **
                     }else if(param.Count == REMOTE_PARAM_NONAME_QUANTITY){
@@ -96,7 +96,7 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
                             throw new CInvalidFunctionalityArgumentException("Profile name is empty.");
                         }
 
-                        string path = GetProfileFolder((string)param[PARAM_LOCAL_PROFILE_NAME]);
+                        string path = CSerializeMappingFunc.GetProfileFolder((string)param[PARAM_LOCAL_PROFILE_NAME]);
 
 
                         CSerializationToolkit.SerializeObjectToBinary(ZoneList, path, "ProtectionZones.bin");
@@ -118,18 +118,6 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Configurations
             };
             
             this.Functionality = func;
-        }
-
-        private static string GetProfileFolder(string profileName)
-        {
-            string folder = Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, profileName);
-            string baseFull = Path.GetFullPath(Path.Combine(PathCatalog.BASE_JACOAPI_PROFILES_PATH, ".")).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string folderFull = Path.GetFullPath(folder);
-            if (!folderFull.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase))
-            {
-                throw new CInvalidFunctionalityArgumentException("Profile name is not valid.");
-            }
-            return folder;
         }
     }
 
