@@ -24,8 +24,7 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
 		{
 	
 			byte[] rawData = new byte[0];
-            int numberOfControlMappingObjectsHardCodedForNow = 6;
-            rawData = Velribex.DLL.Tools.Data.CDataManipulator.AppendArrays(rawData, Velribex.DLL.Tools.Data.CDataManipulator.RawSerialize(numberOfControlMappingObjectsHardCodedForNow));
+            rawData = Velribex.DLL.Tools.Data.CDataManipulator.AppendArrays(rawData, Velribex.DLL.Tools.Data.CDataManipulator.RawSerialize(Velribex.DLL.Data.Jaco.Config.CControlMappingCharts.CONTROLMAPPING_QUANTITY));
 			rawData = Velribex.DLL.Tools.Data.CDataManipulator.AppendArrays(rawData, Velribex.DLL.Tools.Data.CDataManipulator.RawSerialize(m_ControlMappingCharts.ActualControlMapping));
 
 			for (int i = 0; i < 6; i++)

@@ -34,8 +34,8 @@ namespace Velribex.DLL.CommData.SwApplication.Command.Configurations
         {
             byte[] rawData = new byte[0];
             
-            // Dummy
-            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(6));
+            // Control mapping count
+            rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(CControlMappingCharts.CONTROLMAPPING_QUANTITY));
 
             // Actual Control Mapping
             rawData = CDataManipulator.AppendArrays(rawData, CDataManipulator.RawSerialize(m_ControlMappingCharts.ActualControlMapping));
