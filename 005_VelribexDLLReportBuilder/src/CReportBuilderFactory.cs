@@ -251,7 +251,7 @@ namespace Velribex.DLL.ReportBuilder
             {
                 System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
                 startInfo.FileName = "pdflatex.exe";
-                startInfo.Arguments = "-output-directory \"" + directory.Replace("\"", "") + "\" \"" + filename.Replace("\"", "") + "\"";
+                startInfo.Arguments = "-output-directory \"" + directory.Replace("\"", "") + "\" \"" + Path.Combine(directory, filename).Replace("\"", "") + "\"";
 
                 System.Diagnostics.Process.Start(startInfo);
             }

@@ -210,7 +210,7 @@ namespace Velribex.Tests
 
             string firmware = Path.Combine(Path.GetTempPath(), "velribex-firmware-" + Guid.NewGuid().ToString("N") + ".hex");
             File.WriteAllBytes(firmware, new byte[300]);
-            try { Assert.Equal(1, (int)Run(new CReprogramJacoFunc(), firmware)); }
+            try { Assert.Equal(0, (int)Run(new CReprogramJacoFunc(), firmware)); }
             finally { File.Delete(firmware); }
         }
 

@@ -2285,9 +2285,9 @@ namespace Velribex.API.Jaco.IO.Comm
                 {
                     int error_code = BitConverter.ToInt32(recvPacket.VelribexHeader, 12);
 
-                    // Only code 1 earns a retry: wait 4 ms and send the same packet again. Codes 2
-                    // and 3 throw at once, as corruption and link break.
-                    if (error_code == 1)
+                    // Only code 0 earns a retry, as in SendSetCommand: wait 4 ms and send the same
+                    // packet again. Codes 1 to 3 throw at once, as time-out, corruption and link break.
+                    if (error_code == 0)
                     {
                         Thread.Sleep(4);
 
@@ -2378,8 +2378,8 @@ namespace Velribex.API.Jaco.IO.Comm
                     }
                     else
                     {
-                        // For first-pass codes other than 1, code 2 maps to data corruption, 3 to
-                        // link break, and anything else to unsupported.
+                        // For first-pass codes other than 0, code 1 maps to time-out, 2 to data
+                        // corruption, 3 to link break, and anything else to unsupported.
                         if (error_code == 1)
                             throw new CVelribexCommTimeOutException();
                         else if (error_code == 2)

@@ -1125,7 +1125,7 @@ namespace Velribex.GUI.Jaco.Tabs.TabTrajectory
                 // --- DELAY --- //
                 if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.TimeDelay )
                 {
-                    m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.Delay = System.Convert.ToSingle(CGlobalizationTools.FormatNumericNumberForLocalCulture(m_TextBoxDelay.Text));
+                    m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.Delay = GetFloatFromText(m_TextBoxDelay.Text);
                 }
                 else if (m_PointsTrajectory.Trajectory[m_ListBoxCPos.SelectedIndex].UserPosition.PositionType == CJacoStructures.PositionType.CartesianPosition)
                 {

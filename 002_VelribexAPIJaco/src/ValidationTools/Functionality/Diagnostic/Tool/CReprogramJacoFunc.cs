@@ -53,9 +53,9 @@ namespace Velribex.API.Jaco.ValidationTools.Functionality.Diagnostic.Tool
 
                             CReprogramJacoSwCmd returned_cmd = (CReprogramJacoSwCmd)m_TcpConnector.SendCommand(l_cmd);
                             if (returned_cmd.CommandResult)
-                                l_RetValue = 1;
-                            else
                                 l_RetValue = 0;
+                            else
+                                l_RetValue = 1;
                         }
                         else
                         {
